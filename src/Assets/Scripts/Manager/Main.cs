@@ -1,0 +1,9 @@
+using UnityEngine;
+
+	public class Main : MonoBehaviour
+	{
+	void Start ()
+	{
+		Application.LoadLevel ("Title");
+	}
+	}

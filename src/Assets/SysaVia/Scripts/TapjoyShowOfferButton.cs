@@ -1,0 +1,10 @@
+using UnityEngine;
+using TapjoyUnity;
+
+public class TapjoyShowOfferButton : MonoBehaviour 
+{
+	void OnClick ()
+	{
+		TapjoyPlacement.ShowWall ();
+	}
+}

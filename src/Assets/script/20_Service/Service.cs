@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// 共通サービス
+/// </summary>
+public class Service {
+}
