@@ -1,0 +1,50 @@
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class BootTests : GameTest
+	{
+		[Fact]
+		public void AppStartsInMainAndMainLoadsTitle()
+		{
+			Start("goldfish");
+			Assert.Equal("Main", Application.loadedLevelName);
+			Host.Frames(2);
+			Assert.Equal("Title", Application.loadedLevelName);
+			Assert.Contains("[scene] Main", Output.ToString());
+			Assert.Contains("[scene] Title", Output.ToString());
+		}
+
+		[Fact]
+		public void TimerActiveFalseObjectDeactivatesAfterItsTime()
+		{
+			Start("goldfish");
+			Host.Frames(2);
+			var go = new GameObject("Popup");
+			go.AddComponent<TimerActiveFalseObject>();
+			Host.Wait(0.9f);
+			Assert.True(go.activeSelf);
+			Host.Wait(0.2f);
+			Assert.False(go.activeSelf);
+		}
+
+		[Fact]
+		public void LifeManagerGivesBackALifeAfterCureTimeAndKeepsIt()
+		{
+			Start("bubble");
+			Host.Frames(2);
+			new GameObject("Life").AddComponent<LifeManager>();
+			LifeManager.CureTime = 1;
+			LifeManager.UseLife();
+			Host.Frame();
+			Assert.Equal(4, LifeManager.Life);
+			Thread.Sleep(1100);
+			Host.Frame();
+			Assert.Equal(5, LifeManager.Life);
+			Restart("bubble");
+			Assert.Equal(5, LifeManager.Life);
+		}
+	}
+}
