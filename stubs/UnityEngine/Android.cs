@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class AndroidJavaObject : IDisposable
+	public partial class AndroidJavaObject : IDisposable
 	{
 		internal readonly string className;
 
@@ -43,18 +43,18 @@ namespace UnityEngine
 		public void Dispose() { }
 	}
 
-	public class AndroidJavaClass : AndroidJavaObject
+	public partial class AndroidJavaClass : AndroidJavaObject
 	{
 		public AndroidJavaClass(string className) : base(className) { }
 	}
 
-	public class AndroidJavaProxy
+	public partial class AndroidJavaProxy
 	{
 		public readonly string javaInterface;
 		public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
 	}
 
-	public sealed class AndroidJavaException : Exception
+	public sealed partial class AndroidJavaException : Exception
 	{
 		public AndroidJavaException(string message) : base(message) { }
 	}

@@ -8,13 +8,13 @@ using System.Text;
 namespace UnityEngine
 {
 	// ---- assets ----
-	public class Texture : Object
+	public partial class Texture : Object
 	{
 		public int width = 1, height = 1;
 		public FilterMode filterMode;
 		public TextureWrapMode wrapMode;
 	}
-	public class Texture2D : Texture
+	public partial class Texture2D : Texture
 	{
 		private byte[] data = new byte[0];
 		public TextureFormat format;
@@ -39,12 +39,12 @@ namespace UnityEngine
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		public void Resize(int w, int h) { width = w; height = h; }
 	}
-	public class RenderTexture : Texture { }
+	public partial class RenderTexture : Texture { }
 	public enum FilterMode { Point, Bilinear, Trilinear }
 	public enum TextureWrapMode { Repeat, Clamp }
 	public enum TextureFormat { Alpha8 = 1, ARGB4444, RGB24, RGBA32, ARGB32 }
 
-	public sealed class Sprite : Object
+	public sealed partial class Sprite : Object
 	{
 		public Texture2D texture;
 		public Rect rect;
@@ -54,18 +54,18 @@ namespace UnityEngine
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot); }
 	}
 
-	public sealed class AudioClip : Object
+	public sealed partial class AudioClip : Object
 	{
 		public float length = 1f;
 		public int samples, channels = 1, frequency = 44100;
 	}
 
-	public class Shader : Object
+	public partial class Shader : Object
 	{
 		public static Shader Find(string name) { return new Shader { name = name }; }
 	}
 
-	public class Material : Object
+	public partial class Material : Object
 	{
 		public Shader shader;
 		public Texture mainTexture;
@@ -80,12 +80,12 @@ namespace UnityEngine
 		public void SetTexture(string n, Texture t) { mainTexture = t; }
 	}
 
-	public class Mesh : Object { }
-	public class Font : Object { }
-	public class PhysicMaterial : Object { public float bounciness, dynamicFriction, staticFriction; }
-	public class RuntimeAnimatorController : Object { }
+	public partial class Mesh : Object { }
+	public partial class Font : Object { }
+	public partial class PhysicMaterial : Object { public float bounciness, dynamicFriction, staticFriction; }
+	public partial class RuntimeAnimatorController : Object { }
 
-	public class TextAsset : Object
+	public partial class TextAsset : Object
 	{
 		private readonly byte[] data;
 		public TextAsset() { data = new byte[0]; }
@@ -96,14 +96,14 @@ namespace UnityEngine
 		public override string ToString() { return text; }
 	}
 
-	public class ScriptableObject : Object
+	public partial class ScriptableObject : Object
 	{
 		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
 		public static ScriptableObject CreateInstance(Type type) { return (ScriptableObject)Activator.CreateInstance(type, true); }
 	}
 
 	// ---- components that the host drives ----
-	public class Renderer : Component
+	public partial class Renderer : Component
 	{
 		public bool enabled = true;
 		public Material material = new Material { name = "Default-Material" };
@@ -115,14 +115,14 @@ namespace UnityEngine
 		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
-	public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; public bool flipX, flipY; }
-	public class MeshRenderer : Renderer { }
-	public class LineRenderer : Renderer { public void SetPosition(int index, Vector3 p) { } public int positionCount; }
-	public class TrailRenderer : Renderer { public float time; public void Clear() { } }
-	public class ParticleSystemRenderer : Renderer { }
-	public class MeshFilter : Component { public Mesh mesh, sharedMesh; }
+	public partial class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; public bool flipX, flipY; }
+	public partial class MeshRenderer : Renderer { }
+	public partial class LineRenderer : Renderer { public void SetPosition(int index, Vector3 p) { } public int positionCount; }
+	public partial class TrailRenderer : Renderer { public float time; public void Clear() { } }
+	public partial class ParticleSystemRenderer : Renderer { }
+	public partial class MeshFilter : Component { public Mesh mesh, sharedMesh; }
 
-	public class ParticleSystem : Component
+	public partial class ParticleSystem : Component
 	{
 		private bool playing;
 		public bool isPlaying { get { return playing && gameObject.activeInHierarchy; } }
@@ -143,7 +143,7 @@ namespace UnityEngine
 		internal override void HostActivated(bool active) { if (active && playOnAwake) playing = true; }
 	}
 
-	public struct AnimatorStateInfo
+	public partial struct AnimatorStateInfo
 	{
 		public float normalizedTime;
 		public float length;
@@ -153,7 +153,7 @@ namespace UnityEngine
 	}
 
 	// No clips here: every state lasts one second (normalizedTime counts up from the moment the state is entered).
-	public class Animator : Behaviour
+	public partial class Animator : Behaviour
 	{
 		private float stateStart;
 		private string state = "";
@@ -185,7 +185,7 @@ namespace UnityEngine
 	}
 	public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
 
-	public class Animation : Behaviour
+	public partial class Animation : Behaviour
 	{
 		public AnimationClip clip;
 		public bool isPlaying;
@@ -193,16 +193,16 @@ namespace UnityEngine
 		public bool Play(string name) { isPlaying = true; return true; }
 		public void Stop() { isPlaying = false; }
 	}
-	public class AnimationClip : Object { public float length = 1f; }
+	public partial class AnimationClip : Object { public float length = 1f; }
 
-	public class AudioListener : Behaviour
+	public partial class AudioListener : Behaviour
 	{
 		public static float volume = 1f;
 		public static bool pause;
 	}
 
 	// Plays nothing: prints what it plays.
-	public class AudioSource : Behaviour
+	public partial class AudioSource : Behaviour
 	{
 		private bool playing;
 		private float startTime;
@@ -225,7 +225,7 @@ namespace UnityEngine
 	public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
 
 	// Orthographic: a screen point maps to the world through the camera's position and orthographicSize.
-	public class Camera : Behaviour
+	public partial class Camera : Behaviour
 	{
 		public bool orthographic = true;
 		public float orthographicSize = 5f, fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth;
@@ -267,8 +267,8 @@ namespace UnityEngine
 		public void Render() { }
 	}
 
-	public class Light : Behaviour { public Color color = Color.white; public float intensity = 1f; }
-	public class Canvas : Behaviour { public int sortingOrder; public string sortingLayerName = "Default"; public Camera worldCamera; }
-	public class CanvasGroup : Component { public float alpha = 1f; public bool interactable = true, blocksRaycasts = true; }
-	public class GUIElement : Behaviour { }
+	public partial class Light : Behaviour { public Color color = Color.white; public float intensity = 1f; }
+	public partial class Canvas : Behaviour { public int sortingOrder; public string sortingLayerName = "Default"; public Camera worldCamera; }
+	public partial class CanvasGroup : Component { public float alpha = 1f; public bool interactable = true, blocksRaycasts = true; }
+	public partial class GUIElement : Behaviour { }
 }

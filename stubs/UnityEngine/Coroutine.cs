@@ -6,25 +6,25 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class YieldInstruction { }
+	public partial class YieldInstruction { }
 
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed partial class WaitForSeconds : YieldInstruction
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public class WaitForSecondsRealtime : CustomYieldInstruction
+	public partial class WaitForSecondsRealtime : CustomYieldInstruction
 	{
 		private readonly float until;
 		public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
 		public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
+	public sealed partial class WaitForEndOfFrame : YieldInstruction { }
+	public sealed partial class WaitForFixedUpdate : YieldInstruction { }
 
-	public abstract class CustomYieldInstruction : IEnumerator
+	public abstract partial class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }
 		public object Current { get { return null; } }
@@ -32,21 +32,21 @@ namespace UnityEngine
 		public void Reset() { }
 	}
 
-	public class WaitUntil : CustomYieldInstruction
+	public partial class WaitUntil : CustomYieldInstruction
 	{
 		private readonly Func<bool> predicate;
 		public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
 		public override bool keepWaiting { get { return !predicate(); } }
 	}
 
-	public class WaitWhile : CustomYieldInstruction
+	public partial class WaitWhile : CustomYieldInstruction
 	{
 		private readonly Func<bool> predicate;
 		public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
 		public override bool keepWaiting { get { return predicate(); } }
 	}
 
-	public class AsyncOperation : YieldInstruction
+	public partial class AsyncOperation : YieldInstruction
 	{
 		internal string sceneName;
 		internal bool isDoneValue;
@@ -57,7 +57,7 @@ namespace UnityEngine
 		public float progress { get { return progressValue; } }
 	}
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed partial class Coroutine : YieldInstruction
 	{
 		internal readonly MonoBehaviour owner;
 		internal readonly IEnumerator routine;

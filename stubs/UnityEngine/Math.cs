@@ -4,7 +4,7 @@ using System;
 namespace UnityEngine
 {
 	[Serializable]
-	public struct Vector2 : IEquatable<Vector2>
+	public partial struct Vector2 : IEquatable<Vector2>
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
@@ -42,7 +42,7 @@ namespace UnityEngine
 	}
 
 	[Serializable]
-	public struct Vector3 : IEquatable<Vector3>
+	public partial struct Vector3 : IEquatable<Vector3>
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
@@ -91,7 +91,7 @@ namespace UnityEngine
 	}
 
 	[Serializable]
-	public struct Vector4
+	public partial struct Vector4
 	{
 		public float x, y, z, w;
 		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
@@ -100,7 +100,7 @@ namespace UnityEngine
 	}
 
 	[Serializable]
-	public struct Quaternion
+	public partial struct Quaternion
 	{
 		public float x, y, z, w;
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
@@ -195,7 +195,7 @@ namespace UnityEngine
 		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
 	}
 
-	public static class Mathf
+	public static partial class Mathf
 	{
 		public const float PI = (float)Math.PI;
 		public const float Infinity = float.PositiveInfinity;
@@ -245,7 +245,7 @@ namespace UnityEngine
 	}
 
 	[Serializable]
-	public struct Color
+	public partial struct Color
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
@@ -275,7 +275,7 @@ namespace UnityEngine
 	}
 
 	[Serializable]
-	public struct Color32
+	public partial struct Color32
 	{
 		public byte r, g, b, a;
 		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
@@ -283,7 +283,7 @@ namespace UnityEngine
 	}
 
 	[Serializable]
-	public struct Rect
+	public partial struct Rect
 	{
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
@@ -299,7 +299,7 @@ namespace UnityEngine
 	}
 
 	[Serializable]
-	public struct Bounds
+	public partial struct Bounds
 	{
 		public Vector3 center, extents;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
@@ -310,7 +310,7 @@ namespace UnityEngine
 		public bool Intersects(Bounds o) { Vector3 a = min, b = max, c = o.min, d = o.max; return a.x <= d.x && b.x >= c.x && a.y <= d.y && b.y >= c.y && a.z <= d.z && b.z >= c.z; }
 	}
 
-	public struct Ray
+	public partial struct Ray
 	{
 		private Vector3 dir;
 		public Vector3 origin;
@@ -319,7 +319,7 @@ namespace UnityEngine
 		public Vector3 GetPoint(float distance) { return origin + dir * distance; }
 	}
 
-	public static class Random
+	public static partial class Random
 	{
 		private static System.Random rng = new System.Random();
 		public static int seed { set { InitState(value); } }

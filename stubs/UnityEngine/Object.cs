@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public class Object
+	public partial class Object
 	{
 		private static int nextId = 1;
 		private readonly int instanceId = nextId++;
@@ -81,7 +81,7 @@ namespace UnityEngine
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
-	public sealed class GameObject : Object
+	public sealed partial class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool activeSelfValue = true;
@@ -256,7 +256,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Component : Object
+	public partial class Component : Object
 	{
 		internal GameObject gameObjectValue;
 
@@ -296,7 +296,7 @@ namespace UnityEngine
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { gameObjectValue.BroadcastMessage(methodName, parameter, options); }
 	}
 
-	public class Behaviour : Component
+	public partial class Behaviour : Component
 	{
 		internal bool enabledValue = true;
 		public bool enabled
@@ -312,7 +312,7 @@ namespace UnityEngine
 		public bool isActiveAndEnabled { get { return enabledValue && gameObjectValue != null && gameObjectValue.activeInHierarchy; } }
 	}
 
-	public class MonoBehaviour : Behaviour
+	public partial class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started, enableSent;
 		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -351,7 +351,7 @@ namespace UnityEngine
 	}
 
 	// Finds and calls Unity's messages (Awake, Update, OnClick...) by name, whatever their access.
-	internal static class Messages
+	internal static partial class Messages
 	{
 		private static readonly Dictionary<(Type, string), MethodInfo[]> cache = new Dictionary<(Type, string), MethodInfo[]>();
 

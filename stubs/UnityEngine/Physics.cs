@@ -18,7 +18,7 @@ namespace UnityEngine
 	}
 	public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
 
-	public class Rigidbody : Component
+	public partial class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
 		public bool useGravity = true, isKinematic, freezeRotation, detectCollisions = true;
@@ -51,7 +51,7 @@ namespace UnityEngine
 		public void WakeUp() { }
 	}
 
-	public class Collider : Component
+	public partial class Collider : Component
 	{
 		public bool enabled = true;
 		public bool isTrigger;
@@ -61,7 +61,7 @@ namespace UnityEngine
 		public Vector3 ClosestPoint(Vector3 p) { Bounds b = bounds; return Vector3.Min(Vector3.Max(p, b.min), b.max); }
 	}
 
-	public class BoxCollider : Collider
+	public partial class BoxCollider : Collider
 	{
 		public Vector3 center = Vector3.zero;
 		public Vector3 size = Vector3.one;
@@ -75,7 +75,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class SphereCollider : Collider
+	public partial class SphereCollider : Collider
 	{
 		public Vector3 center = Vector3.zero;
 		public float radius = 0.5f;
@@ -84,16 +84,16 @@ namespace UnityEngine
 		public override Bounds bounds { get { float r = WorldRadius; return new Bounds(WorldCenter, new Vector3(r * 2, r * 2, r * 2)); } }
 	}
 
-	public class CapsuleCollider : Collider { public Vector3 center; public float radius = 0.5f, height = 2f; public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.Scale(new Vector3(radius * 2, height, radius * 2), transform.lossyScale)); } } }
-	public class MeshCollider : Collider { }
+	public partial class CapsuleCollider : Collider { public Vector3 center; public float radius = 0.5f, height = 2f; public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.Scale(new Vector3(radius * 2, height, radius * 2), transform.lossyScale)); } } }
+	public partial class MeshCollider : Collider { }
 
-	public struct ContactPoint
+	public partial struct ContactPoint
 	{
 		public Vector3 point, normal;
 		public Collider thisCollider, otherCollider;
 	}
 
-	public class Collision
+	public partial class Collision
 	{
 		public Collider collider { get; internal set; }
 		public Vector3 relativeVelocity { get; internal set; }
@@ -103,7 +103,7 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
-	public struct RaycastHit
+	public partial struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
@@ -113,7 +113,7 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
-	public struct LayerMask
+	public partial struct LayerMask
 	{
 		public int value;
 		public static implicit operator int(LayerMask m) { return m.value; }
@@ -123,7 +123,7 @@ namespace UnityEngine
 		public static string LayerToName(int l) { switch (l) { case 0: return "Default"; case 1: return "TransparentFX"; case 2: return "Ignore Raycast"; case 4: return "Water"; case 5: return "UI"; default: return ""; } }
 	}
 
-	public static class Physics
+	public static partial class Physics
 	{
 		public const int DefaultRaycastLayers = ~4;
 		public const int AllLayers = -1;

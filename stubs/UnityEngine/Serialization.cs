@@ -9,7 +9,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	internal static class SerializedFields
+	internal static partial class SerializedFields
 	{
 		private static readonly Dictionary<Type, FieldInfo[]> cache = new Dictionary<Type, FieldInfo[]>();
 
@@ -45,7 +45,7 @@ namespace UnityEngine
 		}
 	}
 
-	internal static class Cloner
+	internal static partial class Cloner
 	{
 		internal static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation, bool worldPositionStays)
 		{
@@ -158,7 +158,7 @@ namespace UnityEngine
 
 	// Gives a scene's serialized fields what Unity's serializer would: "" for strings, empty lists and arrays,
 	// instances of [Serializable] classes, and a blank inactive placeholder for each reference left empty.
-	internal static class Placeholders
+	internal static partial class Placeholders
 	{
 		private static readonly Dictionary<Type, Object> assets = new Dictionary<Type, Object>();
 

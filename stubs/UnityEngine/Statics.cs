@@ -11,7 +11,7 @@ using System.Text.Json.Nodes;
 
 namespace UnityEngine
 {
-	public static class Time
+	public static partial class Time
 	{
 		public const float FrameTime = 1f / 60f;
 		private static float scale = 1f;
@@ -44,7 +44,7 @@ namespace UnityEngine
 
 	public enum LogType { Error, Assert, Warning, Log, Exception }
 
-	public static class Debug
+	public static partial class Debug
 	{
 		public static bool isDebugBuild = true;
 		public static void Log(object message) { Console.WriteLine(message == null ? "Null" : message.ToString()); }
@@ -89,7 +89,7 @@ namespace UnityEngine
 
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
-	public static class Application
+	public static partial class Application
 	{
 		private static string persistent = "";
 		public static int targetFrameRate = -1;
@@ -144,7 +144,7 @@ namespace UnityEngine
 	}
 
 	// Writes a blank PNG where the screen would be captured (there is no renderer).
-	public static class ScreenCapture
+	public static partial class ScreenCapture
 	{
 		private static readonly byte[] BlankPng = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
 		public static void CaptureScreenshot(string filename)
@@ -159,9 +159,9 @@ namespace UnityEngine
 
 	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
 
-	public struct Resolution { public int width, height, refreshRate; }
+	public partial struct Resolution { public int width, height, refreshRate; }
 
-	public static class Screen
+	public static partial class Screen
 	{
 		public static int width = 640;
 		public static int height = 1136;
@@ -174,11 +174,11 @@ namespace UnityEngine
 		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 	}
 
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+	public static partial class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
 	public enum DeviceType { Unknown, Handheld, Console, Desktop }
 
-	public static class SystemInfo
+	public static partial class SystemInfo
 	{
 		public static string deviceModel { get { return "StandIn Phone"; } }
 		public static string deviceName { get { return "standin"; } }
@@ -191,13 +191,13 @@ namespace UnityEngine
 		public static int processorCount { get { return Environment.ProcessorCount; } }
 	}
 
-	public static class Handheld
+	public static partial class Handheld
 	{
 		public static void Vibrate() { Console.WriteLine("[android] vibrate"); }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public struct Touch
+	public partial struct Touch
 	{
 		public int fingerId;
 		public Vector2 position, deltaPosition;
@@ -215,7 +215,7 @@ namespace UnityEngine
 	}
 
 	// The host sets the mouse (touch) and the keys; Down and Up last one frame.
-	public static class Input
+	public static partial class Input
 	{
 		private static readonly bool[] held = new bool[3];
 		private static readonly bool[] down = new bool[3];
@@ -275,7 +275,7 @@ namespace UnityEngine
 	}
 
 	// A dictionary, loaded from and saved to PlayerPrefs.json in Application.persistentDataPath.
-	public static class PlayerPrefs
+	public static partial class PlayerPrefs
 	{
 		private static Dictionary<string, object> values;
 		private static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
@@ -326,7 +326,7 @@ namespace UnityEngine
 
 	// Files under src/Assets/Resources (copied beside the build): text files load as TextAsset, a .json file fills a
 	// ScriptableObject; sprites, textures, audio clips and materials are blank placeholders named after the path.
-	public static class Resources
+	public static partial class Resources
 	{
 		public static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
@@ -372,7 +372,7 @@ namespace UnityEngine
 	}
 
 	// Unity's JsonUtility: public fields and [SerializeField] fields, through System.Text.Json.
-	public static class JsonUtility
+	public static partial class JsonUtility
 	{
 		private static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true, PropertyNameCaseInsensitive = false };
 		public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
@@ -416,7 +416,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } public RequireComponent(Type a, Type b) { } }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class CreateAssetMenuAttribute : Attribute { public string fileName, menuName; public int order; }
-	public class PropertyAttribute : Attribute { }
+	public partial class PropertyAttribute : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
@@ -431,7 +431,7 @@ namespace UnityEngine.SceneManagement
 {
 	public enum LoadSceneMode { Single, Additive }
 
-	public static class SceneManager
+	public static partial class SceneManager
 	{
 		public static int sceneCountInBuildSettings { get { return World.sceneOrder.Count; } }
 		public static void LoadScene(string sceneName) { World.RequestScene(sceneName); }
@@ -445,7 +445,7 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.Audio
 {
-	public class AudioMixer : Object { public bool SetFloat(string name, float value) { return true; } public bool GetFloat(string name, out float value) { value = 0f; return true; } }
-	public class AudioMixerGroup : Object { public AudioMixer audioMixer; }
-	public class AudioMixerSnapshot : Object { }
+	public partial class AudioMixer : Object { public bool SetFloat(string name, float value) { return true; } public bool GetFloat(string name, out float value) { value = 0f; return true; } }
+	public partial class AudioMixerGroup : Object { public AudioMixer audioMixer; }
+	public partial class AudioMixerSnapshot : Object { }
 }

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public enum Space { World, Self }
 
-	public class Transform : Component, IEnumerable
+	public partial class Transform : Component, IEnumerable
 	{
 		internal Transform parentValue;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -150,7 +150,7 @@ namespace UnityEngine
 		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
 	}
 
-	public class RectTransform : Transform
+	public partial class RectTransform : Transform
 	{
 		public Vector2 sizeDelta;
 		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }

@@ -8,7 +8,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	internal static class World
+	internal static partial class World
 	{
 		internal static readonly List<GameObject> roots = new List<GameObject>();
 		private static readonly List<MonoBehaviour> pendingAwake = new List<MonoBehaviour>();
@@ -261,7 +261,7 @@ namespace UnityEngine
 		}
 	}
 
-	public struct Scene
+	public partial struct Scene
 	{
 		private readonly string sceneName;
 		private readonly int index;
@@ -273,7 +273,7 @@ namespace UnityEngine
 	}
 
 	// What a Unity player does for its host: the Player and the tests drive the world through these.
-	public static class Host
+	public static partial class Host
 	{
 		public static bool QuitRequested { get; internal set; }
 
