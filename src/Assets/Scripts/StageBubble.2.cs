@@ -1,6 +1,6 @@
 using UnityEngine;
  
-public class StageBubble : MonoBehaviour {
+public partial class StageBubble : MonoBehaviour {
 	public static string MapGimmick;//ギミックマップの名前
 	public static int SkillMax;//移動回数又は時間
 	public static int Star2;
