@@ -46,5 +46,31 @@ namespace Tests
 			Restart("bubble");
 			Assert.Equal(5, LifeManager.Life);
 		}
+	
+
+		[Fact]
+		public void TimerDestroyObjectIsGoneAfterItsTime()
+		{
+			Start("goldfish");
+			Host.Frames(2);
+			var go = new GameObject("Effect");
+			go.AddComponent<TimerDestroyObject>();
+			Host.Wait(1.1f);
+			Assert.True(go == null);
+			Assert.Null(GameObject.Find("Effect"));
+		}
+
+		[Fact]
+		public void DontDestroyObjectOutlivesASceneLoad()
+		{
+			Start("goldfish");
+			var kept = new GameObject("Kept");
+			kept.AddComponent<DontDestroyObject>();
+			var dropped = new GameObject("Dropped");
+			Host.Frames(2);
+			Assert.Equal("Title", Application.loadedLevelName);
+			Assert.True(kept != null);
+			Assert.True(dropped == null);
+		}
 	}
 }
