@@ -334,7 +334,7 @@ namespace UnityEngine
 
 		private static bool RayBox(Ray ray, Bounds b, out float distance, out Vector3 normal)
 		{
-			float tmin = 0f, tmax = float.MaxValue;
+			float tmin = float.MinValue, tmax = float.MaxValue;
 			normal = -ray.direction;
 			distance = 0f;
 			for (int i = 0; i < 3; i++)
@@ -352,7 +352,7 @@ namespace UnityEngine
 				if (tmin > tmax) return false;
 			}
 			distance = tmin;
-			return true;
+			return tmin > 0f; // as in Unity, a ray that starts inside a collider does not hit it
 		}
 	}
 }
