@@ -30,7 +30,7 @@ namespace Cross{
 		public Vector2 Aspect {
 			get {
 
-				if (pixcelsPerUnit == 0f || pixcelsPerUnit == 0f) {
+				if (pixcelsPerUnit == 0f || orthographicSize == 0f) {
 					return Vector2.zero;
 				}
 

@@ -12,6 +12,7 @@ public class LocalizeData : MonoBehaviour
 
 	public const string LanguageSave = "LanguageSave";
 
+	public enum LangType { Japanese = 1 }
 	public static int LanguageType = 1;
 
 	public static int Language

@@ -1,0 +1,6 @@
+namespace Cross {
+
+	[System.Serializable]
+	public class CallMethod {
+	}
+}

@@ -1,0 +1,8 @@
+namespace Cross {
+
+	[System.Serializable]
+	public struct Point {
+		public int x;
+		public int y;
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// 汎用ダイアログ
+/// </summary>
+public class DialogDefault : MonoBehaviour {
+}

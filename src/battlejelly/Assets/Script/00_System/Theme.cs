@@ -1,0 +1,5 @@
+/// <summary>
+/// テーマ（Global.Themeに保存）
+/// </summary>
+public enum Theme {
+}
