@@ -402,7 +402,7 @@ public class UserSave : MonoBehaviour {
 
 	}
 
-	static public void UpdateItemUseOn (int categoryId, int itemId,int posX,int posY)
+	static public void UpdateItemUseOn (int categoryId, int itemId,int posX=0,int posY=0)
 	{
 		//*** ORMがついてるか
 		if(IsDataBaseHave()==false){
@@ -412,7 +412,7 @@ public class UserSave : MonoBehaviour {
 		oRMAccess.UpdateUserItemsOn (categoryId,itemId,posX,posY,1);
 
 	}
-	static public void UpdateItemUseOff (int categoryId, int itemId,int posX,int posY)
+	static public void UpdateItemUseOff (int categoryId, int itemId,int posX=0,int posY=0)
 	{
 		//*** ORMがついてるか
 		if(IsDataBaseHave()==false){
@@ -422,7 +422,7 @@ public class UserSave : MonoBehaviour {
 		oRMAccess.UpdateUserItemsOff (categoryId,itemId,posX,posY,0);
 
 	}
-	static public void UpdateDecorationOff (int categoryId, int itemId,int posX,int posY)
+	static public void UpdateDecorationOff (int categoryId, int itemId,int posX=0,int posY=0)
 	{
 		//*** ORMがついてるか
 		if(IsDataBaseHave()==false){

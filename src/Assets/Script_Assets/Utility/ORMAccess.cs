@@ -34,6 +34,11 @@ public class ORMAccess : MonoBehaviour {
         UserSave.oRMAccess = this;
     }
 
+    void Start()
+    {
+        UserSave.Initialize();
+    }
+
     #region tbl_user用メソッド
     // =====================================================
     /// <summary>
@@ -614,7 +619,7 @@ public class ORMAccess : MonoBehaviour {
             return;
         }
         string sql = " SELECT * FROM tbl_user_items where _id = ? ";
-        List<Tbl_User_Items> resultData = dbManager.Query<Tbl_User_Items>(sql,  item_id);
+        List<Tbl_User_Items> resultData = dbManager.Query<Tbl_User_Items>(sql,  _id);
         if (resultData.Count > 0)
         {
             return;
@@ -2132,7 +2137,7 @@ public class ORMAccess : MonoBehaviour {
         {
             return new Tbl_Data_Int();
         }
-        string sql = " SELECT * FROM Tbl_Data Where ID = ?";
+        string sql = " SELECT * FROM Tbl_Data_Int Where ID = ?";
 		List<Tbl_Data_Int> resultData = dbManager.Query<Tbl_Data_Int>(sql, id);
         if (resultData.Count >= 1)
         {

@@ -1,0 +1,4 @@
+public class Tbl_Data_Str {
+	public int Id { get; set; }
+	public string Data { get; set; }
+}

@@ -1,0 +1,14 @@
+public class Tbl_New_Dog_Picture {
+	public int _id { get; set; }
+	public int type_id { get; set; }
+	public int motion_is_get { get; set; }
+	public string motion_get_time { get; set; }
+	public int int01 { get; set; }
+	public int int02 { get; set; }
+	public int int03 { get; set; }
+	public string string01 { get; set; }
+	public string string02 { get; set; }
+	public string string03 { get; set; }
+	public string insert_time { get; set; }
+	public string update_time { get; set; }
+}

@@ -1,0 +1,3 @@
+public class Tbl_Score {
+	public int Score { get; set; }
+}

@@ -1,0 +1,3 @@
+public class Tbl_Utility {
+	public int id { get; set; }
+}
