@@ -1,0 +1,6 @@
+namespace JALNEDOR.Purchase {
+    [System.Serializable]
+    public class PurchaseJson {
+        public string productId;
+    }
+}

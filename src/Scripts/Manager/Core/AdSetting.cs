@@ -1,0 +1,6 @@
+namespace Cross.Android.Ad
+{
+	public enum AdSetting
+	{
+	}
+}
