@@ -37,6 +37,12 @@ public class Bubble : MonoBehaviour , IPointerDownHandler
 		ClearDrop = 22,
 		ClearColor = 23,
 		Needle = 24,
+		Orange = 6,
+		Block = 25,
+		Daiamond = 26,
+		Rainbow = 27,
+		InfectionAll = 28,
+		Ice = 29,
 	}
 	public BubbleType BubType { get; set; }
     public int Type;
@@ -143,7 +149,7 @@ public class Bubble : MonoBehaviour , IPointerDownHandler
 		}
 	}
 	//ギミック用の初期化
-	public void InitializeGimmick(Sprite sprite, int hp , int ct)
+	public void InitializeGimmick(Sprite sprite = null, int hp = 0, int ct = 0)
 	{
 		//ただのギミックの場合に描画されないように調整
 		if(sprite == null)

@@ -597,7 +597,7 @@ public partial class BubbleManager : MonoBehaviour {
 				{
 					bubbleList[i][n].sphereCollider.enabled = false;
 					bubbleList[i][n].noneFlg = true;
-					GimmickCheckHitNew(x, y);
+					GimmickCheckHitNew(n, i);
 					sameEraseCount++;
 					if (bubbleList[i][n].BubType == Bubble.BubbleType.ClearColor)
 					{

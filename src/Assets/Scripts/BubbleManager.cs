@@ -573,7 +573,7 @@ public partial class BubbleManager : MonoBehaviour {
 		}
 		
 		//ゲージ増加量が星3つのねだんより大きかったら
-		if(starGaugeNow >= (float)StageBubble.Star3 / (float)score){
+		if(starGaugeNow >= 1){
 			starGaugeStar3Get.gameObject.SetActive(true);
 		}
 	}

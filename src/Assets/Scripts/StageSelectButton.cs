@@ -52,7 +52,7 @@ public class StageSelectButton : MonoBehaviour {
 	{
 		upPositin = Input.mousePosition;
 		
-		if (downPositin == Vector3.zero || Vector3.Distance (downPositin, upPositin) > 3f) 
+		if (StageSelectManager.downPositin == Vector3.zero || Vector3.Distance (StageSelectManager.downPositin, upPositin) > 3f) 
 		{
 			return;
 		}

@@ -10,6 +10,7 @@ public class ShootBall: MonoBehaviour
 
     [SerializeField]
     private BrickManager brickManager;
+    public BubbleManager bubbleManager;
 
     public Rigidbody rigidBody;
     public SphereCollider sphereCollider;
@@ -243,6 +244,32 @@ public class ShootBall: MonoBehaviour
     {
         if (!shootFlg)
         {
+            return;
+        }
+
+        //バブルの着弾
+        if (bubbleManager != null)
+        {
+            Bubble bubble = colObject.GetComponentInParent<Bubble>();
+            if (bubble != null && bubble.hitFlg)
+            {
+                return;
+            }
+            if (bubble != null && penetrateFlg)
+            {
+                bubbleManager.PenetrateBubble(bubble.PositionX, bubble.PositionY);
+            }
+            else if (bubble != null)
+            {
+                shootFlg = false;
+                bubbleManager.HitBubble(bubble.PositionX, bubble.PositionY, penetrateFlg);
+            }
+            else if (colObject.name == "Wall Top")
+            {
+                shootFlg = false;
+                Transform board = bubbleManager.bubble.transform;
+                bubbleManager.HitTop(Mathf.Clamp(Mathf.RoundToInt((board.parent.InverseTransformPoint(transform.position).x - board.localPosition.x) / BubbleManager.RangeX), 0, bubbleManager.mapSizeX - 1));
+            }
             return;
         }
 

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+//演出のパーティクル
+public class EffectParticleSet : MonoBehaviour
+{
+	public GameObject particles;
+}
