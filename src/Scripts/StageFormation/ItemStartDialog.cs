@@ -454,22 +454,18 @@ public class ItemStartDialog : MonoBehaviour
 		if(BrickManager.ItemPenetrateOn)
 		{
 			BrickManager.ItemPenetrateOn = false;
-			ItemManager.Coin += BrickManager.ItemPenetrationPrice;
 		}
 		if(BrickManager.ItemBarrierOn)
 		{
 			BrickManager.ItemBarrierOn = false;
-			ItemManager.Coin += BrickManager.ItemBarrierPrice;
 		}
 		if(BrickManager.ItemShotOn)
 		{
 			BrickManager.ItemShotOn = false;
-			ItemManager.Coin += BrickManager.ItemShotPrice;
 		}
 		if(BrickManager.ItemMovesPlusOn)
 		{
 			BrickManager.ItemMovesPlusOn = false;
-			ItemManager.Coin += BrickManager.ItemMovesPlusPrice;
 		}
 	}
 }

@@ -1614,7 +1614,7 @@ public class Brick : MonoBehaviour
 
                 moveStopFlg = !moveStopFlg;
                 
-                if (brickType == BrickType.Bumper)
+                if (ball != null && brickType == BrickType.Bumper)
                 {
                     ball.bumperTimer = 0.3f;
                 }
