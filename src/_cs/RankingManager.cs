@@ -81,7 +81,7 @@ public class RankingManager : MonoBehaviour {
 		userYourNumberUILabel.text = "-";
 		userScoreUILabel.text = string.Empty;
 
-		if (rankingItemList != null || rankingItemList.Count != 0) {
+		if (rankingItemList != null && rankingItemList.Count != 0) {
 			for (int i = 0, length = rankingItemList.Count; i <length; i++) {
 				Destroy (rankingItemList [i].gameObject);
 			}
@@ -138,7 +138,7 @@ public class RankingManager : MonoBehaviour {
 				tabSmallUISpriteList [i].spriteName = tabSmallOffSprite.name;
 			}
 		}
-		if (rankingItemList != null || rankingItemList.Count != 0) {
+		if (rankingItemList != null && rankingItemList.Count != 0) {
 			for (int i = 0, length = rankingItemList.Count; i < length; i++) {
 				if (rankingItemList [i] == null) {
 					continue;
@@ -177,7 +177,7 @@ public class RankingManager : MonoBehaviour {
 
 		nowLoadingUILabel.gameObject.SetActive (true);
 
-		if (rankingItemList != null || rankingItemList.Count != 0) {
+		if (rankingItemList != null && rankingItemList.Count != 0) {
 			for (int i = 0, length = rankingItemList.Count; i <length; i++) {
 				Destroy (rankingItemList [i].gameObject);
 			}
@@ -188,6 +188,7 @@ public class RankingManager : MonoBehaviour {
 			if (dayType == DayType.Daily) {
 				RankingService.LoadRankingDaily (m=>{
 					if(m == null || m.list.Length == 0 || m.list[0] == null){
+						nowLoadingUILabel.gameObject.SetActive (false);
 						return;
 					}
 					for (int i = 0, length = m.list.Length; i <length; i++) {
@@ -227,6 +228,7 @@ public class RankingManager : MonoBehaviour {
 			if (dayType == DayType.Week) {
 				RankingService.LoadRankingWeek (m=>{
 					if(m == null || m.list.Length == 0 || m.list[0] == null){
+						nowLoadingUILabel.gameObject.SetActive (false);
 						return;
 					}
 					for (int i = 0, length = m.list.Length; i <length; i++) {
@@ -266,6 +268,7 @@ public class RankingManager : MonoBehaviour {
 			if (dayType == DayType.Total) {
 				RankingService.LoadRankingTotal (m=>{
 					if(m == null || m.list.Length == 0 || m.list[0] == null){
+						nowLoadingUILabel.gameObject.SetActive (false);
 						return;
 					}
 					for (int i = 0, length = m.list.Length; i <length; i++) {
@@ -314,6 +317,7 @@ public class RankingManager : MonoBehaviour {
 			if (dayType == DayType.Daily) {
 				RankingService.LoadRankingInt02 (m=>{
 					if(m == null || m.list.Length == 0 || m.list[0] == null){
+						nowLoadingUILabel.gameObject.SetActive (false);
 						return;
 					}
 					for (int i = 0, length = m.list.Length; i <length; i++) {
@@ -353,6 +357,7 @@ public class RankingManager : MonoBehaviour {
 			if (dayType == DayType.Week) {
 				RankingService.LoadRankingInt01 (m=>{
 					if(m == null || m.list.Length == 0 || m.list[0] == null){
+						nowLoadingUILabel.gameObject.SetActive (false);
 						return;
 					}
 					for (int i = 0, length = m.list.Length; i <length; i++) {
@@ -392,6 +397,7 @@ public class RankingManager : MonoBehaviour {
 			if (dayType == DayType.Total) {
 				RankingService.LoadRankingInt03 (m=>{
 					if(m == null || m.list.Length == 0 || m.list[0] == null){
+						nowLoadingUILabel.gameObject.SetActive (false);
 						return;
 					}
 					for (int i = 0, length = m.list.Length; i <length; i++) {

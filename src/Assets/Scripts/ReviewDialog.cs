@@ -67,13 +67,13 @@ public class ReviewDialog : MonoBehaviour
     {
         Application.OpenURL ("market://details?id=com.obveza.circleshoot");
 		
-        PlayerPrefs.SetInt("appRateFlg", 1);
+        PlayerPrefs.SetInt(AppRateFlgSave, 1);
         PlayerPrefs.Save();
     }
 
     private void Neutral()
     {
-        PlayerPrefs.SetInt("appRateFlg", 1);
+        PlayerPrefs.SetInt(AppRateFlgSave, 1);
         PlayerPrefs.Save();
     }
 

@@ -238,7 +238,7 @@ public class SellManager : MonoBehaviour
 			for(int j=i+1; j<_sellFishList.Count; j++)
 			{
 				if(_list[i].tblAquariumSell.sell_count
-		 > _list[j].tblAquariumSell.sell_count)
+		 < _list[j].tblAquariumSell.sell_count)
 				{
 					SellFish _sell = _list[i];
 					_list[i] = _list[j];

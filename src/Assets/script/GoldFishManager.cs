@@ -1003,7 +1003,7 @@ public class GoldFishManager : MonoBehaviour
             fish.transform.SetParent(fishOriginal.transform.parent);
             fish.transform.localScale = fishOriginal.transform.localScale;
             fish.transform.localPosition = new Vector3(_x, _y, fishOriginal.transform.localPosition.z);
-            fish.Initialize(i + 1, 200, _growth, _x, _y, 0);
+            fish.Initialize(i + 2, 200, _growth, _x, _y, 0);
             fish.name = "Fish " + fish.fishNumber;
             fishList.Add(fish);
         }
@@ -1396,7 +1396,7 @@ public class GoldFishManager : MonoBehaviour
             int minute = (int)(UserSave.StatusConsumeItemDogsBoneTime / 60f);
             string time1 = String.Empty;
 
-            if(span.Hours > 0)
+            if(span.TotalHours >= 1)
             {
                 int time1Int = span.Hours + 24 * span.Days; //ここで日を足す
 
@@ -3276,7 +3276,7 @@ public class GoldFishManager : MonoBehaviour
                             fish.transform.SetParent(fishOriginal.transform.parent);
                             fish.transform.localScale = fishOriginal.transform.localScale;
                             fish.transform.localPosition = new Vector3(_x, _y, fishOriginal.transform.localPosition.z);
-                            fish.Initialize(i + 1, _kindNum, _growth, _x, _y, 0);
+                            fish.Initialize(i + 2, _kindNum, _growth, _x, _y, 0);
                             fish.name = "Fish " + fish.fishNumber;
                             fishList.Add(fish);
                         }
@@ -3517,7 +3517,7 @@ public class GoldFishManager : MonoBehaviour
                 continue;
             }
             
-            if (fishList[i].fishGrowth == 4 && fishList[i].fishGrowth == -1 && fishList[i].fishGrowth == 3)
+            if (fishList[i].fishGrowth == 4 || fishList[i].fishGrowth == -1 || fishList[i].fishGrowth == 3)
             {
                 continue;
             }

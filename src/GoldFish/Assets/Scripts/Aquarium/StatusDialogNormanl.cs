@@ -597,7 +597,7 @@ public class StatusDialogNormanl : MonoBehaviour {
 			}
 
 			int type = 0;
-			int num = 0;
+			int num = MasterSave.LoadSelectAquariumFishMst(aquariumFish.kindNumber).bye_price;
 
 			if(type == 0){
 				UserSave.StatusCoin += num;

@@ -1,0 +1,4 @@
+public enum WCHST
+{
+	MallBuyItem = 4,
+}
