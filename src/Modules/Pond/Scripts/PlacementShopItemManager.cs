@@ -561,7 +561,7 @@ public class PlacementShopItemManager : MonoBehaviour
 	{
 		pitem.isSet = true;
 
-		UserSave.UpdateItemUseOn(pitem.type, pitem.type * 100 + pitem.number, 0, 0);
+		UserSave.UpdateItemUseOn(pitem.type, pitem.type * 100 + pitem.number);
 
 		if(pitem.type != 9 && pitem.type != 30 && pitem.type != 40)
 		{
@@ -576,7 +576,7 @@ public class PlacementShopItemManager : MonoBehaviour
 				}
 			}
 
-			UserSave.UpdateItemUseOff(pitem.type, pitem.type * 100 + pitem.number, 0, 0);
+			UserSave.UpdateItemUseOff(pitem.type, pitem.type * 100 + pitem.number);
 		}
 
 		UserSave.LoadItems();
@@ -598,7 +598,7 @@ public class PlacementShopItemManager : MonoBehaviour
 	{
 		pitem.isSet = false;
 		
-		UserSave.UpdateDecorationOff(pitem.type, pitem.type * 100 + pitem.number, 0, 0);
+		UserSave.UpdateDecorationOff(pitem.type, pitem.type * 100 + pitem.number);
 		
 		UserSave.LoadItems();
 		
