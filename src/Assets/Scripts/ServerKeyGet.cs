@@ -132,7 +132,7 @@ public class ServerKeyGet : MonoBehaviour {
 	public static int ServerAppForce;
 	public static int ServerAdfurikunPercent;
 
-	private static System.Action<Main> mx;
+	private static System.Action<Cross.WebService.Main> mx;
 
 	public static int ServerFirst {
 		get {

@@ -265,7 +265,7 @@ namespace Cross.WebService
 		/// <param name="success">Success.</param>
 		/// <param name="failure">Failure.</param>
 		/// <param name="finally">Finally.</param>
-		public static JsonOperation UpdateUserName(string userName, Action<User> result)
+		public static JsonOperation UpdateUserName(string userName, Action<User> result = null)
 		{
 			Action<JsonOperation> success = (jo) => { User = jo != null ? jo.GetJson<User> () : null; if (result != null) result (User); };
 			return UpdateUserName(userName, null, null, success);
@@ -443,6 +443,24 @@ namespace Cross.WebService
 		}
 
 		/// <summary>
+		/// 共通履歴の追加 (int0からint35まで。位置は上と同じく5番目からint01, int02...として送る)
+		/// string03とint31は、文字列と数値のどちらで呼ばれても受ける
+		/// </summary>
+		public static JsonOperation InsertCommonHistory(int? type, string string01, string string02, object string03 = null,
+			int? int0 = null, int? int1 = null, int? int2 = null, int? int3 = null, int? int4 = null, int? int5 = null, int? int6 = null, int? int7 = null, int? int8 = null, int? int9 = null, int? int10 = null, int? int11 = null, int? int12 = null, int? int13 = null, int? int14 = null, int? int15 = null, int? int16 = null, int? int17 = null, int? int18 = null, int? int19 = null, int? int20 = null, int? int21 = null, int? int22 = null, int? int23 = null, int? int24 = null, int? int25 = null, int? int26 = null, int? int27 = null, int? int28 = null, int? int29 = null, int? int30 = null, object int31 = null, int? int32 = null, int? int33 = null, int? int34 = null, int? int35 = null)
+		{
+			if (GoldFishManager.DataNotSend)
+				return null;
+			object[] ints = { int0, int1, int2, int3, int4, int5, int6, int7, int8, int9, int10, int11, int12, int13, int14, int15, int16, int17, int18, int19, int20, int21, int22, int23, int24, int25, int26, int27, int28, int29, int30, int31, int32, int33, int34, int35 };
+			var post = new System.Collections.Generic.List<object> { "type", type, "string01", string01, "string02", string02, "string03", string03 };
+			for (int i = 0; i < ints.Length; i++)
+				post.AddRange(new object[] { "int" + (i + 1).ToString("00"), ints[i] });
+			JsonOperation ret = JsonManager.Create("https://api.goldfish.example/GoldFishWeb/rest/history/insertCommonHistory", null, null, null, post.ToArray());
+			ret.Start();
+			return ret;
+		}
+
+		/// <summary>
 		/// ステージの開始履歴の追加
 		/// codeは、ステージテーブル参照
 		/// resultTypeは、Notdo:0,Success:1,Failure:2,Interruption:3
@@ -529,9 +547,9 @@ namespace Cross.WebService
 		/// <param name="failure">通信失敗時処理</param>
 		/// <param name="finally">終了時処理</param>
 		public static JsonOperation UpdateUserDailyHistory(
-			Action<JsonOperation> success, 
-			Action<JsonOperation> failure, 
-			Action<JsonOperation> @finally)
+			Action<JsonOperation> success = null, 
+			Action<JsonOperation> failure = null, 
+			Action<JsonOperation> @finally = null)
 		{
 			return UpdateUserDailyHistory(Utility.GenerateId, success, failure, @finally);
 		}
@@ -574,7 +592,7 @@ namespace Cross.WebService
 		/// <param name="success">通信成功時処理</param>
 		/// <param name="failure">通信失敗時処理</param>
 		/// <param name="finally">終了時処理</param>
-		public static JsonOperation UpdateInt01(int value, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
+		public static JsonOperation UpdateInt01(int value, Action<JsonOperation> success = null, Action<JsonOperation> failure = null, Action<JsonOperation> @finally = null)
 		{
 			return UpdateInt01(Utility.GenerateId, value, success, failure, @finally);
 		}
@@ -596,7 +614,7 @@ namespace Cross.WebService
 		/// <param name="success">通信成功時処理</param>
 		/// <param name="failure">通信失敗時処理</param>
 		/// <param name="finally">終了時処理</param>
-		public static JsonOperation UpdateInt02(int value, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
+		public static JsonOperation UpdateInt02(int value, Action<JsonOperation> success = null, Action<JsonOperation> failure = null, Action<JsonOperation> @finally = null)
 		{
 			return UpdateInt02(Utility.GenerateId, value, success, failure, @finally);
 		}
@@ -618,7 +636,7 @@ namespace Cross.WebService
 		/// <param name="success">通信成功時処理</param>
 		/// <param name="failure">通信失敗時処理</param>
 		/// <param name="finally">終了時処理</param>
-		public static JsonOperation UpdateInt03(int value, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
+		public static JsonOperation UpdateInt03(int value, Action<JsonOperation> success = null, Action<JsonOperation> failure = null, Action<JsonOperation> @finally = null)
 		{
 			return UpdateInt03(Utility.GenerateId, value, success, failure, @finally);
 		}
@@ -640,7 +658,7 @@ namespace Cross.WebService
 		/// <param name="success">通信成功時処理</param>
 		/// <param name="failure">通信失敗時処理</param>
 		/// <param name="finally">終了時処理</param>
-		public static JsonOperation UpdateInt04(int value, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
+		public static JsonOperation UpdateInt04(int value, Action<JsonOperation> success = null, Action<JsonOperation> failure = null, Action<JsonOperation> @finally = null)
 		{
 			return UpdateInt04(Utility.GenerateId, value, success, failure, @finally);
 		}
@@ -662,7 +680,7 @@ namespace Cross.WebService
 		/// <param name="success">通信成功時処理</param>
 		/// <param name="failure">通信失敗時処理</param>
 		/// <param name="finally">終了時処理</param>
-		public static JsonOperation UpdateInt05(int value, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
+		public static JsonOperation UpdateInt05(int value, Action<JsonOperation> success = null, Action<JsonOperation> failure = null, Action<JsonOperation> @finally = null)
 		{
 			return UpdateInt05(Utility.GenerateId, value, success, failure, @finally);
 		}
@@ -684,7 +702,7 @@ namespace Cross.WebService
 		/// <param name="success">通信成功時処理</param>
 		/// <param name="failure">通信失敗時処理</param>
 		/// <param name="finally">終了時処理</param>
-		public static JsonOperation UpdateInt06(int value, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
+		public static JsonOperation UpdateInt06(int value, Action<JsonOperation> success = null, Action<JsonOperation> failure = null, Action<JsonOperation> @finally = null)
 		{
 			return UpdateInt06(Utility.GenerateId, value, success, failure, @finally);
 		}
@@ -706,7 +724,7 @@ namespace Cross.WebService
 		/// <param name="success">通信成功時処理</param>
 		/// <param name="failure">通信失敗時処理</param>
 		/// <param name="finally">終了時処理</param>
-		public static JsonOperation UpdateInt07(int value, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
+		public static JsonOperation UpdateInt07(int value, Action<JsonOperation> success = null, Action<JsonOperation> failure = null, Action<JsonOperation> @finally = null)
 		{
 			return UpdateInt07(Utility.GenerateId, value, success, failure, @finally);
 		}
@@ -728,7 +746,7 @@ namespace Cross.WebService
 		/// <param name="success">通信成功時処理</param>
 		/// <param name="failure">通信失敗時処理</param>
 		/// <param name="finally">終了時処理</param>
-		public static JsonOperation UpdateInt08(int value, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
+		public static JsonOperation UpdateInt08(int value, Action<JsonOperation> success = null, Action<JsonOperation> failure = null, Action<JsonOperation> @finally = null)
 		{
 			return UpdateInt08(Utility.GenerateId, value, success, failure, @finally);
 		}
@@ -750,7 +768,7 @@ namespace Cross.WebService
 		/// <param name="success">通信成功時処理</param>
 		/// <param name="failure">通信失敗時処理</param>
 		/// <param name="finally">終了時処理</param>
-		public static JsonOperation UpdateInt09(int value, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
+		public static JsonOperation UpdateInt09(int value, Action<JsonOperation> success = null, Action<JsonOperation> failure = null, Action<JsonOperation> @finally = null)
 		{
 			return UpdateInt09(Utility.GenerateId, value, success, failure, @finally);
 		}
@@ -772,7 +790,7 @@ namespace Cross.WebService
 		/// <param name="success">通信成功時処理</param>
 		/// <param name="failure">通信失敗時処理</param>
 		/// <param name="finally">終了時処理</param>
-		public static JsonOperation UpdateInt10(int value, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
+		public static JsonOperation UpdateInt10(int value, Action<JsonOperation> success = null, Action<JsonOperation> failure = null, Action<JsonOperation> @finally = null)
 		{
 			return UpdateInt10(Utility.GenerateId, value, success, failure, @finally);
 		}
@@ -981,7 +999,7 @@ namespace Cross.WebService
 		/// </summary>
 		/// <returns>The country code.</returns>
 		/// <param name="countryCode">Country code.</param>
-		public static JsonOperation UpdateCountryCode(string countryCode, Action<User> result)
+		public static JsonOperation UpdateCountryCode(string countryCode, Action<User> result = null)
 		{
 			Action<JsonOperation> success = (jo) => { User = jo != null ? jo.GetJson<User> () : null; if (result != null) result (User); };
 			return UpdateCountryCode(countryCode, null, null, success);

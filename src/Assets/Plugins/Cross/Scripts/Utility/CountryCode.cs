@@ -1,0 +1,8 @@
+/// <summary>
+/// 国コード
+/// </summary>
+public enum CountryCode
+{
+	JP,
+	US
+}
