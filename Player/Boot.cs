@@ -17,6 +17,7 @@ namespace Player
 			Stop();
 			Host.ClearScenes();
 			Host.Reset(dataPath);
+			Environment.SetEnvironmentVariable("GAME_SERVER", GameServer.Server.Start());
 			switch (app)
 			{
 				case "goldfish": Scenes.Goldfish.Register(); break;
@@ -27,7 +28,7 @@ namespace Player
 			Host.LoadScene("Main");
 		}
 
-		public static void Stop() { }
+		public static void Stop() { GameServer.Server.Stop(); }
 
 		// What `show` prints beside an object's name: its label text, its sprite's name.
 		public static string Describe(GameObject go)
