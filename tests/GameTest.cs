@@ -16,10 +16,10 @@ namespace Tests
 
 		protected GameTest() { Console.SetOut(Output); }
 
-		protected void Start(string app) { Player.Boot.Start(app, DataPath); }
+		protected void Start(string app) { Statics.Restore(); Player.Boot.Start(app, DataPath); }
 
 		// A second run of the app on the same data, as a player starting it again.
-		protected void Restart(string app) { Host.Quit(); Player.Boot.Start(app, DataPath); }
+		protected void Restart(string app) { Host.Quit(); Statics.Restore(); Player.Boot.Start(app, DataPath); }
 
 		public virtual void Dispose()
 		{
