@@ -16,10 +16,14 @@ namespace Player.Scenes
 		private static void MainScene()
 		{
 			new GameObject("Main").AddComponent<global::Main>();
+			Platform.Persistent();
 		}
 
 		private static void Stage() { }
 
-		private static void Game() { }
+		private static void Game()
+		{
+			Platform.ScreenShot();
+		}
 	}
 }

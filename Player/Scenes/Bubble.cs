@@ -16,10 +16,17 @@ namespace Player.Scenes
 		private static void MainScene()
 		{
 			new GameObject("Main").AddComponent<global::Main>();
+			Platform.Persistent();
 		}
 
-		private static void Stage() { }
+		private static void Stage()
+		{
+			Platform.Movie<UnityAdsStageButton>();
+		}
 
-		private static void Game() { }
+		private static void Game()
+		{
+			Platform.Movie<UnityAdsNextButton>();
+		}
 	}
 }

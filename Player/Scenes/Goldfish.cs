@@ -16,10 +16,18 @@ namespace Player.Scenes
 		private static void MainScene()
 		{
 			new GameObject("Main").AddComponent<global::Main>();
+			Platform.Persistent();
+			Platform.Billing();
 		}
 
-		private static void Game() { }
+		private static void Game()
+		{
+			Platform.Offerwall();
+		}
 
-		private static void Aquarium() { }
+		private static void Aquarium()
+		{
+			Platform.Interstitial();
+		}
 	}
 }
