@@ -19,11 +19,11 @@ namespace Player.Scenes
 			Platform.Persistent();
 		}
 
-		private static void Stage() { }
-
-		private static void Game()
+		private static void Stage()
 		{
 			Platform.ScreenShot();
 		}
+
+		private static void Game() { }
 	}
 }

@@ -23,11 +23,9 @@ namespace Player.Scenes
 		private static void Game()
 		{
 			Platform.Offerwall();
-		}
-
-		private static void Aquarium()
-		{
 			Platform.Interstitial();
 		}
+
+		private static void Aquarium() { }
 	}
 }

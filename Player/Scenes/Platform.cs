@@ -86,7 +86,7 @@ namespace Player.Scenes
 			Kit.Obj<AnalyticsPageView>("AnalyticsPageView").page = "Game";
 		}
 
-		/// <summary>goldfish Aquarium: the interstitial button.</summary>
+		/// <summary>goldfish Game: the interstitial button (it hands a missed ad to the pond's GoldFishManager).</summary>
 		public static void Interstitial()
 		{
 			Kit.Obj<BtInterstitial>("BtInterstitial").goldFishManager = Object.FindObjectOfType<GoldFishManager>();
@@ -102,7 +102,7 @@ namespace Player.Scenes
 			button.AddComponent<UIButton>().onClick.Add(new EventDelegate(movie, "MovieShow"));
 		}
 
-		/// <summary>brick Game: the screenshot button, its preview and the share button.</summary>
+		/// <summary>brick Stage: the screenshot button, its preview and the share button.</summary>
 		public static void ScreenShot()
 		{
 			ScreenShotShareButton share = Kit.Obj<ScreenShotShareButton>("ScreenShotShareButton");

@@ -19,6 +19,13 @@ namespace Cross.Android.Ad
 
 		public string Id { get { return id; } }
 
+		// the controller registers with the project's AdManager, so that the bridge's callbacks (OnShowSuccess(id)...) reach it
+		private void Awake()
+		{
+			Type manager = Type.GetType("Cross.Android.Ad.AdManager, Assembly-CSharp");
+			if (manager != null) manager.GetMethod("RegisterAdController").Invoke(null, new object[] { this });
+		}
+
 		public void Load()
 		{
 			OnLoadStart();

@@ -42,6 +42,9 @@ namespace TapjoyUnity
 
 		internal static void Earn(int points) { balance += points; }
 
+		// a new run of the app: the SDK connects again, with the user's balance kept on its server
+		internal static void Reset() { onConnectSuccess = null; connecting = false; }
+
 		public static void GetCurrencyBalance()
 		{
 			World.NextFrame(() =>

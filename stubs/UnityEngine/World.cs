@@ -286,6 +286,7 @@ namespace UnityEngine
 			Physics.Reset();
 			Application.Reset(persistentDataPath);
 			PlayerPrefs.Reload();
+			TapjoyUnity.Tapjoy.Reset();
 			QuitRequested = false;
 		}
 

@@ -81,7 +81,7 @@ public class ScreenShotButton : MonoBehaviour {
                 path = androidpath + "/" + fileName;
                 break;
             default:
-                path = Application.persistentDataPath + "/" + fileName;
+                path = AbsolutePath;
                 break;
             }
 
