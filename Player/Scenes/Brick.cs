@@ -16,9 +16,13 @@ namespace Player.Scenes
 		private static void MainScene()
 		{
 			new GameObject("Main").AddComponent<global::Main>();
+			Platform.Persistent();
 		}
 
-		private static void Stage() { }
+		private static void Stage()
+		{
+			Platform.ScreenShot();
+		}
 
 		private static void Game() { }
 	}

@@ -16,9 +16,15 @@ namespace Player.Scenes
 		private static void MainScene()
 		{
 			new GameObject("Main").AddComponent<global::Main>();
+			Platform.Persistent();
+			Platform.Billing();
 		}
 
-		private static void Game() { }
+		private static void Game()
+		{
+			Platform.Offerwall();
+			Platform.Interstitial();
+		}
 
 		private static void Aquarium() { }
 	}
