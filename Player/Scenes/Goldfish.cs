@@ -16,9 +16,61 @@ namespace Player.Scenes
 		private static void MainScene()
 		{
 			new GameObject("Main").AddComponent<global::Main>();
+			Audio();
 		}
 
-		private static void Game() { }
+		// The sound manager, kept across scenes: one source a sound in the order of the Audio enum, then the looping BGM.
+		private static void Audio()
+		{
+			AudioManager manager = Kit.Obj<AudioManager>("AudioManager");
+			var se = new UnityEngine.Audio.AudioMixerGroup { name = "SE" };
+			var bgmGroup = new UnityEngine.Audio.AudioMixerGroup { name = "BGM" };
+			var sources = Kit.List(10, i => Kit.Obj<AudioSource>(((global::Audio)i).ToString(), manager.gameObject));
+			sources.ForEach(s => { s.playOnAwake = false; s.outputAudioMixerGroup = se; });
+			AudioSource bgm = Kit.Obj<AudioSource>("bgm", manager.gameObject);
+			bgm.clip = new AudioClip { name = "bgm" };
+			bgm.loop = true;
+			bgm.outputAudioMixerGroup = bgmGroup;
+			sources.Add(bgm);
+			manager.Set("audioSourceList", sources).Set("mixerSeGroup", se).Set("mixerBgmGroup", bgmGroup);
+		}
+
+		private static void Game()
+		{
+			Ui();
+		}
+
+		// The small UI scripts of the title and pond screens: language, sound button, fade and reset, links, help, effects.
+		private static void Ui()
+		{
+			GameObject ui = Kit.Obj("TitleUI");
+			if (Object.FindObjectOfType<ScreenFadeManager>() == null)
+				Kit.Obj<ScreenFadeManager>("ScreenFadeManager").Set("fadeUISprite", Kit.Sprite("Fade", ui, "white").Off());
+
+			UISprite lang = Kit.Sprite("LanguageButton", ui, "", 200f, 400f);
+			lang.gameObject.Box(100f, 50f);
+			LocalizeData data = lang.gameObject.AddComponent<LocalizeData>().Set("localizeUISprite", lang).Set("spriteJp", Kit.Art("btn_language_jp")).Set("spriteUs", Kit.Art("btn_language_us"));
+			lang.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(data, "ChangeLanguageButton"));
+			lang.gameObject.AddComponent<AudioPlayer>().Set("audio", global::Audio.SeAllButton);
+			UILabel label = Kit.Label("LanguageLabel", ui, "", 0f, 400f);
+			label.gameObject.AddComponent<LocalizeText>().Set("targetUILabel", label).Set("jpString", "日本語").Set("usString", "English");
+			label.gameObject.AddComponent<LocalizeUILabelWidget>().Set("uiLabel", label).Set("jpSize", new Cross.Point { x = 120, y = 40 }).Set("usSize", new Cross.Point { x = 160, y = 40 });
+			UISprite logo = Kit.Sprite("TitleLogo", ui, "", 0f, 200f);
+			logo.gameObject.AddComponent<LocalizeUISprite>().Set("targetUISprite", logo).Set("jpSprite", Kit.Art("title_logo_jp")).Set("usSprite", Kit.Art("title_logo_us"));
+			Kit.Obj<UnityEngine.UI.Text>("DeviceLanguageText", ui, 0f, 150f).gameObject.AddComponent<UGUILocalization>().Set("jp", "金魚すくい").Set("us", "Gold Fish");
+
+			Kit.Obj<ResetButton>("ResetButton", ui, -200f, 400f).gameObject.Box(100f, 50f);
+			OpenUrl review = Kit.Obj<OpenUrl>("ReviewButton", ui, -200f, -400f).Set("url", "market://details?id=com.obveza.goldfish");
+			review.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(review, "Open"));
+			GameObject help = Kit.Obj<DialogOpenClose>("HelpDialog", ui).gameObject.Off();
+			Kit.Label("HelpText", help, "Help");
+			TouchMessage helpButton = Kit.Obj<TouchMessage>("HelpButton", ui, 200f, -400f);
+			helpButton.sendObjects = new System.Collections.Generic.List<TouchMessage.SendObject> { new TouchMessage.SendObject(help, "Open", "") };
+			Kit.Sprite("Picture", ui, "picture", 0f, -200f).gameObject.AddComponent<ObjectSetActive>().Set("active", false);
+			PlatFomeHidden store = Kit.Obj<PlatFomeHidden>("StoreBadge", ui, 0f, -450f);
+			store.androi_obj = Kit.Sprite("GooglePlay", store.gameObject, "google_play").gameObject;
+			store.iOS_obj = Kit.Sprite("AppStore", store.gameObject, "app_store").gameObject;
+		}
 
 		private static void Aquarium() { }
 	}

@@ -249,7 +249,10 @@ namespace UnityEngine
 			{
 				scenes[name]();
 				foreach (GameObject r in roots.Where(r => !before.Contains(r)).ToArray())
+				{
 					Placeholders.Fill(r);
+					if (r.activeSelf) HierarchyActiveChanged(r, true); // the scene's objects awake: sources play on awake, animators start
+				}
 			}
 			finally { EndDefer(); }
 		}
