@@ -15,7 +15,7 @@ using System.Threading.Tasks;
 
 namespace GameServer
 {
-	public static class Server
+	public static partial class Server
 	{
 		// A user as the server keeps it (user/register, login, update*).
 		public class User
@@ -54,7 +54,7 @@ namespace GameServer
 				if (listener != null) return Url;
 				using (Stream s = typeof(Server).Assembly.GetManifestResourceStream("GameServer.GameServerData.json"))
 					data = JsonNode.Parse(s).AsObject();
-				users.Clear(); history.Clear(); rankings.Clear(); miniGames.Clear();
+				users.Clear(); history.Clear(); rankings.Clear(); miniGames.Clear(); LoadUsers();
 				var probe = new TcpListener(IPAddress.Loopback, 0);
 				probe.Start();
 				int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -111,7 +111,7 @@ namespace GameServer
 			int rest = path.IndexOf("/rest/");
 			string call = rest < 0 ? path : path.Substring(rest + 6);
 			JsonObject answer;
-			lock (sync) answer = Call(call, f);
+			lock (sync) { answer = Call(call, f); if (answer != null && call.StartsWith("user/")) SaveUsers(); }
 			if (answer == null) Reply(context, 404, Fail("not found: " + call));
 			else Reply(context, answer["status"].GetValue<bool>() ? 200 : 404, answer);
 		}
