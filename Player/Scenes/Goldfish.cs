@@ -115,8 +115,8 @@ namespace Player.Scenes
 
 			UISprite lang = Kit.Sprite("LanguageButton", ui, "", 200f, 400f);
 			lang.gameObject.Box(100f, 50f);
-			LocalizeData data = lang.gameObject.AddComponent<LocalizeData>().Set("localizeUISprite", lang).Set("spriteJp", Kit.Art("btn_language_jp")).Set("spriteUs", Kit.Art("btn_language_us"));
-			lang.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(data, "ChangeLanguageButton"));
+			lang.gameObject.AddComponent<LocalizeData>().Set("localizeUISprite", lang).Set("spriteJp", Kit.Art("btn_language_jp")).Set("spriteUs", Kit.Art("btn_language_us"));
+			Touch(lang.gameObject, lang.gameObject, "ChangeLanguageButton");
 			lang.gameObject.AddComponent<AudioPlayer>().Set("audio", global::Audio.SeAllButton);
 			UILabel label = Kit.Label("LanguageLabel", ui, "", 0f, 400f);
 			label.gameObject.AddComponent<LocalizeText>().Set("targetUILabel", label).Set("jpString", "日本語").Set("usString", "English");
@@ -127,15 +127,20 @@ namespace Player.Scenes
 
 			Kit.Obj<ResetButton>("ResetButton", ui, -200f, 400f).gameObject.Box(100f, 50f);
 			OpenUrl review = Kit.Obj<OpenUrl>("ReviewButton", ui, -200f, -400f).Set("url", "market://details?id=com.obveza.goldfish");
-			review.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(review, "Open"));
+			Touch(review.gameObject, review.gameObject, "Open");
 			GameObject help = Kit.Obj<DialogOpenClose>("HelpDialog", ui).gameObject.Off();
 			Kit.Label("HelpText", help, "Help");
-			TouchMessage helpButton = Kit.Obj<TouchMessage>("HelpButton", ui, 200f, -400f);
-			helpButton.sendObjects = new System.Collections.Generic.List<TouchMessage.SendObject> { new TouchMessage.SendObject(help, "Open", "") };
+			Touch(Kit.Obj("HelpButton", ui, 200f, -400f), help, "Open");
 			Kit.Sprite("Picture", ui, "picture", 0f, -200f).gameObject.AddComponent<ObjectSetActive>().Set("active", false);
 			PlatFomeHidden store = Kit.Obj<PlatFomeHidden>("StoreBadge", ui, 0f, -450f);
 			store.androi_obj = Kit.Sprite("GooglePlay", store.gameObject, "google_play").gameObject;
 			store.iOS_obj = Kit.Sprite("AppStore", store.gameObject, "app_store").gameObject;
+		}
+
+		// The project's NGUI button (TouchMessage) on BUTTON: a click sends METHOD to TARGET.
+		private static void Touch(GameObject button, GameObject target, string method)
+		{
+			button.AddComponent<TouchMessage>().sendObjects = new System.Collections.Generic.List<TouchMessage.SendObject> { new TouchMessage.SendObject(target, method, null) };
 		}
 
 		private static void Aquarium() { }

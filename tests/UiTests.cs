@@ -1,0 +1,73 @@
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class UiTests : GameTest
+	{
+		private static T Get<T>(string name) where T : Component { return Host.Find(name).GetComponent<T>(); }
+		private int Count(string text) { return Regex.Matches(Output.ToString(), Regex.Escape(text)).Count; }
+
+		[Fact]
+		public void LanguageButtonSwitchesTheTextsAndTheChoiceIsKeptForTheNextStart()
+		{
+			Start("goldfish");
+			Host.Frames(2);
+			Assert.Equal("English", Get<UILabel>("LanguageLabel").text);
+			Host.Click("LanguageButton");
+			Host.Frame();
+			Assert.Equal("日本語", Get<UILabel>("LanguageLabel").text);
+			Assert.Equal(120, Get<UILabel>("LanguageLabel").width);
+			Assert.Equal("title_logo_jp", Get<UISprite>("TitleLogo").spriteName);
+			Assert.Equal("btn_language_jp", Get<UISprite>("LanguageButton").spriteName);
+			Assert.Equal("Gold Fish", Get<UnityEngine.UI.Text>("DeviceLanguageText").text);
+			Restart("goldfish");
+			Host.Frames(3);
+			Assert.Equal(1, LocalizeData.Language);
+			Assert.Equal("日本語", Get<UILabel>("LanguageLabel").text);
+		}
+
+		[Fact]
+		public void BgmLoopsAcrossScenesAndAButtonPlaysItsSound()
+		{
+			Start("goldfish");
+			Host.Frames(2);
+			Assert.Equal("Title", Application.loadedLevelName);
+			Assert.True(AudioManager.AudioSourceList[10].isPlaying);
+			Host.Click("LanguageButton");
+			Assert.True(AudioManager.AudioSourceList[(int)Audio.SeAllButton].isPlaying);
+			Assert.Contains("[audio] play SeAllButton", Output.ToString());
+		}
+
+		[Fact]
+		public void ResetButtonFadesOutThenReloadsTheScene()
+		{
+			Start("goldfish");
+			Host.Frames(2);
+			Host.Click("ResetButton");
+			Host.Wait(0.25f);
+			Assert.InRange(Get<UISprite>("Fade").alpha, 0.3f, 0.7f);
+			Assert.Equal(1, Count("[scene] Title"));
+			Host.Wait(0.3f);
+			Assert.Contains("フェードアウト完了", Output.ToString());
+			Assert.Equal(2, Count("[scene] Title"));
+			Assert.Equal("Title", Application.loadedLevelName);
+		}
+
+		[Fact]
+		public void TitleButtonsOpenTheStoreShowHelpAndHideThePicture()
+		{
+			Start("goldfish");
+			Host.Frames(2);
+			Assert.NotNull(Host.Find("GooglePlay"));
+			Assert.Null(Host.Find("AppStore"));
+			Host.Click("ReviewButton");
+			Assert.Contains("[open] market://details?id=com.obveza.goldfish", Output.ToString());
+			Host.Click("HelpButton");
+			Assert.NotNull(Host.Find("HelpDialog"));
+			Host.Click("Picture");
+			Assert.Null(Host.Find("Picture"));
+		}
+	}
+}
