@@ -47,7 +47,7 @@ namespace Tests
 			Host.Frames(2);
 			Host.Click("ResetButton");
 			Host.Wait(0.25f);
-			Assert.InRange(Get<UISprite>("Fade").alpha, 0.3f, 0.7f);
+			Assert.InRange(((UISprite)Player.Scenes.Kit.Get(ScreenFadeManager.Instance, "fadeUISprite")).alpha, 0.3f, 0.7f);
 			Assert.Equal(1, Count("[scene] Title"));
 			Host.Wait(0.3f);
 			Assert.Contains("フェードアウト完了", Output.ToString());
@@ -68,6 +68,49 @@ namespace Tests
 			Assert.NotNull(Host.Find("HelpDialog"));
 			Host.Click("Picture");
 			Assert.Null(Host.Find("Picture"));
+		}
+
+		[Fact]
+		public void EggEffectStepsItsSpritePlaysItsSoundThenHidesAndFreesItsMaterial()
+		{
+			Start("goldfish");
+			Host.Frames(2);
+			Host.Click("EggButton");
+			GameObject egg = Host.Find("NewEggEffect");
+			Assert.Equal("new_egg_0", egg.GetComponent<UISprite>().spriteName);
+			Host.Wait(0.7f);
+			Assert.DoesNotContain("se_new_egg", Output.ToString());
+			Host.Wait(0.2f);
+			Assert.Equal(2, Count("[audio] play se_new_egg"));
+			Assert.True(egg.activeSelf);
+			Host.Wait(0.2f);
+			Assert.False(egg.activeSelf);
+			Assert.True(egg.GetComponent<Renderer>().material == null);
+		}
+
+		[Fact]
+		public void DripAnimatesAndDropsBelowItselfAfterItsFirstWait()
+		{
+			Start("goldfish");
+			Host.Frames(2);
+			Host.Wait(0.4f);
+			Assert.Null(Host.Find("Drop(Clone)"));
+			Assert.Equal("bubble_1", Get<UnityEngine.UI.Image>("Bubbles").sprite.name);
+			Host.Wait(0.3f);
+			GameObject drop = Host.Find("Drop(Clone)");
+			Assert.Equal(Host.Find("Drip").transform.position.y - 0.4f, drop.transform.position.y, 3);
+			Assert.Equal("drip_0", Get<UnityEngine.UI.Image>("Drip").sprite.name);
+		}
+
+		[Fact]
+		public void BrickCameraIsLetterboxedToNineBySixteen()
+		{
+			Start("brick");
+			Host.Frames(2);
+			Rect r = Camera.main.rect;
+			Assert.Equal(1136f / 16f * 9f / 640f, r.width, 4);
+			Assert.Equal((1f - r.width) / 2f, r.x, 4);
+			Assert.Equal(1f, r.height);
 		}
 	}
 }

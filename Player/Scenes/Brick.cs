@@ -18,7 +18,18 @@ namespace Player.Scenes
 			new GameObject("Main").AddComponent<global::Main>();
 		}
 
-		private static void Stage() { }
+		private static void Stage()
+		{
+			Aspect();
+		}
+
+		// The Cross plugin's letterbox on the main camera (9:16).
+		private static void Aspect()
+		{
+			Camera cam = Camera.main;
+			if (cam == null) cam = Kit.Camera("Main Camera", 5f);
+			cam.gameObject.AddComponent<AdjustAspect>().target = cam;
+		}
 
 		private static void Game() { }
 	}

@@ -135,6 +135,21 @@ namespace Player.Scenes
 			PlatFomeHidden store = Kit.Obj<PlatFomeHidden>("StoreBadge", ui, 0f, -450f);
 			store.androi_obj = Kit.Sprite("GooglePlay", store.gameObject, "google_play").gameObject;
 			store.iOS_obj = Kit.Sprite("AppStore", store.gameObject, "app_store").gameObject;
+
+			GameObject egg = Kit.Sprite("NewEggEffect", ui).gameObject.Off();
+			Animator anim = egg.AddComponent<Animator>();
+			anim.runtimeAnimatorController = new RuntimeAnimatorController { name = "new_egg" };
+			egg.AddComponent<AnimationChangeSprite>().Set("spriteList", Kit.List(2, i => Kit.Art("new_egg_" + i)));
+			egg.AddComponent<SeAnimationEnd>().Set("audio", global::Audio.se_new_egg).Set("firstTutaAnim", anim);
+			egg.AddComponent<AnimationActiveFalseToObject>().anim = anim;
+			egg.AddComponent<Renderer>();
+			egg.AddComponent<DisableMaterials>();
+			Touch(Kit.Obj("EggButton", ui, -200f, 0f), egg, "AnimationNext");
+			UnityEngine.UI.Image drip = Kit.Obj<UnityEngine.UI.Image>("Drip", ui, 250f, 300f);
+			drip.gameObject.AddComponent<ImageChangeCustom>().Set("image", drip).Set("motionList", Kit.List(3, i => Kit.Art("drip_" + i)))
+				.Set("generateObject", Kit.Sprite("Drop", ui, "drop").gameObject.Off()).Set("firstTime", 0.5f).Set("finalTime", 1f);
+			UnityEngine.UI.Image bubbles = Kit.Obj<UnityEngine.UI.Image>("Bubbles", ui, -250f, 300f);
+			bubbles.gameObject.AddComponent<ImageChangeCustomB>().Set("image", bubbles).Set("motionList", Kit.List(2, i => Kit.Art("bubble_" + i)));
 		}
 
 		// The project's NGUI button (TouchMessage) on BUTTON: a click sends METHOD to TARGET.
