@@ -21,7 +21,16 @@ namespace Player.Scenes
 
 		private static void Stage()
 		{
+			Aspect();
 			Platform.ScreenShot();
+		}
+
+		// The Cross plugin's letterbox on the main camera (9:16).
+		private static void Aspect()
+		{
+			Camera cam = Camera.main;
+			if (cam == null) cam = Kit.Camera("Main Camera", 5f);
+			cam.gameObject.AddComponent<AdjustAspect>().target = cam;
 		}
 
 		private static void Game() { }

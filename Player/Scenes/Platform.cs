@@ -44,7 +44,7 @@ namespace Player.Scenes
 		/// MainManager, behind the OpenBilling gate).</summary>
 		public static void Billing()
 		{
-			MainManager main = Object.FindObjectOfType<MainManager>() ?? BootFallback();
+			MainManager main = Object.FindObjectOfType<MainManager>();
 			AdController interstitial = Kit.Obj<AdController>("Interstitial", main.gameObject).Set("id", "interstitial");
 			interstitial.adType = AdController.AdType.Interstitial;
 			main.Set("interstitial", interstitial);
@@ -56,22 +56,6 @@ namespace Player.Scenes
 			Kit.Obj<UIButton>("ShopButton", canvas).onClick.Add(new EventDelegate(shop.AddComponent<DialogOpenClose>(), "Open"));
 			for (int i = 1; i <= 6; i++)
 				Kit.Obj<UIButton>("wanwansheep_diamond_" + i, shop).onClick.Add(new EventDelegate(main, "Purchase", "wanwansheep_diamond_" + i, true));
-		}
-
-		// MainManager and the save data, as the boot helper's Main holds them, while that base is not merged yet.
-		private static MainManager BootFallback()
-		{
-			GameObject mst = Kit.Obj("DBManagerBasicMst");
-			mst.AddComponent<DBManagerBasicMst>();
-			SimpleSQL.SimpleSQLManager mstDb = mst.AddComponent<SimpleSQL.SimpleSQLManager>();
-			mstDb.databaseFile = "goldfish_mst";
-			mstDb.overwriteIfExists = true;
-			mst.AddComponent<ORMAccessMst>().dbManager = mstDb;
-			GameObject basic = Kit.Obj("DBManagerBasic");
-			SimpleSQL.SimpleSQLManager db = basic.AddComponent<SimpleSQL.SimpleSQLManager>();
-			db.databaseFile = "goldfish";
-			basic.AddComponent<ORMAccess>().dbManager = db;
-			return Kit.Obj<MainManager>("MainManager");
 		}
 
 		/// <summary>goldfish Game: the Tapjoy offerwall button (points become diamonds) and the screen's page view.</summary>
