@@ -16,9 +16,165 @@ namespace Player.Scenes
 		private static void MainScene()
 		{
 			new GameObject("Main").AddComponent<global::Main>();
+			SaveData();
 		}
 
-		private static void Game() { }
+		// The save data: master data (copied afresh) and the player's database, kept across scenes.
+		private static void SaveData()
+		{
+			GameObject mst = Kit.Obj("DBManagerBasicMst");
+			mst.AddComponent<DBManagerBasicMst>();
+			SimpleSQL.SimpleSQLManager mstDb = mst.AddComponent<SimpleSQL.SimpleSQLManager>();
+			mstDb.databaseFile = "goldfish_mst";
+			mstDb.overwriteIfExists = true;
+			mst.AddComponent<ORMAccessMst>().dbManager = mstDb;
+			GameObject user = Kit.Obj("DBManagerBasic");
+			SimpleSQL.SimpleSQLManager userDb = user.AddComponent<SimpleSQL.SimpleSQLManager>();
+			userDb.databaseFile = "goldfish";
+			user.AddComponent<ORMAccess>().dbManager = userDb;
+		}
+
+		private static void Game()
+		{
+			Pond();
+		}
+
+		// The pond: camera, UI root, GoldFishManager with its fish, dog, cat, decorations, shop, labels and helpers.
+		// NGUI's UI root scales its pixels to the camera (2/1136 a pixel), so screen point = local point + (320, 568).
+		private static void Pond()
+		{
+			Camera cam = Kit.Camera("Main Camera", 1f);
+			UIRoot root = Kit.Obj<UIRoot>("UI Root");
+			root.transform.localScale = Vector3.one * (2f / 1136f);
+			GameObject ui = root.gameObject;
+			GoldFishManager manager = Kit.Obj<GoldFishManager>("3 GoldFish Manager", ui);
+			GameObject pond = Kit.Obj("Pond", ui, 0f, -200f);
+			GameObject yard = Kit.Obj("Yard", ui, 0f, 250f);
+
+			Fish fish = Kit.Obj<Fish>("Fish", pond).Off();
+			fish.uiSprite = fish.gameObject.AddComponent<UISprite>();
+			fish.Set("goldFishManager", manager).Set("boxCollider", fish.gameObject.Box(80f, 60f));
+			for (int i = 1; i <= 4; i++)
+			{
+				PondWall wall = Kit.Obj<PondWall>("Pond Wall " + i, pond, i == 2 ? 180f : i == 4 ? -180f : 0f, i == 1 ? 125f : i == 3 ? -125f : 0f).Set("vec", i);
+				wall.gameObject.Box(i % 2 == 1 ? 400f : 20f, i % 2 == 1 ? 20f : 260f, true);
+				wall.gameObject.AddComponent<Rigidbody>().isKinematic = true;
+			}
+			UILabel coin = Kit.Label("Coin Label", ui, "0", 200f, 520f);
+			UISprite dummy = Kit.Sprite("Catch Dummy Fish", pond).Off<UISprite>();
+			dummy.gameObject.AddComponent<CatchDummyFish>().Set("targetObject", coin.gameObject);
+
+			Dog dog = Kit.Obj<Dog>("Dog", yard);
+			dog.gameObject.Box(120f, 100f);
+			dog.motionList = Kit.List(11, i => Kit.Sprite("Dog Motion " + i, dog.gameObject, "dog_" + i).gameObject.Off());
+			dog.motionSpriteList = dog.motionList.ConvertAll(m => m.GetComponent<UISprite>());
+			GameObject food = Kit.Obj("Dog Food", yard, -160f, 0f);
+			food.transform.localPosition = new Vector3(-160f, 0f, -5f);
+			food.Box(80f, 60f);
+			Kit.Obj("DogDush Button", yard).Box(640f, 300f).transform.localPosition = new Vector3(0f, 0f, 20f);
+			Cat cat = Kit.Obj<Cat>("Cat", ui).Set("goldFishManager", manager);
+			cat.motionList = Kit.List(7, i => Kit.Sprite("Cat Motion " + i, cat.gameObject, "cat_" + i).gameObject.Off());
+			cat.motionSpriteList = cat.motionList.ConvertAll(m => m.GetComponent<UISprite>());
+			dog.Set("goldFishManager", manager).Set("cat", cat).Set("foodGameObject", food);
+			GameObject gauge = Kit.Obj("Dog Love Gauge", ui);
+
+			DecorationItem decoration = Kit.Obj<DecorationItem>("Decoration", pond).Off<DecorationItem>().Set("goldFishManager", manager);
+			decoration.uiSprite = decoration.gameObject.AddComponent<UISprite>();
+			decoration.gameObject.Box(80f, 80f);
+			ExDecorationItem exDecoration = Kit.Obj<ExDecorationItem>("Ex Decoration", pond).Off<ExDecorationItem>().Set("goldFishManager", manager);
+			exDecoration.uiSprite = exDecoration.gameObject.AddComponent<UISprite>();
+			exDecoration.gameObject.Box(80f, 80f);
+
+			TutorialManager tutorial = Kit.Obj<TutorialManager>("Tutorial", ui).Off<TutorialManager>();
+			ConfigManager naming = Kit.Obj<ConfigManager>("Dog Name Page", tutorial.gameObject);
+			UIInput input = Kit.Obj<UIInput>("Dog Name Input", naming.gameObject);
+			input.label = Kit.Label("Dog Name Input Label", input.gameObject);
+			naming.Set("uiInput", input).Set("uiInputUILabel", Kit.Label("Dog Name Label", naming.gameObject));
+
+			manager.cam = cam;
+			manager.Set("uiRoot", root).Set("fishOriginal", fish).Set("coinUILabel", coin).Set("catchDummyFish", dummy)
+				.Set("fishEggButton", Kit.Obj("Egg Button", ui).Off())
+				.Set("dog", dog).Set("cat", cat).Set("dogLoveGaugeUISprite", Kit.Sprite("Dog Love", gauge))
+				.Set("dogFoodUISprite", Kit.Sprite("Dog Food Sprite", food))
+				.Set("dogFoodSpriteList", Kit.List(3, i => Kit.Art("dog_food_" + i)))
+				.Set("decorationItemOriginal", decoration).Set("exDecorationItemOriginal", exDecoration)
+				.Set("tutorialManager", tutorial);
+
+			Shops(ui, manager, dog);
+
+			FishHelpManager help = Kit.Obj<FishHelpManager>("Fish Help", ui).Off<FishHelpManager>();
+			help.Set("pageObjectList", Kit.List(3, i => Kit.Obj("Help Page " + (i + 1), help.gameObject)))
+				.Set("nextButton", Kit.Sprite("Next Button", help.gameObject)).Set("backButton", Kit.Sprite("Back Button", help.gameObject));
+			Kit.Obj<LoadingManager>("Loading", ui).Set("fadeAllUISprite", Kit.Sprite("Fade All", ui).Off<UISprite>());
+			Kit.Obj<ScreenFadeManager>("Screen Fade", ui).Set("fadeUISprite", Kit.Sprite("Fade", ui).Off<UISprite>());
+			Kit.Obj<AudioManager>("AudioManager").Set("audioSourceList", Kit.List(10, i =>
+			{
+				AudioSource source = Kit.Obj<AudioSource>(((Audio)i).ToString());
+				source.clip = new AudioClip { name = ((Audio)i).ToString() };
+				source.playOnAwake = false;
+				return source;
+			}));
+			if (Object.FindObjectOfType<ServerKeyGet>() == null) Kit.Obj<ServerKeyGet>("ServerKeyGet");
+		}
+
+		// The shops: house, water filter and pump (categories 6, 7, 8), decorations and EX decorations (9, 30) with
+		// their tabs, each a list cloned from its item template; a button opens each dialog.
+		private static void Shops(GameObject ui, GoldFishManager manager, Dog dog)
+		{
+			GameObject items = Kit.Obj("Placement Shop", ui).Off();
+			items.AddComponent<DialogOpenClose>();
+			Kit.Label("Placement Coin", items).gameObject.AddComponent<HaveCoinUILabelSet>();
+			ShopList(items, manager, dog, 6, "House");
+			ShopList(items, manager, dog, 7, "Filter");
+			ShopList(items, manager, dog, 8, "Pump");
+			ShopButton(ui, manager, "Placement Shop Button", items);
+
+			GameObject decorations = Kit.Obj("Decoration Shop", ui).Off();
+			decorations.AddComponent<DialogOpenClose>();
+			UILabel coin = Kit.Label("Decoration Coin", decorations);
+			coin.gameObject.AddComponent<HaveCoinUILabelSet>().Set("uILabel", coin);
+			UILabel asset1 = Kit.Label("Asset1 Label", decorations);
+			asset1.gameObject.AddComponent<HaveAsset1UILabelSet>().Set("uILabel", asset1);
+			UILabel asset2 = Kit.Label("Asset2 Label", decorations);
+			asset2.gameObject.AddComponent<HaveAsset2UILabelSet>().Set("uILabel", asset2);
+			decorations.AddComponent<DecorationShopChange>()
+				.Set("noDecorationPlacement", ShopList(decorations, manager, dog, 9, "Decoration"))
+				.Set("exDecorationPlacement", ShopList(decorations, manager, dog, 30, "Ex Decoration"))
+				.Set("noTabUISprite", Kit.Sprite("Decoration Tab", decorations)).Set("exTabUISprite", Kit.Sprite("Ex Decoration Tab", decorations));
+			ShopButton(ui, manager, "Decoration Shop Button", decorations);
+		}
+
+		private static GameObject ShopList(GameObject dialog, GoldFishManager manager, Dog dog, int category, string name)
+		{
+			GameObject panel = Kit.Obj(name + " Placement", dialog);
+			PlacementShopItemManager list = panel.AddComponent<PlacementShopItemManager>();
+			list.categoryType = category;
+			PlacementShopItem item = Kit.Obj<PlacementShopItem>(name + " Shop Item", panel, 0f, 200f).Set("placementShopItemManager", list);
+			GameObject go = item.gameObject;
+			item.myItems = Kit.Obj("My Items", go);
+			item.buttonBuy = Kit.Obj("Buy Button", go);
+			item.buttonSet = Kit.Obj("Set Button", go);
+			item.buttonRemove = Kit.Obj("Remove Button", go);
+			item.coinUILabel = Kit.Label("Price", Kit.Obj("Price Frame", go));
+			item.keyUILabel = Kit.Label("Key", Kit.Obj("Key Frame", go));
+			item.lockGameObject = Kit.Obj("Lock", go);
+			item.useCheck = Kit.Obj("Use Check", go);
+			item.pictureUISprite = Kit.Sprite("Picture", go);
+			item.nameUILabel = Kit.Label("Name", go);
+			item.setUILabel = Kit.Obj("Set Label", go);
+			list.Set("goldFishManager", manager).Set("placementShopItem", item).Set("dog", dog);
+			if (category == 6) list.Set("dogMotionSpriteList", Kit.List(18, i => Kit.Art("dog1_" + (i + 1))));
+			return panel;
+		}
+
+		private static void ShopButton(GameObject ui, GoldFishManager manager, string name, GameObject dialog)
+		{
+			Kit.Obj<TouchMessage>(name, ui).sendObjects = new System.Collections.Generic.List<TouchMessage.SendObject>
+			{
+				new TouchMessage.SendObject(dialog, "Open", null),
+				new TouchMessage.SendObject(manager.gameObject, "ShopDialogButton", null),
+			};
+		}
 
 		private static void Aquarium() { }
 	}
