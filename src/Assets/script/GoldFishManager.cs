@@ -3504,6 +3504,7 @@ public class GoldFishManager : MonoBehaviour
 
     public bool FishGrowthNotificationTimeCheck()
     {
+        GrowthNoticeTime = 0f;
         //エサがないと空腹
         if (UserSave.StatusFishFoodGauge <= 0)
         {
