@@ -16,6 +16,14 @@ namespace Player.Scenes
 		private static void MainScene()
 		{
 			new GameObject("Main").AddComponent<global::Main>();
+			Boot();
+		}
+
+		// The persistent boot manager (server login, language, purchase, ads).
+		private static void Boot()
+		{
+			GameObject manager = Kit.Obj("MainManager");
+			manager.AddComponent<MainManager>();
 		}
 
 		private static void Stage() { }

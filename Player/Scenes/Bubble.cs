@@ -16,6 +16,16 @@ namespace Player.Scenes
 		private static void MainScene()
 		{
 			new GameObject("Main").AddComponent<global::Main>();
+			Boot();
+		}
+
+		// The persistent boot manager (server login, language, purchase, ads), the session timer and the server settings (prices, ad mix).
+		private static void Boot()
+		{
+			GameObject manager = Kit.Obj("MainManager");
+			manager.AddComponent<MainManager>();
+			manager.AddComponent<LoginTimer>();
+			manager.AddComponent<ServerKeyGet>();
 		}
 
 		private static void Stage() { }
