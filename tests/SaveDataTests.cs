@@ -1,0 +1,62 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class SaveDataTests : GameTest
+	{
+		// Issue 3's done-when: the dog name set on the options screen is in the database the first run created.
+		[Fact]
+		public void DogNameSetOnTheOptionsScreenIsShownAgainAfterARestart()
+		{
+			Start("goldfish");
+			Host.Frames(3);
+			Assert.True(File.Exists(Path.Combine(DataPath, "goldfish.db")));
+			Host.Click("OptionButton");
+			Host.Send("DogNameInput", "set_value", "Pochi");
+			Host.Click("DogNameSetButton");
+			Restart("goldfish");
+			Host.Frames(3);
+			Host.Click("OptionButton");
+			Assert.Equal("Pochi", Host.Find("DogNameUILabel").GetComponent<UILabel>().text);
+		}
+
+		[Fact]
+		public void CoinsDiamondsAndTheDogHouseInUseAreReadBackAfterARestart()
+		{
+			Start("goldfish");
+			Host.Frames(3);
+			Assert.Equal(0, UserSave.MyHouseType());
+			UserSave.StatusCoin = 4321;
+			UserSave.NewUser2List[0].int02 = 55;
+			UserSave.SaveUserAll();
+			UserSave.BuyItems(6, 602);
+			UserSave.UpdateItemUseOff(6, 600);
+			UserSave.UpdateItemUseOn(6, 602);
+			Restart("goldfish");
+			Host.Frames(3);
+			Assert.Equal(4321, UserSave.StatusCoin);
+			Assert.Equal(55, UserSave.NewUser2List[0].int02);
+			Assert.Equal(2, UserSave.MyHouseType());
+			Assert.Equal(5, UserSave.UserItemsList.Count);
+		}
+
+		// The master data the games look up, copied afresh at each start (overwriteIfExists).
+		[Fact]
+		public void MasterDataLookupsAnswerAndTheMasterDatabaseIsCopiedAfreshAtEachStart()
+		{
+			Start("goldfish");
+			Host.Frames(3);
+			Assert.Equal("Sapphire", MasterSave.LoadSelectFishMst(10201).name_us);
+			Assert.Equal(50, MasterSave.LoadSelectFishMst(205).coin);
+			Assert.Equal(4000, MasterSave.LoadSelectAquariumFishMst(10202).bye_price);
+			Assert.Equal(1000, MasterSave.oRMAccessMst.GetMstDogHouse()[1].cost);
+			int species = MasterSave.MstFishList.Count;
+			MasterSave.oRMAccessMst.dbManager.Execute("DELETE FROM mst_fish");
+			Restart("goldfish");
+			Host.Frames(3);
+			Assert.Equal(species, MasterSave.MstFishList.Count);
+		}
+	}
+}
