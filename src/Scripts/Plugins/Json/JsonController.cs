@@ -133,7 +133,7 @@ namespace JALNEDOR.Json
 			try
 			{
 				// Jsonの形式になっているか
-				if(!IsJson(www))
+				if(string.IsNullOrEmpty(www.error) && !IsJson(www))
 				{
 					// Jsonのフォーマットになっていない
 					isDebugError = true;
