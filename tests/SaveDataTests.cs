@@ -6,9 +6,10 @@ namespace Tests
 {
 	public class SaveDataTests : GameTest
 	{
-		// Issue 3's done-when: the dog name set on the options screen is in the database the first run created.
+		// Issue 3's done-when: the dog name set on the options screen is in the database the first run created; the
+		// sound and notification switches are kept too.
 		[Fact]
-		public void DogNameSetOnTheOptionsScreenIsShownAgainAfterARestart()
+		public void OptionsSetOnTheOptionsScreenAreShownAgainAfterARestart()
 		{
 			Start("goldfish");
 			Host.Frames(3);
@@ -16,10 +17,16 @@ namespace Tests
 			Host.Click("OptionButton");
 			Host.Send("DogNameInput", "set_value", "Pochi");
 			Host.Click("DogNameSetButton");
+			Host.Click("SoundButton");
+			Host.Click("ConfigButtonPushNotice");
 			Restart("goldfish");
 			Host.Frames(3);
 			Host.Click("OptionButton");
+			Host.Frames(1);
 			Assert.Equal("Pochi", Host.Find("DogNameUILabel").GetComponent<UILabel>().text);
+			Assert.Equal("config_sound_off", Host.Find("SoundButton").GetComponent<UISprite>().spriteName);
+			Assert.Null(Host.Find("fishFoodNotice"));
+			Assert.NotNull(Host.Find("fishDogLoveNotice"));
 		}
 
 		[Fact]
