@@ -56,18 +56,18 @@ namespace Player.Scenes
 			GameObject dialog = Kit.Obj("ConfigDialog").Off();
 			dialog.AddComponent<DialogOpenClose>();
 			ConfigManager config = dialog.AddComponent<ConfigManager>();
-			Button("OptionButton", null, dialog, "Open");
-			Button("OptionCloseButton", dialog, dialog, "Tap");
+			MessageButton("OptionButton", null, dialog, "Open");
+			MessageButton("OptionCloseButton", dialog, dialog, "Tap");
 			config.Set("uiInput", Kit.Obj<UIInput>("DogNameInput", dialog));
 			config.Set("uiInputUILabel", Kit.Label("DogNameUILabel", dialog));
-			config.Set("nameButtonEffect", Kit.Obj("NameButtonEffect", Button("DogNameSetButton", dialog, dialog, "DogNameSetButton")).Off());
+			config.Set("nameButtonEffect", Kit.Obj("NameButtonEffect", MessageButton("DogNameSetButton", dialog, dialog, "DogNameSetButton")).Off());
 			config.Set("generateIdUILabel", Kit.Label("GenerateIdUILabel", dialog));
-			config.Set("soundUISprite", Button("SoundButton", dialog, dialog, "ConfigButtonSoundChange").AddComponent<UISprite>());
+			config.Set("soundUISprite", MessageButton("SoundButton", dialog, dialog, "ConfigButtonSoundChange").AddComponent<UISprite>());
 			config.Set("onSprite", Kit.Art("config_sound_on")).Set("offSprite", Kit.Art("config_sound_off"));
 			string[] notices = { "fishFoodNotice", "fishDogLoveNotice", "fishFishGrowthNotice", "aquariumFishNotice", "aquariumSellNotice" };
 			string[] methods = { "ConfigButtonPushNotice", "ConfigButtonDogLovePushNotice", "ConfigButtonFishGrowthPushNotice", "ConfigButtonAquariumFishPushNotice", "ConfigButtonAquariumSellPushNotice" };
 			for (int i = 0; i < notices.Length; i++)
-				config.Set(notices[i], Kit.Obj(notices[i], Button(methods[i], dialog, dialog, methods[i])).Off());
+				config.Set(notices[i], Kit.Obj(notices[i], MessageButton(methods[i], dialog, dialog, methods[i])).Off());
 		}
 
 		// The update prompt (MarketInduction), shown when the server's settings ask for a newer version.
@@ -76,12 +76,12 @@ namespace Player.Scenes
 			MarketInduction market = Kit.Obj<MarketInduction>("MarketInduction");
 			GameObject dialog = Kit.Obj("MarketDialog", market.gameObject).Off();
 			dialog.AddComponent<DialogOpenClose>();
-			Button("MarketYesButton", dialog, market.gameObject, "YesButton");
-			market.Set("dialogObject", dialog).Set("closeButton", Button("MarketNoButton", dialog, market.gameObject, "NoButton"));
+			MessageButton("MarketYesButton", dialog, market.gameObject, "YesButton");
+			market.Set("dialogObject", dialog).Set("closeButton", MessageButton("MarketNoButton", dialog, market.gameObject, "NoButton"));
 		}
 
 		// An NGUI button whose click sends METHOD to TARGET (the project's TouchMessage).
-		private static GameObject Button(string name, GameObject parent, GameObject target, string method)
+		private static GameObject MessageButton(string name, GameObject parent, GameObject target, string method)
 		{
 			TouchMessage touch = Kit.Obj<TouchMessage>(name, parent);
 			touch.sendObjects = new System.Collections.Generic.List<TouchMessage.SendObject> { new TouchMessage.SendObject(target, method, null) };
