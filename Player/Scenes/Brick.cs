@@ -16,7 +16,15 @@ namespace Player.Scenes
 		private static void MainScene()
 		{
 			new GameObject("Main").AddComponent<global::Main>();
+			Boot();
 			Platform.Persistent();
+		}
+
+		// The persistent boot manager (server login, language, purchase, ads).
+		private static void Boot()
+		{
+			GameObject manager = Kit.Obj("MainManager");
+			manager.AddComponent<MainManager>();
 		}
 
 		private static void Stage()

@@ -16,7 +16,17 @@ namespace Player.Scenes
 		private static void MainScene()
 		{
 			new GameObject("Main").AddComponent<global::Main>();
+			Boot();
 			Platform.Persistent();
+		}
+
+		// The persistent boot manager (server login, language, purchase, ads), the session timer and the server settings (prices, ad mix).
+		private static void Boot()
+		{
+			GameObject manager = Kit.Obj("MainManager");
+			manager.AddComponent<MainManager>();
+			manager.AddComponent<LoginTimer>();
+			manager.AddComponent<ServerKeyGet>();
 		}
 
 		private static void Stage()
