@@ -12,6 +12,9 @@ public class UIInput : MonoBehaviour
 	public string value { get { return valueText; } set { valueText = value ?? ""; UpdateLabel(); } }
 	public string defaultText { get { return defaultTextValue; } set { defaultTextValue = value ?? ""; UpdateLabel(); } }
 
+	// what the keyboard types (NGUI's UIInput.Insert)
+	protected virtual void Insert(string text) { value += text; }
+
 	private void UpdateLabel()
 	{
 		if (label != null) label.text = valueText.Length == 0 ? defaultTextValue : valueText;

@@ -1,5 +1,5 @@
-// Stand-in for the Tapjoy Unity plugin (TapjoyUnity.Tapjoy): the SDK connects on a following frame once a script
-// listens for it; it keeps the user's currency balance ("Points") that the offerwall raises, and answers balance and
+// Stand-in for the Tapjoy Unity plugin (TapjoyUnity.Tapjoy): the SDK reports its connection on a following frame to
+// each script that listens for it (each run of the app connects anew); it keeps the user's currency balance ("Points") that the offerwall raises, and answers balance and
 // spend requests through its events on a following frame.
 using UnityEngine;
 
@@ -17,7 +17,6 @@ namespace TapjoyUnity
 		public const string CurrencyName = "Points";
 
 		private static OnConnectSuccessHandler onConnectSuccess;
-		private static bool connecting;
 		private static int balance;
 
 		public static event OnConnectSuccessHandler OnConnectSuccess
@@ -25,12 +24,7 @@ namespace TapjoyUnity
 			add
 			{
 				onConnectSuccess += value;
-				if (connecting) return;
-				connecting = true;
-				World.NextFrame(() =>
-				{
-					if (onConnectSuccess != null) onConnectSuccess();
-				});
+				World.NextFrame(() => value());
 			}
 			remove { onConnectSuccess -= value; }
 		}
