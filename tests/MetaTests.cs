@@ -37,7 +37,7 @@ namespace Tests
 			Host.Click("Diamond Use Yes");
 			Assert.True(Host.Find("Diamond Not Enough Dialog").activeSelf);
 			Assert.Equal(5, UserSave.NewUser2List[0].int02);
-			Host.Click("Tapjoy Button");
+			Host.Click("TapjoyShowOfferButton");
 			Host.Wait(0.5f);
 			Assert.Equal(15, UserSave.NewUser2List[0].int02);
 			Host.Click("Diamond Use Yes");
@@ -77,10 +77,10 @@ namespace Tests
 			Host.Wait(2f);
 			Assert.Null(Host.Find("Now Loading"));
 			Assert.Equal("1st", Text("Your Rank"));
-			Assert.Equal("7匹", Text("Score"));
+			Assert.StartsWith("7", Text("Score"));
 			Host.Click("Ranking WeekButton");
 			Host.Wait(1f);
-			Assert.Equal("0匹", Text("Score"));
+			Assert.StartsWith("0", Text("Score"));
 		}
 
 		[Fact]

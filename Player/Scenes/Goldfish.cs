@@ -16,30 +16,18 @@ namespace Player.Scenes
 		private static void MainScene()
 		{
 			new GameObject("Main").AddComponent<global::Main>();
-			SaveData();
+			Platform.Persistent();
+			Platform.Billing();
 		}
 
 		private static void Game()
 		{
+			Platform.Offerwall();
+			Platform.Interstitial();
 			MetaScreens();
 		}
 
 		private static void Aquarium() { }
-
-		// the save data (BRIEF2): the master and the user's databases, kept across scenes
-		private static void SaveData()
-		{
-			GameObject mst = Kit.Obj("DBManagerBasicMst");
-			mst.AddComponent<DBManagerBasicMst>();
-			SimpleSQL.SimpleSQLManager mstSql = mst.AddComponent<SimpleSQL.SimpleSQLManager>();
-			mstSql.databaseFile = "goldfish_mst";
-			mstSql.overwriteIfExists = true;
-			mst.AddComponent<ORMAccessMst>().dbManager = mstSql;
-			GameObject user = Kit.Obj("DBManagerBasic");
-			SimpleSQL.SimpleSQLManager userSql = user.AddComponent<SimpleSQL.SimpleSQLManager>();
-			userSql.databaseFile = "goldfish";
-			user.AddComponent<ORMAccess>().dbManager = userSql;
-		}
 
 		// the pond's meta screens: achievements, roulette, diamond shop, login bonus, ranking, contact, review, notifications
 		private static void MetaScreens()
@@ -143,8 +131,6 @@ namespace Player.Scenes
 				.Set("getItemUISprite", Kit.Sprite("Get Item", use.gameObject))
 				.Set("spriteList", Kit.List(20, i => Kit.Art(((DiamondShopManager.DetailType)i).ToString())));
 			Button("Diamond Shop Button", ui, shop, "Open");
-			Kit.Obj<TapjoyPlacement>("Tapjoy", ui);
-			Kit.Obj<TapjoyShowOfferButton>("Tapjoy Button", shop).gameObject.Box(100f, 60f);
 			Button("Diamond Use Yes", use.gameObject, shop, "UseConfirmButton");
 			m.Set("diamondUseDialog", use).Set("diamondNotEnumDialog", Kit.Obj("Diamond Not Enough Dialog", ui).Off())
 				.Set("successDialog", Kit.Obj("Diamond Success Dialog", ui).Off());
