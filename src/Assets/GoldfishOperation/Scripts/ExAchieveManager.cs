@@ -278,6 +278,7 @@ public class ExAchieveManager : MonoBehaviour {
 
 	public void	InstanceSet(){
 		instance	= this;
+		Initialize(); FishAchieveManager.Initialize();
 	}
 
 	void OnEnable () {
