@@ -65,6 +65,8 @@ namespace Player.Scenes
 			ball.movingBar = bar;
 			ball.myParent = field;
 			ball.Set("brickManager", bm);
+			ball.effectDropItemFlashAnim = Kit.Obj<Animator>("FlashEffect", ball.gameObject);
+			ball.effectDropItemFlashAnim.enabled = false;
 			// The brick scene leaves the ball's bubbleManager empty: a reference that is null (== null) in Unity.
 			ball.bubbleManager = Kit.Obj<BubbleManager>("bubbleManager");
 			Object.DestroyImmediate(ball.bubbleManager.gameObject);
