@@ -16,6 +16,9 @@ public class StageSelectManager : MonoBehaviour
 
 	public bool lifeFlg;
 
+	[SerializeField]
+	System.Collections.Generic.List<StageSelectButton> stageButtonList = new System.Collections.Generic.List<StageSelectButton>();
+
 	//クリアしたステージ数
 	public static int Level
 	{
@@ -38,5 +41,10 @@ public class StageSelectManager : MonoBehaviour
 	void Start()
 	{
 		SceneChange = false;
+		for (int i = 0; i < stageButtonList.Count; i++)
+		{
+			stageButtonList[i].InitializeFirst(i + 1);
+			stageButtonList[i].Initialize(i <= Level, i + 1, StarLoad(i + 1));
+		}
 	}
 }
