@@ -22,7 +22,7 @@ namespace Tests
 			Host.Tap(320, 568);
 			Host.Send("Stage " + stage, "OnDown", null);
 			Host.Send("Stage " + stage, "OnUp", null);
-			Host.Wait(4);
+			Host.Wait(6);
 		}
 
 		void Shoot(float x, float y) { Host.Tap(x, y); Host.Wait(2); }
@@ -36,7 +36,7 @@ namespace Tests
 			Assert.Equal("Title", Application.loadedLevelName);
 			Host.Send("Stage 1", "OnDown", null);
 			Host.Send("Stage 1", "OnUp", null);
-			Host.Wait(4);
+			Host.Wait(6);
 			Assert.Equal("Game", Application.loadedLevelName);
 			Assert.Equal(32, Bubbles);
 			Assert.Equal("0/2", Label("Target"));
@@ -104,6 +104,27 @@ namespace Tests
 			Host.Wait(3);
 			Assert.Equal(4, LifeManager.Life);
 			Assert.Equal(32, Bubbles);
+		}
+
+		[Fact]
+		public void WithNoLifeLeftRetryOpensTheRepairDialogFiveLivesForCoinsOrOneForAVideo()
+		{
+			Play(1);
+			for (int i = 0; i < 5; i++) { Host.Send("Bubble Manager", "RetryButton", null); Host.Wait(3); }
+			Assert.Equal(0, LifeManager.Life);
+			Host.Send("Bubble Manager", "RetryButton", null);
+			Host.Send("No Life Dialog", "LifeRecoverButton", null);
+			Host.Frames(3);
+			Assert.Equal(1, LifeManager.Life);
+			Assert.Contains("[ad]", Output.ToString());
+			Host.Wait(6);
+			Assert.Equal(0, LifeManager.Life);
+			Host.Send("Bubble Manager", "RetryButton", null);
+			Host.Send("No Life Dialog", "YesButton", null);
+			Assert.Equal(5, LifeManager.Life);
+			Assert.Equal(5000 - BubbleManager.RepairPrice, ItemManager.Coin);
+			Host.Wait(6);
+			Assert.Equal(4, LifeManager.Life);
 		}
 	}
 }
