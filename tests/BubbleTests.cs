@@ -126,5 +126,16 @@ namespace Tests
 			Host.Wait(6);
 			Assert.Equal(4, LifeManager.Life);
 		}
+
+		[Fact]
+		public void AnAchievementRewardIsClaimed()
+		{
+			Start("bubble");
+			Host.Frames(3);
+			Host.Send("Achieve 1", "AchieveGetButton", null);
+			Assert.Equal(5100, ItemManager.Coin);
+			Assert.Equal(2, AchieveManager.AchieveGetLoad(1));
+			Assert.Equal("x100", Label("Num"));
+		}
 	}
 }

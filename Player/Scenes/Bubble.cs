@@ -29,6 +29,22 @@ namespace Player.Scenes
 			manager.Set("stageButtonList", Kit.List(5, i => Kit.Obj<StageSelectButton>("Stage " + (i + 1), ui, 0f, -200f + 100f * i).Set("numberUILabel", number)));
 			Kit.Obj<ItemManager>("Item Manager", ui).Set("dummyMoneyText", Kit.Obj<UnityEngine.UI.Text>("Coin", ui));
 			Lives(ui, manager, null);
+			Achievements(ui);
+		}
+
+		// The achievements dialog: one row, claimable as the (stripped) AchieveManager.AchieveCreate would mark it.
+		private static void Achievements(GameObject ui)
+		{
+			AchieveManager manager = Kit.Obj<AchieveManager>("Achieve Manager", ui);
+			manager.Set("getDialog", Kit.Obj("Achieve Get Dialog", ui).Off()).Set("achieveGetSpriteList", Kit.List(7, i => Kit.Art("achieve_get" + i)));
+			manager.Set("getNumUILabel", Kit.Label("Num", (GameObject)manager.Get("getDialog")));
+			Achieve row = Kit.Obj<Achieve>("Achieve 1", ui).Set("achieveManager", manager);
+			row.number = 1;
+			row.achieveType = AchieveManager.AchieveType.StageLevel;
+			row.achieveNum = 1;
+			row.achieveGiveType = AchieveManager.AchieveGiveType.Diamond;
+			row.achieveGiveNum = 100;
+			row.getType = 1;
 		}
 
 		// The heart HUD and the dialog that repairs lives (scenes Stage and Game).
