@@ -8,7 +8,16 @@ namespace Tests
 	{
 		private static string Text(string name) { return Host.Find(name).GetComponent<UILabel>().text; }
 
-		private void Goldfish() { Start("goldfish"); Host.Wait(2f); }
+		// A player past the first-run tutorial (the dog named), starting the game again.
+		private void Goldfish()
+		{
+			Start("goldfish");
+			Host.Frames(2);
+			GameObject.Find("Dog Name Input").GetComponent<UIInput>().value = "Pochi";
+			Host.Send("Dog Name Page", "DogNameSetButton", null);
+			Restart("goldfish");
+			Host.Wait(2f);
+		}
 
 		[Fact]
 		public void LoginBonusIsGrantedOnceADayAndAgainTheNextDay()
@@ -105,6 +114,7 @@ namespace Tests
 			Assert.Contains("Notification.setNotificationSchedule(0,", Output.ToString());
 			Output.GetStringBuilder().Clear();
 			Host.Pause(false);
+			Host.Frame();
 			Assert.Contains("Notification.cancelNotificationAll()", Output.ToString());
 			Assert.DoesNotContain("setNotificationSchedule(", Output.ToString().Split("cancelNotificationSchedule(9)")[0]);
 		}

@@ -59,7 +59,8 @@ namespace Tests
 		{
 			Start("bubble");
 			Host.Frames(3);
-			LifeManager.Life = 3;
+			LifeManager.UseLife();
+			LifeManager.UseLife();
 			Host.Click("UnityAdsEndButton");
 			Host.Frames(4);
 			Assert.Contains("[ad] AppLovin rewarded video", Output.ToString());

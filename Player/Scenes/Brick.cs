@@ -31,16 +31,15 @@ namespace Player.Scenes
 		// Stage select: three stage tiles, the fade, and the item dialog shown before a stage.
 		private static void Stage()
 		{
-			Kit.Obj<StageSelectManager>("StageSelectManager");
+			StageSelectManager manager = Kit.Obj<StageSelectManager>("StageSelectManager");
 			Kit.Obj<ScreenFadeManager>("ScreenFadeManager");
 			GameObject tiles = Kit.Obj("Stages");
-			for (int i = 1; i <= 3; i++)
+			manager.Set("stageButtonList", Kit.List(3, i =>
 			{
-				StageSelectButton tile = Kit.Obj<StageSelectButton>("Stage" + i, tiles, -200f + 200f * (i - 1), 300f);
+				StageSelectButton tile = Kit.Obj<StageSelectButton>("Stage" + (i + 1), tiles, -200f + 200f * i, 300f);
 				tile.numberUILabel = Kit.Label("Number", tile.gameObject).Off();
-				tile.InitializeFirst(i);
-				tile.Initialize(i <= StageSelectManager.Level + 1, i, StageSelectManager.StarLoad(i));
-			}
+				return tile;
+			}));
 			GameObject dialog = Kit.Obj("ItemStartDialog");
 			dialog.AddComponent<ItemStartDialog>().Set("gameScene", false).Set("itemStartDialog", dialog)
 				.Set("penetrationNumUILabel", Kit.Label("PenetrationNum", dialog)).Set("barrierNumUILabel", Kit.Label("BarrierNum", dialog))
@@ -86,9 +85,7 @@ namespace Player.Scenes
 			ball.Set("brickManager", bm);
 			ball.effectDropItemFlashAnim = Kit.Obj<Animator>("FlashEffect", ball.gameObject);
 			ball.effectDropItemFlashAnim.enabled = false;
-			// The brick scene leaves the ball's bubbleManager empty: a reference that is null (== null) in Unity.
-			ball.bubbleManager = Kit.Obj<BubbleManager>("bubbleManager");
-			Object.DestroyImmediate(ball.bubbleManager.gameObject);
+			Host.LeaveEmpty(ball, "bubbleManager");
 			Physics.IgnoreLayerCollision(8, 8);
 			Physics.IgnoreLayerCollision(8, 9);
 

@@ -77,10 +77,10 @@ namespace Player.Scenes
 		// The options dialog (ConfigManager): dog name, user key, sound and the five notification toggles.
 		private static void Options()
 		{
-			GameObject dialog = Kit.Obj("ConfigDialog").Off();
+			GameObject dialog = Kit.Obj("ConfigDialog", Kit.UI()).Off();
 			dialog.AddComponent<DialogOpenClose>();
 			ConfigManager config = dialog.AddComponent<ConfigManager>();
-			MessageButton("OptionButton", null, dialog, "Open");
+			MessageButton("OptionButton", Kit.UI(), dialog, "Open");
 			MessageButton("OptionCloseButton", dialog, dialog, "Tap");
 			config.Set("uiInput", Kit.Obj<UIInput>("DogNameInput", dialog));
 			config.Set("uiInputUILabel", Kit.Label("DogNameUILabel", dialog));
@@ -97,7 +97,7 @@ namespace Player.Scenes
 		// The update prompt (MarketInduction), shown when the server's settings ask for a newer version.
 		private static void UpdatePrompt()
 		{
-			MarketInduction market = Kit.Obj<MarketInduction>("MarketInduction");
+			MarketInduction market = Kit.Obj<MarketInduction>("MarketInduction", Kit.UI());
 			GameObject dialog = Kit.Obj("MarketDialog", market.gameObject).Off();
 			dialog.AddComponent<DialogOpenClose>();
 			MessageButton("MarketYesButton", dialog, market.gameObject, "YesButton");
@@ -115,7 +115,7 @@ namespace Player.Scenes
 		// The small UI scripts of the title and pond screens: language, sound button, fade and reset, links, help, effects.
 		private static void Ui()
 		{
-			GameObject ui = Kit.Obj("TitleUI");
+			GameObject ui = Kit.Obj("TitleUI", Kit.UI());
 			if (Object.FindObjectOfType<ScreenFadeManager>() == null)
 				Kit.Obj<ScreenFadeManager>("ScreenFadeManager").Set("fadeUISprite", Kit.Sprite("Fade", ui, "white").Off());
 
@@ -298,14 +298,13 @@ namespace Player.Scenes
 		// the pond's meta screens: achievements, roulette, diamond shop, login bonus, ranking, contact, review, notifications
 		private static void MetaScreens()
 		{
-			GameObject ui = Kit.Obj("Meta UI");
+			GameObject ui = Kit.Obj("Meta UI", Kit.UI());
 			GoldFishManager gm = Object.FindObjectOfType<GoldFishManager>();
 			Achievements(ui, gm);
 			Roulette(ui);
 			DiamondShop(ui);
 			LoginBonus(ui);
 			Ranking(ui);
-			Kit.Obj<LoginTimer>("Login Timer", ui);
 			Kit.Obj<Cross.Android.Notification>("Notification", ui);
 			Kit.Obj<NotificationController>("Notification Controller", ui);
 			Kit.Obj<Cross.Android.AlertDialog>("Alert Dialog", ui);

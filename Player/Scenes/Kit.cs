@@ -24,6 +24,9 @@ namespace Player.Scenes
 			return Obj(name, parent, x, y).AddComponent<T>();
 		}
 
+		/// <summary>The scene's NGUI root ("UI Root"), under which its widgets and buttons stand; null when it has none.</summary>
+		public static GameObject UI() { return GameObject.Find("UI Root"); }
+
 		/// <summary>The same object, inactive (a dialog, a template to clone).</summary>
 		public static GameObject Off(this GameObject go) { go.SetActive(false); return go; }
 		public static T Off<T>(this T c) where T : Component { c.gameObject.SetActive(false); return c; }

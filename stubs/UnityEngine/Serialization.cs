@@ -161,8 +161,9 @@ namespace UnityEngine
 	internal static partial class Placeholders
 	{
 		private static readonly Dictionary<Type, Object> assets = new Dictionary<Type, Object>();
+		internal static readonly HashSet<(Component, string)> leftEmpty = new HashSet<(Component, string)>();
 
-		internal static void Clear() { assets.Clear(); }
+		internal static void Clear() { assets.Clear(); leftEmpty.Clear(); }
 
 		internal static void Fill(GameObject root)
 		{
@@ -177,6 +178,7 @@ namespace UnityEngine
 			{
 				object value = f.GetValue(c);
 				if (value is Object o && !ReferenceEquals(o, null)) continue;
+				if (leftEmpty.Contains((c, f.Name))) continue;
 				if (value == null && typeof(Object).IsAssignableFrom(f.FieldType) && f.GetCustomAttribute<HideInInspector>() != null) continue;
 				if (value != null && !(value is Object)) { Defaults(value, 0); continue; }
 				object filled = Default(f.FieldType, references ? c : null, f.Name);

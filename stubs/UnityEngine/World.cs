@@ -293,6 +293,9 @@ namespace UnityEngine
 			QuitRequested = false;
 		}
 
+		/// <summary>A scene's reference that its scene file leaves empty (null), not to be given a placeholder.</summary>
+		public static void LeaveEmpty(Component component, string field) { Placeholders.leftEmpty.Add((component, field)); }
+
 		public static void RegisterScene(string name, Action build)
 		{
 			if (!World.sceneOrder.Contains(name)) World.sceneOrder.Add(name);
