@@ -20,6 +20,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void PettingTheDogFiveTimesClearsItsAchievementAndPaysItsReward()
+		{
+			Goldfish();
+			int coins = UserSave.StatusCoin;
+			for (int i = 0; i < 5; i++) { Host.Press("Dog"); Host.Wait(1f); }
+			Assert.Equal(coins + 200, UserSave.StatusCoin);
+			Assert.Equal("Pet the guard dog 5 times!", Host.Find("Achieve Get Dialog").transform.Find("Title").GetComponent<UILabel>().text);
+			Host.Click("Achieve Button");
+			Host.Frame();
+			Assert.Equal("5/10", Host.Find("Achieve Dialog").GetComponentInChildren<FishAchieve>().transform.Find("Num").GetComponent<UILabel>().text);
+		}
+
+		[Fact]
 		public void LoginBonusIsGrantedOnceADayAndAgainTheNextDay()
 		{
 			Goldfish();

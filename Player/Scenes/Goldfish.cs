@@ -352,6 +352,8 @@ namespace Player.Scenes
 			if (gm == null) return;
 			fish.Set("goldFishManager", gm);
 			gm.Set("fishAchieveManager", fish).Set("exAchieveManager", ex);
+			Object.FindObjectOfType<Dog>().Set("fishAchieveManager", fish);
+			foreach (PlacementShopItemManager shop in Object.FindObjectsOfType<PlacementShopItemManager>()) shop.Set("fishAchieveManager", fish);
 		}
 
 		private static void Roulette(GameObject ui)
