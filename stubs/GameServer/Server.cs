@@ -130,6 +130,7 @@ namespace GameServer
 				case "user/register":
 					var u = new User { generateId = Guid.NewGuid().ToString("N"), userId = users.Count + 1, userName = Get(f, "userName"), countryCode = Get(f, "countryCode"), model = Get(f, "model"), appVer = Int(f, "appVer"), registerDatetime = DateTime.Now };
 					users[u.generateId] = u;
+					Console.WriteLine("[server] register: generate id " + u.generateId + ", user id " + u.userId);
 					return UserJson(u);
 				case "history/insertCommonHistory":
 				case "history/addStageHistoryPlay":
@@ -163,7 +164,7 @@ namespace GameServer
 		{
 			User u;
 			if (!users.TryGetValue(Get(f, "generateId") ?? "", out u)) return Fail("unknown generateId");
-			if (name == "login") { u.appVer = Int(f, "appVer"); u.loginDatetime = DateTime.Now; }
+			if (name == "login") { u.appVer = Int(f, "appVer"); u.loginDatetime = DateTime.Now; Console.WriteLine("[server] login: generate id " + u.generateId); }
 			else if (name == "updateUserName") u.userName = Get(f, "userName");
 			else if (name == "updateCountryCode") u.countryCode = Get(f, "countryCode");
 			else if (name.StartsWith("updateInt")) { int i = int.Parse(name.Substring(9)); u.ints[i] = Int(f, "int" + i.ToString("00")); }
