@@ -5,20 +5,9 @@ namespace Cross {
 	/// <summary>
 	/// シーンをまたいで残る、一つだけのMonoBehaviour
 	/// </summary>
-	public class SingletonDontDestroy<T> : MonoBehaviour where T : MonoBehaviour {
+	public class SingletonDontDestroy<T> : Singleton<T> where T : MonoBehaviour {
 
-		private static T instance;
-
-		public static T Instance {
-			get {
-				if (instance == null) {
-					instance = (T)FindObjectOfType(typeof(T));
-				}
-				return instance;
-			}
-		}
-
-		protected virtual void Awake() {
+		protected override void Awake() {
 			if (Instance != this) {
 				Destroy(gameObject);
 				return;
