@@ -9,10 +9,12 @@ namespace Tests
 		// A new player whose pond has sent N caught special fish (kind 200, "赤") to the tank, as
 		// GoldFishManager.SpecialFishSetJudge writes them, then the Aquarium scene. (Until the pond scene is in
 		// this branch; then: catch the special fish there and send "3 GoldFish Manager" AquariumButton.)
-		private AquariumManager Aquarium(int fish = 1, int asset1 = 0, int asset2 = 0)
+		private AquariumManager Aquarium(int fish = 1, int asset1 = 0, int asset2 = 0, bool tutorial = false)
 		{
 			Start("goldfish");
 			Host.Frames(2);
+			TutorialAquarium.TutorialAruariumFlg = tutorial;
+			TutorialAquarium.TutorialNext();
 			for (int i = 0; i < fish; i++)
 			{
 				UserSave.UserNewFishPictureList[0].aquarium_count += 1;
@@ -73,6 +75,118 @@ namespace Tests
 			Assert.Equal(0, UserSave.NewUser2List[0].status_asset2);
 			Assert.Equal(3, Host.Find("Fish 1").GetComponent<AquariumFish>().rank);
 			Assert.NotNull(Host.Find("UI Root/Status Dialog/Rank B"));
+		}
+
+		[Fact]
+		public void AGrownFishIsShippedToTheStall()
+		{
+			Aquarium(asset1: 10);
+			Ship(1);
+			Assert.False(GameObject.Find("UI Root/Tank/Fish 1") != null);
+			Host.Click("Stall Button");
+			Host.Frame();
+			Assert.Equal("赤", Text("UI Root/Stall/Sell Fish 1/Name"));
+			Assert.Equal(0, UserSave.UserAquariumSellList[0].status);
+			Assert.Equal(1800, UserSave.UserAquariumSellList[0].time_to_sell_max);
+		}
+
+		[Fact]
+		public void ASoldFishPaysWhatTheResultDialogShows()
+		{
+			Aquarium(asset1: 20);
+			Ship(1);
+			Host.Click("Stall Button");
+			Host.Frame();
+			Host.Click("Sell Fish 1");
+			Host.Click("ShortAssetButton");
+			Host.Wait(1.1f);
+			Host.Click("Sell Fish 1");
+			int coin = UserSave.StatusCoin, asset1 = UserSave.NewUser2List[0].status_asset1, asset2 = UserSave.NewUser2List[0].status_asset2;
+			int shownCoin = int.Parse(Text("UI Root/Sell Result/Coin").Substring(1)), shown1 = int.Parse(Text("UI Root/Sell Result/Asset1").Substring(1));
+			int shown2 = int.Parse(Text("UI Root/Sell Result/Asset2").Substring(1));
+			Host.Click("GetButton");
+			Host.Wait(2f);
+			Assert.InRange(shownCoin, 100, 200);
+			Assert.Equal((coin + shownCoin).ToString(), Text("UI Root/Coin"));
+			Assert.Equal((asset1 + shown1).ToString(), Text("UI Root/Asset1"));
+			Assert.Equal((asset2 + shown2).ToString(), Text("UI Root/Asset2"));
+			Assert.Equal(-1, UserSave.UserAquariumSellList[0].status);
+		}
+
+		[Fact]
+		public void AReleasedFishPaysItsPriceAndTheBulkReleasePaysTheShownSum()
+		{
+			Aquarium(fish: 3);
+			int coin = UserSave.StatusCoin;
+			OpenFish(1);
+			Host.Click("Goodbye Confirm Button");
+			Assert.Equal("x20", Text("UI Root/Status Dialog/Goodbye Confirm/Goodbye Price"));
+			Host.Click("Goodbye");
+			Host.Frame();
+			Assert.Equal(coin + 20, UserSave.StatusCoin);
+			Host.Click("Goodbye Check Button");
+			Host.Send("Status Fish 2", "GoodByeFishSetButton", null);
+			Host.Send("Status Fish 3", "GoodByeFishSetButton", null);
+			Host.Frame();
+			Host.Click("Goodbye Dialog Open");
+			Assert.Equal("x40", Text("UI Root/Status/Goodbye Dialog/Sum"));
+			Host.Click("Goodbye OK");
+			Host.Frame();
+			Assert.Equal(coin + 60, UserSave.StatusCoin);
+			Assert.Equal("0/10", Text("UI Root/Status/Tank"));
+		}
+
+		[Fact]
+		public void TheTankIsEnlargedWithGoldFishAndRefusedWithTooFew()
+		{
+			Aquarium(asset1: 2);
+			Host.Click("Status Button");
+			Host.Frame();
+			Host.Send("Status", "AquariumMaxBuyButton", null);
+			Host.Frame();
+			Assert.Equal(0, UserSave.NewUser2List[0].status_asset1);
+			Assert.Equal("1/11", Text("UI Root/Status/Tank"));
+			Assert.NotNull(Host.Find("Status Fish 11"));
+			Assert.Equal("x3", Text("UI Root/Status/Tank Price"));
+			Host.Send("Status", "AquariumMaxBuyButton", null);
+			Host.Frame();
+			Assert.NotNull(Host.Find("Not Enough Asset1"));
+			Assert.Equal(1, UserSave.NewUser2List[0].status_aquarium_max_buy);
+		}
+
+		[Fact]
+		public void TheTutorialStepsWithItsButtonAndGivesSilverFishAtStepNine()
+		{
+			Aquarium(tutorial: true);
+			Assert.NotNull(Host.Find("Tutorial Step 2"));
+			for (int i = 0; i < 8; i++) { Host.Send("Tutorial", "NextButton", null); Host.Frame(); }
+			Assert.NotNull(Host.Find("Tutorial Step 10"));
+			Assert.Null(Host.Find("Tutorial Step 2"));
+			Assert.Equal(300, UserSave.NewUser2List[0].status_asset2);
+		}
+
+		[Fact]
+		public void ThePictureBookNamesTheSpeciesInTheTankOnly()
+		{
+			Aquarium();
+			Host.Click("Picture Book Button");
+			Host.Frame();
+			PictureBook[] cells = UnityEngine.Object.FindObjectsOfType<PictureBook>();
+			Assert.Equal(MasterSave.MstFishList.Count + MasterSave.MstExFishList.Count, cells.Length);
+			Assert.Single(cells, c => c.nameUILabel.text != "???");
+			Assert.Contains(cells, c => c.nameUILabel.text == MasterSave.MstFishList[0].name_jp && c.uiSprite.color == Color.white);
+		}
+
+		[Fact]
+		public void TheStallShowsTheLatestShipmentFirst()
+		{
+			Aquarium(fish: 2, asset1: 20);
+			Ship(1);
+			Ship(2);
+			Host.Click("Stall Button");
+			Host.Frame();
+			Assert.Equal(2, Host.Find("Sell Fish 2").GetComponent<SellFish>().tblAquariumSell.sell_count);
+			Assert.True(Host.Find("Sell Fish 2").transform.localPosition.x < Host.Find("Sell Fish 1").transform.localPosition.x);
 		}
 	}
 }

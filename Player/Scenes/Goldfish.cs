@@ -146,14 +146,14 @@ namespace Player.Scenes
 			normal.Set("sellManager", sell).Set("fishUISprite", Kit.Sprite("Sprite", n)).Set("fishNameUILabel", Kit.Label("Name", n))
 				.Set("timeGaugeUISprite", Kit.Sprite("Gauge", n)).Set("timeGaugeUILabel", Kit.Label("Time", n))
 				.Set("shortTicketUILabel", Kit.Label("Ticket Price", n)).Set("shortAssetUILabel", Kit.Label("Asset Price", n));
-			Kit.Obj("ShortTicketButton", n);
-			Kit.Obj("ShortAssetButton", n);
+			Button("ShortTicketButton", n, n, "ShortTicketButton");
+			Button("ShortAssetButton", n, n, "ShortAssetButton");
 
 			SellDialogResult result = Kit.Obj<SellDialogResult>("Sell Result", ui).Off();
 			GameObject r = result.gameObject;
 			result.Set("sellManager", sell).Set("fishUISprite", Kit.Sprite("Sprite", r)).Set("fishNameUILabel", Kit.Label("Name", r))
 				.Set("coinUILabel", Kit.Label("Coin", r)).Set("assetUILabel", Kit.Label("Asset1", r)).Set("asset2UILabel", Kit.Label("Asset2", r));
-			Kit.Obj("GetButton", r);
+			Button("GetButton", r, r, "GetButton");
 
 			sell.Set("sellFish", card).Set("sellDialogNormal", normal).Set("sellDialogResult", result)
 				.Set("sellMaxReleaseLabel", Kit.Label("Stall", stall));
