@@ -6,15 +6,16 @@ namespace Tests
 {
 	public class AquariumTests : GameTest
 	{
-		// A new player whose pond has sent N caught special fish (kind 200, "赤") to the tank, as
-		// GoldFishManager.SpecialFishSetJudge writes them, then the Aquarium scene. (Until the pond scene is in
-		// this branch; then: catch the special fish there and send "3 GoldFish Manager" AquariumButton.)
+		private const string Pond = "3 GoldFish Manager";
+
+		// A player whose pond has sent N special fish (kind 200, "赤") to the tank, written as
+		// GoldFishManager.SpecialFishSetJudge writes them (the full pond path is in the first test), who then goes
+		// to the Aquarium with the pond's AquariumButton and gets gold/silver fish as AquariumManager.GetGift gives them.
 		private AquariumManager Aquarium(int fish = 1, int asset1 = 0, int asset2 = 0, bool tutorial = false)
 		{
 			Start("goldfish");
 			Host.Frames(2);
 			TutorialAquarium.TutorialAruariumFlg = tutorial;
-			TutorialAquarium.TutorialNext();
 			for (int i = 0; i < fish; i++)
 			{
 				UserSave.UserNewFishPictureList[0].aquarium_count += 1;
@@ -22,8 +23,8 @@ namespace Tests
 				UserSave.oRMAccess.UpdateAquariumFish(200, 0, 0, DateTime.Now, 3600, 3600, 0, i + 1, "1", 4, 1000, 1000, 0, 0, 0, 0, 5, i + 1);
 			}
 			UserSave.UserAquariumFishList = UserSave.oRMAccess.GetAquariumFish();
-			Application.LoadLevel("Aquarium");
-			Host.Frames(2);
+			Host.Send(Pond, "AquariumButton", null);
+			Host.Wait(1.2f);
 			AquariumManager am = UnityEngine.Object.FindObjectOfType<AquariumManager>();
 			am.GetGift(1, (int)AquariumManager.ElementType.Asset1, asset1);
 			am.GetGift(1, (int)AquariumManager.ElementType.Asset2, asset2);
@@ -52,13 +53,26 @@ namespace Tests
 			Host.Frame();
 		}
 
+		// A new player: after ten minutes' play the pond's aquarium tutorial makes a special fish; caught, it swims in the tank.
 		[Fact]
-		public void AquariumShowsTheSentFishAndGoesBackToThePond()
+		public void ANewPlayersSpecialFishFromThePondSwimsInTheAquarium()
 		{
-			Aquarium();
-			Assert.Contains("[scene] Aquarium", Output.ToString());
+			Start("goldfish");
+			Host.Wait(601f);
+			Host.Send(Pond, "TutorialEnd", null);
+			Host.Send(Pond, "ConsumeItemUse", "1");
+			Host.Frames(2);
+			for (int n = 1; n <= 15; n++) Host.Press("Fish " + n);
+			Host.Send(Pond, "AquariumTutotorialButton1", null);
+			Host.Send(Pond, "AquariumTutotorialButton2", null);
+			Host.Frames(2);
+			for (int n = 1; n <= 15; n++) Host.Press("Fish " + n);
+			Host.Send(Pond, "AquariumButton", null);
+			Host.Wait(1.2f);
+			Assert.Equal("Aquarium", Application.loadedLevelName);
 			Assert.Equal("fish1_3", Host.Find("Fish 1").GetComponent<AquariumFish>().uiSprite.spriteName);
 			Assert.Null(Host.Find("Fish 2"));
+			Assert.NotNull(Host.Find("Tutorial Step 2"));
 			Host.Send("Aquarium Manager", "GameButton", null);
 			Host.Wait(1.2f);
 			Assert.Equal("Game", Application.loadedLevelName);
