@@ -189,6 +189,7 @@ namespace Tests
 			Assert.Equal(MasterSave.MstFishList.Count + MasterSave.MstExFishList.Count, cells.Length);
 			Assert.Single(cells, c => c.nameUILabel.text != "???");
 			Assert.Contains(cells, c => c.nameUILabel.text == MasterSave.MstFishList[0].name_jp && c.uiSprite.color == Color.white);
+			Assert.DoesNotContain("[exception]", Output.ToString());
 		}
 
 		[Fact]

@@ -256,6 +256,8 @@ namespace Player.Scenes
 			GameObject d = dialog.gameObject;
 			GameObject sell = Panel("Sell Confirm", d), bye1 = Panel("Goodbye Confirm", d), food = Panel("Food Dialog", d);
 			d.transform.Find("Food Dialog Button").GetComponent<TouchMessage>().sendObjects.Add(new TouchMessage.SendObject(d, "FoodDialogSet", null));
+			d.AddComponent<DialogOpenClose>();
+			Button("Status Dialog Close", d, d, "Tap", status, "StatusDialogCloseButton");
 			Button("Send Sell", sell, d, "SendSellButton");
 			Button("Goodbye", bye1, d, "GoodbyeButton");
 			dialog.Set("statusManager", sm).Set("aquariumManager", am)
@@ -292,7 +294,6 @@ namespace Player.Scenes
 			card.uiSprite = Kit.Sprite("Sprite", card.gameObject);
 			card.nameUILabel = Kit.Label("Name", card.gameObject);
 			card.newIcon = Kit.Obj("New", card.gameObject).Off();
-			card.soldAnimator = Kit.Obj<Animator>("Sold", card.gameObject);
 			card.Set("sellManager", sell);
 
 			GameObject ui = stall.transform.parent.gameObject;
@@ -301,6 +302,8 @@ namespace Player.Scenes
 			normal.Set("sellManager", sell).Set("fishUISprite", Kit.Sprite("Sprite", n)).Set("fishNameUILabel", Kit.Label("Name", n))
 				.Set("timeGaugeUISprite", Kit.Sprite("Gauge", n)).Set("timeGaugeUILabel", Kit.Label("Time", n))
 				.Set("shortTicketUILabel", Kit.Label("Ticket Price", n)).Set("shortAssetUILabel", Kit.Label("Asset Price", n));
+			n.AddComponent<DialogOpenClose>();
+			Button("Sell Dialog Close", n, n, "Tap");
 			Button("ShortTicketButton", n, n, "ShortTicketButton");
 			Button("ShortAssetButton", n, n, "ShortAssetButton");
 
@@ -318,13 +321,15 @@ namespace Player.Scenes
 		private static void AquariumBook(GameObject book)
 		{
 			PictureBookManager pm = book.AddComponent<PictureBookManager>();
-			PictureBook cell = Kit.Obj<PictureBook>("Book Fish", book).Off();
+			UIScrollView scroll = Kit.Obj<UIScrollView>("Book Scroll", book);
+			scroll.gameObject.AddComponent<UIPanel>();
+			PictureBook cell = Kit.Obj<PictureBook>("Book Fish", scroll.gameObject).Off();
 			cell.uiSprite = Kit.Sprite("Sprite", cell.gameObject);
 			cell.nameUILabel = Kit.Label("Name", cell.gameObject);
 			cell.numberUILabel = Kit.Label("Number", cell.gameObject);
 			cell.Set("pictureBookManager", pm);
 			GameObject detail = Kit.Obj("Book Detail", book).Off();
-			pm.Set("pictureBook", cell).Set("detailDialog", detail).Set("detailNameUILabel", Kit.Label("Name", detail))
+			pm.Set("uIScrollView", scroll).Set("pictureBook", cell).Set("detailDialog", detail).Set("detailNameUILabel", Kit.Label("Name", detail))
 				.Set("detailGetUILabel", Kit.Label("Caught", detail)).Set("detailAquariumUILabel", Kit.Label("Aquarium", detail));
 		}
 	}
