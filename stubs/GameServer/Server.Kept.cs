@@ -27,7 +27,9 @@ namespace GameServer
 		private static void SaveUsers()
 		{
 			Directory.CreateDirectory(UnityEngine.Application.persistentDataPath);
-			File.WriteAllText(KeptFile, JsonSerializer.Serialize(users.Values.ToList(), keptOptions));
+			// written whole or not at all: the app may end while a last request (its quit's updates) is being kept
+			File.WriteAllText(KeptFile + ".new", JsonSerializer.Serialize(users.Values.ToList(), keptOptions));
+			File.Move(KeptFile + ".new", KeptFile, true);
 		}
 	}
 }
