@@ -36,11 +36,11 @@ namespace Tests
 			Start("bubble");
 			Host.Frames(2);
 			new GameObject("Life").AddComponent<LifeManager>();
-			LifeManager.CureTime = 1;
+			LifeManager.CureTime = 2;
 			LifeManager.UseLife();
 			Host.Frame();
 			Assert.Equal(4, LifeManager.Life);
-			Thread.Sleep(1100);
+			Thread.Sleep(2100);
 			Host.Frame();
 			Assert.Equal(5, LifeManager.Life);
 			Restart("bubble");

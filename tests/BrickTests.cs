@@ -62,6 +62,8 @@ namespace Tests
 		[Fact]
 		public void ADroppedItemIsCaughtByThePaddleAndTakesEffect()
 		{
+			// Seeded: with seed 6 the first drop (Giant) comes well before the stage is cleared, in every run.
+			Random.InitState(6);
 			Play();
 			Host.Send("DebugButton", "DebuBarrierButton", null);
 			Host.Tap(320, 300);

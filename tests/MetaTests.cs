@@ -74,6 +74,8 @@ namespace Tests
 		[Fact]
 		public void RouletteSpinEarnedByAVideoPaysItsPrize()
 		{
+			// Seeded: the network (Adfurikun by the server's percent, else AdMob) and the prize are drawn at random.
+			Random.InitState(1);
 			Goldfish();
 			int[] before = { UserSave.StatusCoin, UserSave.StatusConsumeItemHasteGrowthHave, UserSave.StatusConsumeItemSuperGrowthHave, UserSave.StatusConsumeItemFeverGrowthHave, UserSave.StatusConsumeItemDogsBoneHave };
 			Host.Send("Roulette Manager", "VideoShow", null);
