@@ -112,5 +112,22 @@ namespace Tests
 			Assert.Equal((1f - r.width) / 2f, r.x, 4);
 			Assert.Equal(1f, r.height);
 		}
+
+		[Fact]
+		public void AutoDestroyMaterialsFreesTheMaterialsOfADestroyedObjectAndItsChildren()
+		{
+			Host.Reset(DataPath);
+			GameObject root = new GameObject("Effect");
+			Material rootMaterial = root.AddComponent<MeshRenderer>().material;
+			root.AddComponent<AutoDestroyMaterials>();
+			GameObject child = new GameObject("Sprite");
+			child.transform.SetParent(root.transform, false);
+			Material childMaterial = child.AddComponent<SpriteRenderer>().material;
+			Host.Frame();
+			Object.Destroy(root);
+			Host.Frame();
+			Assert.True(rootMaterial == null);
+			Assert.True(childMaterial == null);
+		}
 	}
 }

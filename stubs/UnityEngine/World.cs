@@ -150,12 +150,11 @@ namespace UnityEngine
 			if (obj is GameObject go)
 			{
 				bool active = go.activeInHierarchy;
-				foreach (Transform t in go.transform.SelfAndDescendants().Reverse())
-				{
-					GameObject g = t.gameObjectValue;
-					foreach (Component c in g.components.ToArray()) DestroyComponent(c, active && g.activeInHierarchy);
-					g.destroyed = true;
-				}
+				Transform[] tree = go.transform.SelfAndDescendants().Reverse().ToArray();
+				// as Unity, the scripts get OnDestroy while the other components can still be reached
+				foreach (Component c in tree.SelectMany(t => t.gameObjectValue.components.ToArray()).OrderBy(c => !(c is MonoBehaviour)).ToArray())
+					DestroyComponent(c, active && c.gameObject.activeInHierarchy);
+				foreach (Transform t in tree) t.gameObjectValue.destroyed = true;
 				Transform tr = go.transform;
 				if (tr.parentValue != null) tr.parentValue.children.Remove(tr); else roots.Remove(go);
 			}
