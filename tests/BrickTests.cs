@@ -133,6 +133,31 @@ namespace Tests
 			Assert.True(WaitFor(() => Ball.ballSpeed2 == BrickManager.DebugMaxSpeed, 60));
 		}
 
+		[Fact]
+		public void TheLastStagesBossDropsInRoarsAtThePaddleAndDiesOfHits()
+		{
+			// Seeded: the boss's walk, rush and roars are random draws; stages 1 and 2 stand cleared.
+			Random.InitState(1);
+			Start("brick");
+			StageSelectManager.Level = 2;
+			Host.Frames(2);
+			Host.Tap(320, 568);
+			Host.Click("Stage3");
+			Host.Send("Stage3", "OnUp", null);
+			Host.Wait(0.5f);
+			global::Brick boss = Bricks.Single(b => b.bossFlg);
+			Assert.True(WaitFor(() => boss.transform.Find("effectApper").gameObject.activeSelf, 2));
+			Host.Send("DebugButton", "DebuBarrierButton", null);
+			Host.Tap(320, 300);
+			Roar roar = null;
+			Assert.True(WaitFor(() => (roar = Object.FindObjectsOfType<Roar>().FirstOrDefault()) != null, 30));
+			Assert.True(WaitFor(() => roar == null, 5));
+			Assert.True(Bm.movingBar.transform.Find("smallEffect").gameObject.activeSelf);
+			Assert.True(Bm.movingBar.transform.localScale.x < 1f);
+			Assert.True(WaitFor(() => boss.noneFlg, 300));
+			Assert.NotNull(GameObject.Find("Death(Clone)"));
+		}
+
 		// Mended slips: cancelling the dialog refunded coins for an item owned but not bought then;
 		// a shot from the Shot item hitting a bumper threw, for a shot has no ShootBall.
 		[Fact]

@@ -96,7 +96,7 @@ namespace Player.Scenes
 				brick.brickType = global::Brick.BrickType.Normal;
 			}
 			Block("Endurance", bricks, bm, 0f, 1.6f, 0.38f, 2).brickType = global::Brick.BrickType.Endurance;
-			Enemy(bricks, bm);
+			Enemy(bricks, bm, StageSelectManager.StageNum == 3);
 
 			GameObject drop = Tagged(Kit.Obj("DropItem", field), "DropItem");
 			drop.Box(0.3f, 0.3f, true);
@@ -115,6 +115,7 @@ namespace Player.Scenes
 				.Set("clearStar3", Kit.Obj("Star3", bm.Get("clearDialog") as GameObject))
 				.Set("debugMenu", Kit.Obj("DebugMenu", ui).Off());
 			bm.movingBar = bar;
+			bm.bossStartCameraAnim = cam.gameObject.AddComponent<Animator>();
 			bm.itemBarrier = barrier;
 			Kit.Obj<DebugButton>("DebugButton", ui);
 			GameObject items = Kit.Obj("GameItemSelect", ui);
@@ -138,13 +139,23 @@ namespace Player.Scenes
 		}
 
 		// A walking enemy: kinematic body, stop/walk/painful/death motions, four sensors that turn it at obstacles, HP gauge.
-		private static void Enemy(GameObject bricks, BrickManager bm)
+		// On the last stage it is the boss, the dinosaur: it drops in, rushes at the paddle and roars (a Roar template under it).
+		private static void Enemy(GameObject bricks, BrickManager bm, bool boss)
 		{
-			global::Brick enemy = Block("Enemy", bricks, bm, 1.4f, 1.0f, 0.4f, 3);
-			enemy.enemyType = global::Brick.EnemyType.Normal;
+			global::Brick enemy = Block(boss ? "Boss" : "Enemy", bricks, bm, boss ? 0f : 1.4f, 1.0f, boss ? 0.6f : 0.4f, boss ? 10 : 3);
+			enemy.enemyType = boss ? global::Brick.EnemyType.Boss_A_Dinosaur : global::Brick.EnemyType.Normal;
 			enemy.enemyFlg = true;
+			enemy.bossFlg = boss;
 			enemy.gameObject.AddComponent<Rigidbody>().isKinematic = true;
-			enemy.motionList = Kit.List(4, i => Kit.Sprite(((global::Brick.MotionType)i).ToString(), enemy.gameObject, "enemy_" + (global::Brick.MotionType)i).gameObject.Off());
+			enemy.motionList = Kit.List(boss ? 8 : 4, i => Kit.Sprite(((global::Brick.BossMotionType1)i).ToString(), enemy.gameObject, (boss ? "boss_" : "enemy_") + (global::Brick.BossMotionType1)i).gameObject.Off());
+			if (boss)
+			{
+				Roar roar = Kit.Obj<Roar>("Roar", enemy.gameObject, 0f, -0.3f);
+				roar.gameObject.Box(0.2f, 0.2f, true);
+				roar.gameObject.AddComponent<Rigidbody>().isKinematic = true;
+				Kit.Sprite("Sprite", roar.gameObject, "boss_roar");
+				enemy.Set("roar", roar.Off());
+			}
 			enemy.motionList[0].SetActive(true);
 			float[,] sides = { { 0f, 0.25f }, { 0.25f, 0f }, { 0f, -0.25f }, { -0.25f, 0f } };
 			for (int v = 1; v <= 4; v++)
