@@ -93,6 +93,16 @@ namespace Tests
 		}
 
 		[Fact]
+		public void RouletteButtonStaysHiddenWhenTheServerHasNoRoulette()
+		{
+			Start("goldfish");
+			UserSave.RouletteWatchLimit = 3;
+			GameServer.Server.Data["roulette"] = new System.Text.Json.Nodes.JsonArray();
+			Host.Wait(2f);
+			Assert.Null(Host.Find("Roulette Button"));
+		}
+
+		[Fact]
 		public void RankingUploadsTheCountsAndMarksOwnRank()
 		{
 			Goldfish();

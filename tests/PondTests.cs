@@ -31,6 +31,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TutorialStepsAfterTheNameGiveTheFirstEggsAndAHasteItemThenClose()
+		{
+			Pond();
+			GameObject.Find("Dog Name Input").GetComponent<UIInput>().value = "Pochi";
+			Host.Send("Dog Name Page", "DogNameSetButton", null);
+			Host.Frame();
+			foreach (string step in new[] { "TutorialEnd", "TutorialMedicine", "TutorialFinish" }) { Assert.True(Host.Click(step + " Button")); Host.Frame(); }
+			Assert.Equal("egg", Fish(1).uiSprite.spriteName);
+			Assert.Equal(1, UserSave.StatusConsumeItemHasteGrowthHave);
+			Assert.Null(GameObject.Find("Tutorial"));
+			Assert.False(GoldFishManager.TutorialFlg);
+		}
+
+		[Fact]
 		public void CaughtFishPaysItsPriceOnTheCoinLabel()
 		{
 			Pond();
@@ -92,6 +106,21 @@ namespace Tests
 			Host.Send("Decoration Shop Item(Clone)", "RemoveButton", null);
 			Assert.Null(GameObject.Find("Decoration(Clone)"));
 			Assert.Equal(0, UserSave.UserItemsList.Single(i => i.item_id == 900).item_param01);
+		}
+
+		[Fact]
+		public void EachShopRowsButtonsReachTheirOwnRow()
+		{
+			Pond();
+			UserSave.StatusCoin = 1000;
+			Host.Click("Decoration Shop Button");
+			Host.Frame();
+			Transform row = Host.AllObjects.Where(g => g.name == "Decoration Shop Item(Clone)").ElementAt(1).transform;
+			row.Find("Buy Button").gameObject.SendMessage("OnClick");
+			Host.Frame();
+			row.Find("Set Button").gameObject.SendMessage("OnClick");
+			Assert.Equal(0, UserSave.StatusCoin);
+			Assert.Equal(1, UserSave.UserItemsList.Single(i => i.item_id == 901).item_param01);
 		}
 
 		[Fact]

@@ -21,6 +21,7 @@ namespace Tests
 			Host.Click("ConfigButtonPushNotice");
 			Restart("goldfish");
 			Host.Frames(3);
+			Assert.Equal(0f, AudioListener.volume);
 			Host.Click("OptionButton");
 			Host.Frames(1);
 			Assert.Equal("Pochi", Host.Find("DogNameUILabel").GetComponent<UILabel>().text);

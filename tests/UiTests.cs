@@ -71,6 +71,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void HelpPagesTurnWithNextAndBack()
+		{
+			Start("goldfish");
+			Host.Frames(2);
+			Host.Click("HelpButton");
+			Host.Frame();
+			Host.Click("Next Button");
+			Host.Click("Next Button");
+			Assert.NotNull(Host.Find("Help Page 3"));
+			Assert.Null(Host.Find("Next Button"));
+			Host.Click("Back Button");
+			Assert.NotNull(Host.Find("Help Page 2"));
+			Assert.Contains("[audio] play se_page", Output.ToString());
+		}
+
+		[Fact]
 		public void EggEffectStepsItsSpritePlaysItsSoundThenHidesAndFreesItsMaterial()
 		{
 			Start("goldfish");

@@ -78,21 +78,21 @@ namespace Player.Scenes
 		// The options dialog (ConfigManager): dog name, user key, sound and the five notification toggles.
 		private static void Options()
 		{
-			GameObject dialog = Kit.Obj("ConfigDialog", Kit.UI()).Off();
+			ConfigManager config = Kit.Obj<ConfigManager>("Config", Kit.UI());
+			GameObject dialog = Kit.Obj("ConfigDialog", config.gameObject).Off();
 			dialog.AddComponent<DialogOpenClose>();
-			ConfigManager config = dialog.AddComponent<ConfigManager>();
 			MessageButton("OptionButton", Kit.UI(), dialog, "Open");
 			MessageButton("OptionCloseButton", dialog, dialog, "Tap");
 			config.Set("uiInput", Kit.Obj<UIInput>("DogNameInput", dialog));
 			config.Set("uiInputUILabel", Kit.Label("DogNameUILabel", dialog));
-			config.Set("nameButtonEffect", Kit.Obj("NameButtonEffect", MessageButton("DogNameSetButton", dialog, dialog, "DogNameSetButton")).Off());
+			config.Set("nameButtonEffect", Kit.Obj("NameButtonEffect", MessageButton("DogNameSetButton", dialog, config.gameObject, "DogNameSetButton")).Off());
 			config.Set("generateIdUILabel", Kit.Label("GenerateIdUILabel", dialog));
-			config.Set("soundUISprite", MessageButton("SoundButton", dialog, dialog, "ConfigButtonSoundChange").AddComponent<UISprite>());
+			config.Set("soundUISprite", MessageButton("SoundButton", dialog, config.gameObject, "ConfigButtonSoundChange").AddComponent<UISprite>());
 			config.Set("onSprite", Kit.Art("config_sound_on")).Set("offSprite", Kit.Art("config_sound_off"));
 			string[] notices = { "fishFoodNotice", "fishDogLoveNotice", "fishFishGrowthNotice", "aquariumFishNotice", "aquariumSellNotice" };
 			string[] methods = { "ConfigButtonPushNotice", "ConfigButtonDogLovePushNotice", "ConfigButtonFishGrowthPushNotice", "ConfigButtonAquariumFishPushNotice", "ConfigButtonAquariumSellPushNotice" };
 			for (int i = 0; i < notices.Length; i++)
-				config.Set(notices[i], Kit.Obj(notices[i], MessageButton(methods[i], dialog, dialog, methods[i])).Off());
+				config.Set(notices[i], Kit.Obj(notices[i], MessageButton(methods[i], dialog, config.gameObject, methods[i])).Off());
 		}
 
 		// The update prompt (MarketInduction), shown when the server's settings ask for a newer version.
@@ -137,7 +137,9 @@ namespace Player.Scenes
 			Touch(review.gameObject, review.gameObject, "Open");
 			GameObject help = Kit.Obj<DialogOpenClose>("HelpDialog", ui).gameObject.Off();
 			Kit.Label("HelpText", help, "Help");
-			Touch(Kit.Obj("HelpButton", ui, 200f, -400f), help, "Open");
+			GameObject helpButton = Kit.Obj("HelpButton", ui, 200f, -400f);
+			Touch(helpButton, help, "Open");
+			helpButton.GetComponent<TouchMessage>().sendObjects.Add(new TouchMessage.SendObject(Kit.UI().transform.Find("Fish Help").gameObject, "Open", null));
 			Kit.Sprite("Picture", ui, "picture", 0f, -200f).gameObject.AddComponent<ObjectSetActive>().Set("active", false);
 			PlatFomeHidden store = Kit.Obj<PlatFomeHidden>("StoreBadge", ui, 0f, -450f);
 			store.androi_obj = Kit.Sprite("GooglePlay", store.gameObject, "google_play").gameObject;
@@ -216,10 +218,25 @@ namespace Player.Scenes
 			UIInput input = Kit.Obj<UIInput>("Dog Name Input", naming.gameObject);
 			input.label = Kit.Label("Dog Name Input Label", input.gameObject);
 			naming.Set("uiInput", input).Set("uiInputUILabel", Kit.Label("Dog Name Label", naming.gameObject));
+			var steps = new List<GameObject> { naming.gameObject };
+			foreach (string step in new[] { "TutorialEnd", "TutorialMedicine", "TutorialFinish" })
+			{
+				GameObject page = Kit.Obj(step + " Page", tutorial.gameObject).Off();
+				Button(step + " Button", page, manager.gameObject, step, tutorial.gameObject, "NextButton");
+				steps.Add(page);
+			}
+			tutorial.Set("tutorialObjectList", steps);
+
+			// the food dialog: its buttons give food 1, 2, 3
+			GameObject foodDialog = Kit.Obj("Fish Food Dialog", ui).Off();
+			foodDialog.AddComponent<DialogOpenClose>();
+			for (int i = 1; i <= 3; i++)
+				Kit.Obj<UIButton>("Food " + i, foodDialog).onClick.Add(new EventDelegate(manager, "FishFoodSetButton", i));
+			MessageButton("Fish Food Button", ui, foodDialog, "Open");
 
 			manager.cam = cam;
 			manager.Set("uiRoot", root).Set("fishOriginal", fish).Set("coinUILabel", coin).Set("catchDummyFish", dummy)
-				.Set("fishEggButton", Kit.Obj("Egg Button", ui).Off())
+				.Set("fishEggButton", MessageButton("Egg Button", ui, manager.gameObject, "EggGenerateButton").Off()).Set("fishFoodDialog", foodDialog)
 				.Set("dog", dog).Set("cat", cat).Set("dogLoveGaugeUISprite", Kit.Sprite("Dog Love", gauge))
 				.Set("dogFoodUISprite", Kit.Sprite("Dog Food Sprite", food))
 				.Set("dogFoodSpriteList", Kit.List(3, i => Kit.Art("dog_food_" + i)))
@@ -229,8 +246,11 @@ namespace Player.Scenes
 			Shops(ui, manager, dog);
 
 			FishHelpManager help = Kit.Obj<FishHelpManager>("Fish Help", ui).Off<FishHelpManager>();
+			UISprite next = Kit.Sprite("Next Button", help.gameObject), back = Kit.Sprite("Back Button", help.gameObject);
+			Touch(next.gameObject, help.gameObject, "NextButton");
+			Touch(back.gameObject, help.gameObject, "BackButton");
 			help.Set("pageObjectList", Kit.List(3, i => Kit.Obj("Help Page " + (i + 1), help.gameObject)))
-				.Set("nextButton", Kit.Sprite("Next Button", help.gameObject)).Set("backButton", Kit.Sprite("Back Button", help.gameObject));
+				.Set("nextButton", next).Set("backButton", back);
 			Kit.Obj<LoadingManager>("Loading", ui).Set("fadeAllUISprite", Kit.Sprite("Fade All", ui).Off<UISprite>());
 			Kit.Obj<ScreenFadeManager>("Screen Fade", ui).Set("fadeUISprite", Kit.Sprite("Fade", ui).Off<UISprite>());
 		}
@@ -241,7 +261,8 @@ namespace Player.Scenes
 		{
 			GameObject items = Kit.Obj("Placement Shop", ui).Off();
 			items.AddComponent<DialogOpenClose>();
-			Kit.Label("Placement Coin", items).gameObject.AddComponent<HaveCoinUILabelSet>();
+			UILabel placementCoin = Kit.Label("Placement Coin", items);
+			placementCoin.gameObject.AddComponent<HaveCoinUILabelSet>().Set("uILabel", placementCoin);
 			ShopList(items, manager, dog, 6, "House");
 			ShopList(items, manager, dog, 7, "Filter");
 			ShopList(items, manager, dog, 8, "Pump");
@@ -270,9 +291,9 @@ namespace Player.Scenes
 			PlacementShopItem item = Kit.Obj<PlacementShopItem>(name + " Shop Item", panel, 0f, 200f).Set("placementShopItemManager", list);
 			GameObject go = item.gameObject;
 			item.myItems = Kit.Obj("My Items", go);
-			item.buttonBuy = Kit.Obj("Buy Button", go);
-			item.buttonSet = Kit.Obj("Set Button", go);
-			item.buttonRemove = Kit.Obj("Remove Button", go);
+			item.buttonBuy = MessageButton("Buy Button", go, go, "BuyButton");
+			item.buttonSet = MessageButton("Set Button", go, go, "SetButton");
+			item.buttonRemove = MessageButton("Remove Button", go, go, "RemoveButton");
 			item.coinUILabel = Kit.Label("Price", Kit.Obj("Price Frame", go));
 			item.keyUILabel = Kit.Label("Key", Kit.Obj("Key Frame", go));
 			item.lockGameObject = Kit.Obj("Lock", go);
@@ -352,7 +373,7 @@ namespace Player.Scenes
 			fish.Set("goldFishManager", gm);
 			gm.Set("fishAchieveManager", fish).Set("exAchieveManager", ex);
 			Object.FindObjectOfType<Dog>().Set("fishAchieveManager", fish);
-			foreach (PlacementShopItemManager shop in Object.FindObjectsOfType<PlacementShopItemManager>()) shop.Set("fishAchieveManager", fish);
+			foreach (PlacementShopItemManager shop in Kit.UI().GetComponentsInChildren<PlacementShopItemManager>(true)) shop.Set("fishAchieveManager", fish);
 		}
 
 		private static void Roulette(GameObject ui)
@@ -376,10 +397,11 @@ namespace Player.Scenes
 			r.getItemWindow = Kit.Obj("Roulette Get Window", wheel);
 			r.getItemSprite = Kit.Sprite("Prize Sprite", r.getItemWindow);
 			r.getItemNumLabel = Kit.Label("Prize Label", r.getItemWindow);
-			r.rouletteButtonObject = Kit.Obj("Roulette Button", ui);
+			GameObject buttonParent = Kit.Obj("Roulette Button Parent", ui);
+			r.rouletteButtonObject = Kit.Obj("Roulette Button", buttonParent);
 			Button("Roulette Video Button", r.rouletteButtonObject, r.gameObject, "VideoShow");
 			Button("Roulette Spin Button", start, r.gameObject, "CatStart");
-			r.Set("rouletteButtonParent", r.rouletteButtonObject).Set("videoDialog", Kit.Obj("Roulette Video Dialog", ui).Off())
+			r.Set("rouletteButtonParent", buttonParent).Set("videoDialog", Kit.Obj("Roulette Video Dialog", ui).Off())
 				.Set("videoRestNumUILabel", Kit.Label("Roulette Rest", r.rouletteButtonObject))
 				.Set("videoShowMessageUILabel", Kit.Label("Roulette Message", r.rouletteButtonObject));
 		}
@@ -428,6 +450,7 @@ namespace Player.Scenes
 				.Set("totalUILabel", Kit.Label("Total", dialog)).Set("continuousUILabel", Kit.Label("Continuous", dialog))
 				.Set("coinGetUILabel", Kit.Label("Get", dialog));
 			Button("Debug Login Button", ui, m.gameObject, "DebugLogin");
+			Kit.UI().transform.Find("Tutorial/TutorialFinish Page/TutorialFinish Button").GetComponent<TouchMessage>().sendObjects.Add(new TouchMessage.SendObject(m.gameObject, "TutorialLogin", null));
 		}
 
 		private static void Ranking(GameObject ui)

@@ -211,13 +211,14 @@ namespace UnityEngine
 		public bool loop, mute, playOnAwake = true;
 		public Audio.AudioMixerGroup outputAudioMixerGroup;
 		public bool isPlaying { get { return playing && gameObject.activeInHierarchy && (loop || Time.time - startTime < (clip != null ? clip.length : 1f)); } }
-		public void Play() { playing = true; startTime = Time.time; Console.WriteLine("[audio] play " + ClipName() + (loop ? " (loop)" : "")); }
+		public void Play() { playing = true; startTime = Time.time; Console.WriteLine("[audio] play " + ClipName() + (loop ? " (loop)" : "") + Muted()); }
 		public void Play(ulong delay) { Play(); }
-		public void PlayOneShot(AudioClip c) { Console.WriteLine("[audio] play " + (c != null ? c.name : ClipName())); }
+		public void PlayOneShot(AudioClip c) { Console.WriteLine("[audio] play " + (c != null ? c.name : ClipName()) + Muted()); }
 		public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
 		public void Stop() { if (playing) Console.WriteLine("[audio] stop " + ClipName()); playing = false; }
 		public void Pause() { if (playing) Console.WriteLine("[audio] pause " + ClipName()); playing = false; }
 		public void UnPause() { playing = true; }
+		private static string Muted() { return AudioListener.volume == 0f ? " (muted)" : ""; }
 		private string ClipName() { return clip != null && clip.name != "" ? clip.name : gameObject.name; }
 		internal override void HostActivated(bool active) { if (active && playOnAwake && clip != null && enabledValue) Play(); }
 	}

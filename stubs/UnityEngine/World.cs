@@ -287,6 +287,7 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			Physics.Reset();
+			AudioListener.volume = 1f;
 			Application.Reset(persistentDataPath);
 			PlayerPrefs.Reload();
 			TapjoyUnity.Tapjoy.Reset();
