@@ -65,7 +65,7 @@ namespace Tests
 			Host.Click("ReviewButton");
 			Assert.Contains("[open] market://details?id=com.obveza.goldfish", Output.ToString());
 			Host.Click("HelpButton");
-			Assert.NotNull(Host.Find("HelpDialog"));
+			Assert.NotNull(Host.Find("Fish Help"));
 			Host.Click("Picture");
 			Assert.Null(Host.Find("Picture"));
 		}

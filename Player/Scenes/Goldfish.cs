@@ -135,11 +135,7 @@ namespace Player.Scenes
 			Kit.Obj<ResetButton>("ResetButton", ui, -200f, 400f).gameObject.Box(100f, 50f);
 			OpenUrl review = Kit.Obj<OpenUrl>("ReviewButton", ui, -200f, -400f).Set("url", "market://details?id=com.obveza.goldfish");
 			Touch(review.gameObject, review.gameObject, "Open");
-			GameObject help = Kit.Obj<DialogOpenClose>("HelpDialog", ui).gameObject.Off();
-			Kit.Label("HelpText", help, "Help");
-			GameObject helpButton = Kit.Obj("HelpButton", ui, 200f, -400f);
-			Touch(helpButton, help, "Open");
-			helpButton.GetComponent<TouchMessage>().sendObjects.Add(new TouchMessage.SendObject(Kit.UI().transform.Find("Fish Help").gameObject, "Open", null));
+			Touch(Kit.Obj("HelpButton", ui, 200f, -400f), Kit.UI().transform.Find("Fish Help").gameObject, "Open");
 			Kit.Sprite("Picture", ui, "picture", 0f, -200f).gameObject.AddComponent<ObjectSetActive>().Set("active", false);
 			PlatFomeHidden store = Kit.Obj<PlatFomeHidden>("StoreBadge", ui, 0f, -450f);
 			store.androi_obj = Kit.Sprite("GooglePlay", store.gameObject, "google_play").gameObject;
