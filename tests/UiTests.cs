@@ -65,9 +65,25 @@ namespace Tests
 			Host.Click("ReviewButton");
 			Assert.Contains("[open] market://details?id=com.obveza.goldfish", Output.ToString());
 			Host.Click("HelpButton");
-			Assert.NotNull(Host.Find("HelpDialog"));
+			Assert.NotNull(Host.Find("Fish Help"));
 			Host.Click("Picture");
 			Assert.Null(Host.Find("Picture"));
+		}
+
+		[Fact]
+		public void HelpPagesTurnWithNextAndBack()
+		{
+			Start("goldfish");
+			Host.Frames(2);
+			Host.Click("HelpButton");
+			Host.Frame();
+			Host.Click("Next Button");
+			Host.Click("Next Button");
+			Assert.NotNull(Host.Find("Help Page 3"));
+			Assert.Null(Host.Find("Next Button"));
+			Host.Click("Back Button");
+			Assert.NotNull(Host.Find("Help Page 2"));
+			Assert.Contains("[audio] play se_page", Output.ToString());
 		}
 
 		[Fact]
