@@ -63,6 +63,8 @@ namespace Tests
 			Host.Send("Bubble Manager", "ItemBuyPenetrate", null);
 			Assert.Equal(5000 - BubbleManager.ItemPenetrationPrice, ItemManager.Coin);
 			Assert.Equal(10, Bm.shootBubble.transform.parent.GetComponentsInChildren<ShootBall>().Last().Type);
+			Host.Frame();
+			Assert.NotNull(GameObject.Find("Item Back 1 Pe"));
 			Shoot(320, 700);
 			Assert.Equal(0, BubbleManager.ItemPenetrationHave);
 			Http();
@@ -102,7 +104,7 @@ namespace Tests
 			Assert.True(GameObject.Find("Game Over Dialog").activeSelf);
 			Host.Send("Bubble Manager", "RetryButton", null);
 			Host.Wait(3);
-			Assert.Equal(4, LifeManager.Life);
+			Assert.Equal(3, LifeManager.Life);
 			Assert.Equal(32, Bubbles);
 		}
 
@@ -110,7 +112,7 @@ namespace Tests
 		public void WithNoLifeLeftRetryOpensTheRepairDialogFiveLivesForCoinsOrOneForAVideo()
 		{
 			Play(1);
-			for (int i = 0; i < 5; i++) { Host.Send("Bubble Manager", "RetryButton", null); Host.Wait(3); }
+			for (int i = 0; i < 4; i++) { Host.Send("Bubble Manager", "RetryButton", null); Host.Wait(3); }
 			Assert.Equal(0, LifeManager.Life);
 			Host.Send("Bubble Manager", "RetryButton", null);
 			Host.Send("No Life Dialog", "LifeRecoverButton", null);
@@ -128,14 +130,57 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AStageStartUsesALifeAndWithNoneLeftOpensTheRepairDialog()
+		{
+			Play(1);
+			Assert.Equal(4, LifeManager.Life);
+			for (int i = 0; i < 4; i++) { Host.Send("Bubble Manager", "RetryButton", null); Host.Wait(3); }
+			Host.Send("Bubble Manager", "StageButton", null);
+			Host.Wait(2);
+			Host.Send("Stage 1", "OnDown", null);
+			Host.Send("Stage 1", "OnUp", null);
+			Host.Wait(2);
+			Assert.Equal("Stage", Application.loadedLevelName);
+			Assert.True(GameObject.Find("No Life Dialog").activeSelf);
+		}
+
+		// Row 1 of Achieve.txt: a stage played once pays 100 coins.
+		[Fact]
 		public void AnAchievementRewardIsClaimed()
 		{
-			Start("bubble");
-			Host.Frames(3);
-			Host.Send("Achieve 1", "AchieveGetButton", null);
+			Play(1);
+			Shoot(184, 812);
+			Shoot(252, 812);
+			Shoot(343, 812);
+			Shoot(434, 812);
+			Host.Wait(10);
+			Host.Send("Bubble Manager", "StageButton", null);
+			Host.Wait(2);
+			Host.Click("Achieve Button");
+			for (int i = 0; i < 2; i++) { Host.Frame(); Host.Send("Achieve 1", "AchieveGetButton", null); }
 			Assert.Equal(5100, ItemManager.Coin);
 			Assert.Equal(2, AchieveManager.AchieveGetLoad(1));
 			Assert.Equal("x100", Label("Num"));
+			Restart("bubble");
+			Host.Frames(3);
+			Host.Click("Achieve Button");
+			Host.Frame();
+			Host.Send("Achieve 1", "AchieveGetButton", null);
+			Host.Send("Achieve 2", "AchieveGetButton", null);
+			Assert.Equal(5000, ItemManager.Coin);
+			Assert.Equal(0, BubbleManager.ItemPenetrationHave);
+		}
+
+		[Fact]
+		public void ReviewOpensTheBubbleShootersStorePage()
+		{
+			Start("bubble");
+			Host.Frames(3);
+			Host.Click("Review Button");
+			Assert.Contains("[android] com.obveza.utility.Dialog.show(17301543,", Output.ToString());
+			Host.Send("Review Dialog", "Positive", null);
+			Assert.Contains("[open] market://details?id=com.obveza.circleshoot", Output.ToString());
+			Assert.Equal(1, ReviewDialog.AppRateFlg);
 		}
 	}
 }

@@ -108,7 +108,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ContactOpensMailerReviewIsRememberedNotificationsFollowPause()
+		public void ContactOpensMailerNotificationsFollowPause()
 		{
 			Goldfish();
 			Host.Click("Contact Button");
@@ -119,11 +119,6 @@ namespace Tests
 			Host.Click("Button_Yes");
 			Assert.Contains("[open] mailto:support@studio.example?subject=Gold%20Fish", Output.ToString());
 			Assert.Contains("me%40gmail.com", Output.ToString());
-
-			Host.Click("Review Button");
-			Assert.Contains("[android] com.obveza.utility.Dialog.show(17301543,", Output.ToString());
-			Host.Send("Review Dialog", "Neutral", null);
-			Assert.Equal(1, ReviewDialog.AppRateFlg);
 
 			Host.Pause(true);
 			Assert.Contains("Notification.setNotificationSchedule(0,", Output.ToString());

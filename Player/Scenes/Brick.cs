@@ -38,6 +38,7 @@ namespace Player.Scenes
 			{
 				StageSelectButton tile = Kit.Obj<StageSelectButton>("Stage" + (i + 1), tiles, -200f + 200f * i, 300f);
 				tile.numberUILabel = Kit.Label("Number", tile.gameObject).Off();
+				Host.LeaveEmpty(tile, "noLifeDialog");
 				return tile;
 			}));
 			GameObject dialog = Kit.Obj("ItemStartDialog");

@@ -38,28 +38,44 @@ namespace Player.Scenes
 			UILabel number = Kit.Label("Number", ui).Off();
 			manager.Set("stageButtonList", Kit.List(5, i => Kit.Obj<StageSelectButton>("Stage " + (i + 1), ui, 0f, -200f + 100f * i).Set("numberUILabel", number)));
 			Kit.Obj<ItemManager>("Item Manager", ui).Set("dummyMoneyText", Kit.Obj<UnityEngine.UI.Text>("Coin", ui));
-			Lives(ui, manager, null);
+			GameObject noLife = Lives(ui, manager, null);
+			((System.Collections.Generic.List<StageSelectButton>)manager.Get("stageButtonList")).ForEach(b => b.Set("noLifeDialog", noLife));
 			Achievements(ui);
+			Review(ui);
 			Platform.Movie<UnityAdsStageButton>();
 		}
 
-		// The achievements dialog: one row, claimable as the (stripped) AchieveManager.AchieveCreate would mark it.
+		// The achievements dialog: AchieveManager makes its rows from the Achieve template when it opens.
 		private static void Achievements(GameObject ui)
 		{
-			AchieveManager manager = Kit.Obj<AchieveManager>("Achieve Manager", ui);
+			GameObject dialog = Kit.Obj("Achieve Dialog", ui).Off();
+			Kit.Obj<UIButton>("Achieve Button", ui).onClick.Add(new EventDelegate(dialog.AddComponent<DialogOpenClose>(), "Tap"));
+			AchieveManager manager = dialog.AddComponent<AchieveManager>();
 			manager.Set("getDialog", Kit.Obj("Achieve Get Dialog", ui).Off()).Set("achieveGetSpriteList", Kit.List(7, i => Kit.Art("achieve_get" + i)));
 			manager.Set("getNumUILabel", Kit.Label("Num", (GameObject)manager.Get("getDialog")));
-			Achieve row = Kit.Obj<Achieve>("Achieve 1", ui).Set("achieveManager", manager);
-			row.number = 1;
-			row.achieveType = AchieveManager.AchieveType.StageLevel;
-			row.achieveNum = 1;
-			row.achieveGiveType = AchieveManager.AchieveGiveType.Diamond;
-			row.achieveGiveNum = 100;
-			row.getType = 1;
+			Achieve row = Kit.Obj<Achieve>("Achieve", dialog, 0f, 300f).Set("achieveManager", manager).Off();
+			UISprite get = Kit.Sprite("Get Button", row.gameObject);
+			row.Set("achieveTitleUILabel", Kit.Label("Title", row.gameObject)).Set("achieveTitleNumUILabel", Kit.Label("Count", row.gameObject))
+				.Set("getButtonobject", get.gameObject).Set("getButtonUISprite", get).Set("getButtonSpriteOn", Kit.Art("btn_get_on"))
+				.Set("getButtonSpriteOff", Kit.Art("btn_get_off")).Set("gotButtonObject", Kit.Obj("Got", row.gameObject));
+			manager.Set("achieve", row);
+		}
+
+		// The review request (ReviewDialog through the device's alert dialog) and its button.
+		private static void Review(GameObject ui)
+		{
+			ReviewDialog review = Kit.Obj<ReviewDialog>("Review Dialog", ui);
+			System.Func<string, string, Cross.Android.AlertDialog.Paramater> dialog = (title, message) => new Cross.Android.AlertDialog.Paramater(
+				Cross.Android.R.drawable.ic_dialog_alert, title, message,
+				new Cross.Android.AlertDialog.Paramater.Button("OK", review.gameObject, "Positive", ""),
+				new Cross.Android.AlertDialog.Paramater.Button("Later", review.gameObject, "Neutral", ""),
+				new Cross.Android.AlertDialog.Paramater.Button("No", review.gameObject, "Negative", ""));
+			Kit.Obj<UIButton>("Review Button", ui).onClick.Add(new EventDelegate(review, "Show"));
+			review.Set("japanese", dialog("レビュー", "レビューをお願いします")).Set("english", dialog("Review", "Please rate this app"));
 		}
 
 		// The heart HUD and the dialog that repairs lives (scenes Stage and Game).
-		private static void Lives(GameObject ui, StageSelectManager stage, BubbleManager game)
+		private static GameObject Lives(GameObject ui, StageSelectManager stage, BubbleManager game)
 		{
 			Kit.Obj<LifeManager>("Life Manager");
 			Kit.Obj<LifeTextSet>("Life", ui).Set("lifeNumText", Kit.Obj<UnityEngine.UI.Text>("Life Num", ui)).Set("lifeText", Kit.Obj<UnityEngine.UI.Text>("Life Time", ui));
@@ -67,6 +83,7 @@ namespace Player.Scenes
 			dialog.AddComponent<LifeRepairManager>().Set("noLifeDialog", dialog).Set("stageSelectManager", stage).Set("bubbleManager", game)
 				.Set("dummyLifeText", Kit.Obj<UnityEngine.UI.Text>("Life", Kit.Obj("Life Keep", ui).Off())).Set("offSprite", Kit.Art("video_off")).Set("onSprite", Kit.Art("video_on"));
 			if (game != null) game.noLifeDialog = dialog;
+			return dialog;
 		}
 
 		// The play screen: UI Root scaled so that the bubbles' spacing (41 x 36) is 0.4 world units; the launcher at
@@ -113,9 +130,12 @@ namespace Player.Scenes
 			bm.shootLineUISprite.gameObject.AddComponent<ShootLine>().uiSprite = bm.shootLineUISprite;
 			bm.dummyShootBubble = Kit.Obj("Dummy Shoot Bubble", ui);
 			bm.noneMoveObjectParent = Kit.Obj("None Move", ui);
-			bm.itemPenetrationPriceUILabel = Kit.Label("Price", Kit.Obj("Item Back 1 Pe", ui, -150f, -450f).Box(80f, 80f).gameObject);
-			bm.itemColorChangePriceUILabel = Kit.Label("Price", Kit.Obj("Item Back 2 CC", ui, 0f, -450f).Box(80f, 80f).gameObject);
-			bm.itemAlmightyPriceUILabel = Kit.Label("Price", Kit.Obj("Item Back 3 Al", ui, 150f, -450f).Box(80f, 80f).gameObject);
+			Kit.Obj("Item Back 1 Pe", ui, -150f, -450f).Box(80f, 80f);
+			Kit.Obj("Item Back 2 CC", ui, 0f, -450f).Box(80f, 80f);
+			Kit.Obj("Item Back 3 Al", ui, 150f, -450f).Box(80f, 80f);
+			bm.itemPenetrationPriceUILabel = Kit.Label("Price", Kit.Obj("Item Refill 1 Pe", ui, -150f, -510f));
+			bm.itemColorChangePriceUILabel = Kit.Label("Price", Kit.Obj("Item Refill 2 CC", ui, 0f, -510f));
+			bm.itemAlmightyPriceUILabel = Kit.Label("Price", Kit.Obj("Item Refill 3 Al", ui, 150f, -510f));
 			bm.dummyLifeUILabel = Kit.Label("Life", Kit.Obj("Life Keep", ui).Off());
 			bm.shootChangeDummy2_1 = Kit.Sprite("Change 2_1", Kit.Obj("Shoot Change", launcher).Off());
 			bm.scoreUILabel = Kit.Label("Score", ui, "0", 0f, 500f);

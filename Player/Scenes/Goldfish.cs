@@ -307,7 +307,6 @@ namespace Player.Scenes
 			Kit.Obj<Cross.Android.Notification>("Notification", ui);
 			Kit.Obj<NotificationController>("Notification Controller", ui);
 			Kit.Obj<Cross.Android.AlertDialog>("Alert Dialog", ui);
-			Review(ui);
 			Contact(ui);
 		}
 
@@ -447,18 +446,6 @@ namespace Player.Scenes
 				.Set("nowLoadingUILabel", Kit.Label("Now Loading", dialog, "Now Loading"))
 				.Set("userYourNameUILabel", Kit.Label("Your Name", dialog)).Set("userYourNumberUILabel", Kit.Label("Your Rank", dialog))
 				.Set("userYourCountryUILabel", Kit.Label("Your Country", dialog)).Set("userScoreUILabel", Kit.Label("Your Score", dialog));
-		}
-
-		private static void Review(GameObject ui)
-		{
-			ReviewDialog review = Kit.Obj<ReviewDialog>("Review Dialog", ui);
-			System.Func<string, string, Cross.Android.AlertDialog.Paramater> dialog = (title, message) => new Cross.Android.AlertDialog.Paramater(
-				Cross.Android.R.drawable.ic_dialog_alert, title, message,
-				new Cross.Android.AlertDialog.Paramater.Button("OK", review.gameObject, "Positive", ""),
-				new Cross.Android.AlertDialog.Paramater.Button("Later", review.gameObject, "Neutral", ""),
-				new Cross.Android.AlertDialog.Paramater.Button("No", review.gameObject, "Negative", ""));
-			Button("Review Button", ui, review.gameObject, "Show");
-			review.Set("japanese", dialog("レビュー", "レビューをお願いします")).Set("english", dialog("Review", "Please rate this app"));
 		}
 
 		private static void Contact(GameObject ui)

@@ -8,12 +8,17 @@ namespace Player.Scenes
 {
 	public static class Platform
 	{
-		/// <summary>Main (every app): the persistent ad manager and Android bridge with its back-key quit dialog and menu.</summary>
+		/// <summary>Main (every app): the persistent ad manager, MainManager's interstitial and the Android bridge with its
+		/// back-key quit dialog and menu.</summary>
 		public static void Persistent()
 		{
 			GameObject ad = Kit.Obj("AdManager");
 			ad.AddComponent<AdManager>();
 			ad.AddComponent<DontDestroyObject>();
+			MainManager main = Object.FindObjectOfType<MainManager>();
+			AdController interstitial = Kit.Obj<AdController>("Interstitial", main.gameObject).Set("id", "interstitial");
+			interstitial.adType = AdController.AdType.Interstitial;
+			main.Set("interstitial", interstitial);
 
 			GameObject android = Kit.Obj("AndroidManager");
 			android.AddComponent<AndroidManager>();
@@ -40,15 +45,11 @@ namespace Player.Scenes
 				new AlertDialog.Paramater.Button(no, go, "Negative", string.Empty));
 		}
 
-		/// <summary>Main: MainManager's interstitial and the billing shop (a persistent canvas whose buttons buy through
-		/// MainManager, behind the OpenBilling gate).</summary>
+		/// <summary>Main: the billing shop (a persistent canvas whose buttons buy through MainManager, behind the OpenBilling
+		/// gate).</summary>
 		public static void Billing()
 		{
 			MainManager main = Object.FindObjectOfType<MainManager>();
-			AdController interstitial = Kit.Obj<AdController>("Interstitial", main.gameObject).Set("id", "interstitial");
-			interstitial.adType = AdController.AdType.Interstitial;
-			main.Set("interstitial", interstitial);
-
 			GameObject canvas = Kit.Obj("Permanent_Canvas");
 			canvas.AddComponent<DontDestroyObject>();
 			GameObject shop = Kit.Obj("BillingPanel", canvas).Off();

@@ -143,14 +143,57 @@ public class AchieveManager:MonoBehaviour
 
 	private void OnEnable()
 	{
+		AchieveCreate();
 	}
 
 	void Update()
 	{
+		if(getFlg)
+		{
+			getFlg = false;
+			AchieveCreate();
+		}
 	}
 
 	public void AchieveCreate()
 	{
+		for(int i = 0; i < achieveList.Count; i++)
+		{
+			Destroy(achieveList[i].gameObject);
+		}
+		achieveList.Clear();
+
+		int star = 0;
+		for(int i = 1; i <= StageSelectManager.Level; i++)
+		{
+			star += StageSelectManager.StarLoad(i);
+		}
+		//AchieveTypeの順の現在値
+		int[] nowNumList = { AchieveTotalDay, star, StageSelectManager.Level, AchieveStagePlayCount, AchieveBubbleErase, AchieveBabyGet, AchieveGoldGet };
+
+		//1行目は見出し
+		string[] lines = Resources.Load<TextAsset>("Achieve").text.Replace("\r", "").Split('\n');
+		for(int num = 1; num < lines.Length; num++)
+		{
+			string[] v = lines[num].Split(',');
+			if(v.Length < 6)
+			{
+				continue;
+			}
+			AchieveType aType = (AchieveType)System.Enum.Parse(typeof(AchieveType), v[0]);
+			AchieveGiveType aGiveType = (AchieveGiveType)System.Enum.Parse(typeof(AchieveGiveType), v[2]);
+			int aNum = int.Parse(v[1]);
+			int nowNum = nowNumList[(int)aType];
+			int gType = AchieveGetLoad(num) == 2 ? 2 : (nowNum >= aNum ? 1 : 0);
+
+			Achieve a = Instantiate(achieve) as Achieve;
+			a.name = "Achieve " + num;
+			a.transform.SetParent(achieve.transform.parent, false);
+			a.transform.localPosition = achieve.transform.localPosition - new Vector3(0f, 100f * achieveList.Count, 0f);
+			a.gameObject.SetActive(true);
+			a.Initialize(num, aType, aNum, aGiveType, int.Parse(v[3]), LocalizeData.LanguageType == 1 ? v[4] : v[5], achieveGetSpriteList[(int)aGiveType], gType, nowNum);
+			achieveList.Add(a);
+		}
 	}
 	/// <summary>
 	/// アチーブ取得したときにダイアログを表示して

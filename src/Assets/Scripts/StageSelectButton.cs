@@ -9,6 +9,9 @@ public class StageSelectButton : MonoBehaviour {
 	[SerializeField]
 	int stageNumber;
 
+	[SerializeField]
+	GameObject noLifeDialog;
+
 	public void Initialize(bool release,int number,int star)
 	{
 		releaseFlg = release;
@@ -60,6 +63,16 @@ public class StageSelectButton : MonoBehaviour {
 		if (!releaseFlg || StageSelectManager.SceneChange) 
 		{
 			return;
+		}
+
+		if (noLifeDialog != null)
+		{
+			if (LifeManager.Life == 0)
+			{
+				noLifeDialog.SetActive(true);
+				return;
+			}
+			LifeManager.UseLife();
 		}
 
 		//開始初期化
