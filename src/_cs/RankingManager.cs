@@ -188,7 +188,6 @@ public class RankingManager : MonoBehaviour {
 			if (dayType == DayType.Daily) {
 				RankingService.LoadRankingDaily (m=>{
 					if(m == null || m.list.Length == 0 || m.list[0] == null){
-						nowLoadingUILabel.gameObject.SetActive (false);
 						return;
 					}
 					for (int i = 0, length = m.list.Length; i <length; i++) {
@@ -228,7 +227,6 @@ public class RankingManager : MonoBehaviour {
 			if (dayType == DayType.Week) {
 				RankingService.LoadRankingWeek (m=>{
 					if(m == null || m.list.Length == 0 || m.list[0] == null){
-						nowLoadingUILabel.gameObject.SetActive (false);
 						return;
 					}
 					for (int i = 0, length = m.list.Length; i <length; i++) {
@@ -268,7 +266,6 @@ public class RankingManager : MonoBehaviour {
 			if (dayType == DayType.Total) {
 				RankingService.LoadRankingTotal (m=>{
 					if(m == null || m.list.Length == 0 || m.list[0] == null){
-						nowLoadingUILabel.gameObject.SetActive (false);
 						return;
 					}
 					for (int i = 0, length = m.list.Length; i <length; i++) {
@@ -317,7 +314,6 @@ public class RankingManager : MonoBehaviour {
 			if (dayType == DayType.Daily) {
 				RankingService.LoadRankingInt02 (m=>{
 					if(m == null || m.list.Length == 0 || m.list[0] == null){
-						nowLoadingUILabel.gameObject.SetActive (false);
 						return;
 					}
 					for (int i = 0, length = m.list.Length; i <length; i++) {
@@ -357,7 +353,6 @@ public class RankingManager : MonoBehaviour {
 			if (dayType == DayType.Week) {
 				RankingService.LoadRankingInt01 (m=>{
 					if(m == null || m.list.Length == 0 || m.list[0] == null){
-						nowLoadingUILabel.gameObject.SetActive (false);
 						return;
 					}
 					for (int i = 0, length = m.list.Length; i <length; i++) {
@@ -397,7 +392,6 @@ public class RankingManager : MonoBehaviour {
 			if (dayType == DayType.Total) {
 				RankingService.LoadRankingInt03 (m=>{
 					if(m == null || m.list.Length == 0 || m.list[0] == null){
-						nowLoadingUILabel.gameObject.SetActive (false);
 						return;
 					}
 					for (int i = 0, length = m.list.Length; i <length; i++) {

@@ -446,8 +446,47 @@ namespace Cross.WebService
 		/// 共通履歴の追加 (int0からint35まで。位置は上と同じく5番目からint01, int02...として送る)
 		/// string03とint31は、文字列と数値のどちらで呼ばれても受ける
 		/// </summary>
-		public static JsonOperation InsertCommonHistory(int? type, string string01, string string02, object string03 = null,
-			int? int0 = null, int? int1 = null, int? int2 = null, int? int3 = null, int? int4 = null, int? int5 = null, int? int6 = null, int? int7 = null, int? int8 = null, int? int9 = null, int? int10 = null, int? int11 = null, int? int12 = null, int? int13 = null, int? int14 = null, int? int15 = null, int? int16 = null, int? int17 = null, int? int18 = null, int? int19 = null, int? int20 = null, int? int21 = null, int? int22 = null, int? int23 = null, int? int24 = null, int? int25 = null, int? int26 = null, int? int27 = null, int? int28 = null, int? int29 = null, int? int30 = null, object int31 = null, int? int32 = null, int? int33 = null, int? int34 = null, int? int35 = null)
+		public static JsonOperation InsertCommonHistory(
+			int? type,
+			string string01,
+			string string02,
+			object string03 = null,
+			int? int0 = null,
+			int? int1 = null,
+			int? int2 = null,
+			int? int3 = null,
+			int? int4 = null,
+			int? int5 = null,
+			int? int6 = null,
+			int? int7 = null,
+			int? int8 = null,
+			int? int9 = null,
+			int? int10 = null,
+			int? int11 = null,
+			int? int12 = null,
+			int? int13 = null,
+			int? int14 = null,
+			int? int15 = null,
+			int? int16 = null,
+			int? int17 = null,
+			int? int18 = null,
+			int? int19 = null,
+			int? int20 = null,
+			int? int21 = null,
+			int? int22 = null,
+			int? int23 = null,
+			int? int24 = null,
+			int? int25 = null,
+			int? int26 = null,
+			int? int27 = null,
+			int? int28 = null,
+			int? int29 = null,
+			int? int30 = null,
+			object int31 = null,
+			int? int32 = null,
+			int? int33 = null,
+			int? int34 = null,
+			int? int35 = null)
 		{
 			if (GoldFishManager.DataNotSend)
 				return null;

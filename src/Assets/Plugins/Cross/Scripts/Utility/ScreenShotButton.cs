@@ -81,7 +81,7 @@ public class ScreenShotButton : MonoBehaviour {
                 path = androidpath + "/" + fileName;
                 break;
             default:
-                path = AbsolutePath;
+                path = Application.persistentDataPath + "/" + fileName;
                 break;
             }
 
