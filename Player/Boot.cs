@@ -11,11 +11,14 @@ namespace Player
 	public static class Boot
 	{
 		public static readonly string[] Apps = { "goldfish", "bubble", "brick" };
+		// each app's package (src names goldfish's and bubble's in their market URLs; none names brick's)
+		private static readonly string[] Packages = { "com.obveza.goldfish", "com.obveza.circleshoot", "com.obveza.battlejelly" };
 
 		public static void Start(string app, string dataPath)
 		{
 			Stop();
 			Host.ClearScenes();
+			Application.identifier = Packages[Array.IndexOf(Apps, app)];
 			Host.Reset(dataPath);
 			Environment.SetEnvironmentVariable("GAME_SERVER", GameServer.Server.Start());
 			switch (app)

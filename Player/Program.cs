@@ -43,12 +43,13 @@ namespace Player
 			{
 				case "frames": Host.Frames(int.Parse(w[1])); break;
 				case "wait": Host.Wait(float.Parse(w[1], CultureInfo.InvariantCulture)); break;
-				case "click": Host.Click(rest); break;
-				case "press": Host.Press(rest); break;
+				case "click": Host.Click(rest.Trim('"')); break;
+				case "press": Host.Press(rest.Trim('"')); break;
 				case "send":
 					string[] s = Split(rest);
 					Host.Send(s[0], s[1], s.Length > 2 ? s[2] : null);
 					break;
+				case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); Host.Frame(); break;
 				case "tap": Host.Tap(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture)); break;
 				case "show": Screen(rest); break;
 				case "pause": Host.Pause(true); break;

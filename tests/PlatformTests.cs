@@ -137,6 +137,7 @@ namespace Tests
 			try
 			{
 				Assert.True(File.Exists(path));
+				Assert.Equal(Path.Combine(DataPath, "BattleJelly"), Path.GetDirectoryName(path));
 				Assert.Contains("#battlejelly_game |  | " + Path.GetFullPath(path), Output.ToString());
 				Assert.True(GameObject.Find("ScreenShotTexture").activeSelf);
 			}

@@ -13,7 +13,7 @@ namespace Tests
 		{
 			Start("goldfish");
 			Host.Frames(3);
-			Assert.True(File.Exists(Path.Combine(DataPath, "goldfish.db")));
+			Assert.True(File.Exists(Path.Combine(DataPath, "Android/data/com.obveza.goldfish/files/goldfish.db")));
 			Host.Click("OptionButton");
 			Host.Send("DogNameInput", "set_value", "Pochi");
 			Host.Click("DogNameSetButton");

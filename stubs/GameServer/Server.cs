@@ -1,6 +1,7 @@
 // Stand-in for the games' server (GoldFishWeb): an HttpListener on the loopback address answering the REST calls of
 // Cross.WebService.Service, Cross.Url, IncentiveService, AdManager, MiniGameDataService and LoadHistoryCommonService
 // from the posted form fields and its own in-memory state. The fixed tables come from GameServerData.json beside it.
+// Each request prints a line: "[server] PATH", with the generate id (posted, or handed out) and type it has.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -112,6 +113,8 @@ namespace GameServer
 			string call = rest < 0 ? path : path.Substring(rest + 6);
 			JsonObject answer;
 			lock (sync) { answer = Call(call, f); if (answer != null && call.StartsWith("user/")) SaveUsers(); }
+			string id = Get(f, "generateId") ?? Get(f, "generate_id") ?? (string)answer?["generateId"], type = Get(f, "type");
+			Console.WriteLine("[server] " + path + (id != null ? " generate id " + id : "") + (type != null ? " type " + type : ""));
 			if (answer == null) Reply(context, 404, Fail("not found: " + call));
 			else Reply(context, answer["status"].GetValue<bool>() ? 200 : 404, answer);
 		}
@@ -130,7 +133,6 @@ namespace GameServer
 				case "user/register":
 					var u = new User { generateId = Guid.NewGuid().ToString("N"), userId = users.Count + 1, userName = Get(f, "userName"), countryCode = Get(f, "countryCode"), model = Get(f, "model"), appVer = Int(f, "appVer"), registerDatetime = DateTime.Now };
 					users[u.generateId] = u;
-					Console.WriteLine("[server] register: generate id " + u.generateId + ", user id " + u.userId);
 					return UserJson(u);
 				case "history/insertCommonHistory":
 				case "history/addStageHistoryPlay":
@@ -164,7 +166,7 @@ namespace GameServer
 		{
 			User u;
 			if (!users.TryGetValue(Get(f, "generateId") ?? "", out u)) return Fail("unknown generateId");
-			if (name == "login") { u.appVer = Int(f, "appVer"); u.loginDatetime = DateTime.Now; Console.WriteLine("[server] login: generate id " + u.generateId); }
+			if (name == "login") { u.appVer = Int(f, "appVer"); u.loginDatetime = DateTime.Now; }
 			else if (name == "updateUserName") u.userName = Get(f, "userName");
 			else if (name == "updateCountryCode") u.countryCode = Get(f, "countryCode");
 			else if (name.StartsWith("updateInt")) { int i = int.Parse(name.Substring(9)); u.ints[i] = Int(f, "int" + i.ToString("00")); }

@@ -1,5 +1,6 @@
 // Stand-in for the Android device behind AndroidJavaObject/AndroidJavaClass: each call prints
-// "[android] Class.method(args)" and answers a default (a new stand-in object where an object is asked for).
+// "[android] Class.method(args)" and answers a default (a new stand-in object where an object is asked for); the
+// external storage directory (a path, or a File whose path is asked) is the data folder (PERSISTENT_DATA_PATH).
 using System;
 using System.Linq;
 
@@ -21,10 +22,10 @@ namespace UnityEngine
 			Console.WriteLine("[android] " + className + "." + method + "(" + text + ")");
 		}
 
-		private static T Answer<T>(string method)
+		private T Answer<T>(string method)
 		{
 			Type t = typeof(T);
-			if (t == typeof(string)) return (T)(object)"";
+			if (t == typeof(string)) return (T)(object)(method == "getExternalStorageDirectory" || className == "getExternalStorageDirectory" ? Application.externalStorage : "");
 			if (typeof(AndroidJavaObject).IsAssignableFrom(t)) return (T)(object)new AndroidJavaObject(method);
 			if (t.IsArray) return (T)(object)Array.CreateInstance(t.GetElementType(), 0);
 			return default(T);

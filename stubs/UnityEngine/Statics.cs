@@ -1,6 +1,7 @@
 // Stand-in for Unity's static services: Time, Debug (to stdout), Application (scenes through the host's registered
-// builders, platform Android), Screen, SystemInfo, Input (set by the host), PlayerPrefs (a file in
-// PERSISTENT_DATA_PATH), Resources (files under src/Assets/Resources), JsonUtility, SceneManager, the attributes.
+// builders, platform Android), Screen, SystemInfo, Input (set by the host), PlayerPrefs (a file in persistentDataPath,
+// PERSISTENT_DATA_PATH/Android/data/<package>/files), Resources (files under src/Assets/Resources), JsonUtility,
+// SceneManager, the attributes.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -92,6 +93,7 @@ namespace UnityEngine
 	public static partial class Application
 	{
 		private static string persistent = "";
+		internal static string externalStorage = "";
 		public static int targetFrameRate = -1;
 		public static bool runInBackground;
 		public static string companyName = "DefaultCompany";
@@ -103,7 +105,9 @@ namespace UnityEngine
 
 		internal static void Reset(string path)
 		{
-			persistent = path ?? Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? Path.Combine(Path.GetTempPath(), "unity-standin");
+			// laid out as Android's: the data folder is the external storage, the app's files are in Android/data/<package>/files
+			externalStorage = path ?? Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? Path.Combine(Path.GetTempPath(), "unity-standin");
+			persistent = Path.Combine(externalStorage, "Android", "data", identifier, "files");
 			Directory.CreateDirectory(persistent);
 			targetFrameRate = -1;
 			logMessageReceived = null;
@@ -153,7 +157,7 @@ namespace UnityEngine
 			string dir = Path.GetDirectoryName(path);
 			if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
 			File.WriteAllBytes(path, BlankPng);
-			Console.WriteLine("[screenshot] " + path);
+			Console.WriteLine("[screenshot] " + Path.GetFullPath(path));
 		}
 	}
 

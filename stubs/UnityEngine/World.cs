@@ -317,8 +317,11 @@ namespace UnityEngine
 			GameObject found = GameObject.Find(name);
 			return found;
 		}
+		// NAME#N: the N-th active object of that name, in `show`'s order
 		private static GameObject Receiver(string name, string method)
 		{
+			int hash = name.LastIndexOf('#'), n;
+			if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n)) return World.AllObjects().Where(g => g.name == name.Substring(0, hash) && g.activeInHierarchy).ElementAtOrDefault(n - 1);
 			GameObject[] all = World.AllObjects().Where(g => g.name == name && g.activeInHierarchy).ToArray();
 			return all.FirstOrDefault(g => g.components.Any(c => c is MonoBehaviour && Messages.Has(c, method))) ?? all.FirstOrDefault();
 		}
