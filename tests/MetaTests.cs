@@ -33,6 +33,16 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheExAchievementListShowsEveryQuest()
+		{
+			Goldfish();
+			Host.Click("Ex Achieve Button");
+			Host.Frame();
+			Assert.Equal(ExAchieveManager.QUEST_List.Count, Host.Find("Ex Achieve Dialog").GetComponentsInChildren<FishAchieve>().Length);
+			Assert.DoesNotContain("[exception]", Output.ToString());
+		}
+
+		[Fact]
 		public void LoginBonusIsGrantedOnceADayAndAgainTheNextDay()
 		{
 			Goldfish();
