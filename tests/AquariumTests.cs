@@ -8,7 +8,7 @@ namespace Tests
 	{
 		private const string Pond = "3 GoldFish Manager";
 
-		// A player whose pond has sent N special fish (kind 200, "赤") to the tank, written as
+		// A player past the first-run tutorial whose pond has sent N special fish (kind 200, "赤") to the tank, written as
 		// GoldFishManager.SpecialFishSetJudge writes them (the full pond path is in the first test), who then goes
 		// to the Aquarium with the pond's AquariumButton and gets gold/silver fish as AquariumManager.GetGift gives them.
 		private AquariumManager Aquarium(int fish = 1, int asset1 = 0, int asset2 = 0, bool tutorial = false)
@@ -16,6 +16,7 @@ namespace Tests
 			Start("goldfish");
 			Host.Frames(2);
 			TutorialAquarium.TutorialAruariumFlg = tutorial;
+			GoldFishManager.TutorialFlg = false;
 			for (int i = 0; i < fish; i++)
 			{
 				UserSave.UserNewFishPictureList[0].aquarium_count += 1;
@@ -81,7 +82,7 @@ namespace Tests
 		[Fact]
 		public void FeedingUpToTheThresholdRaisesTheRank()
 		{
-			Aquarium(asset2: 10);
+			Aquarium(asset1: 1, asset2: 10);
 			OpenFish(1);
 			Host.Click("Food Dialog Button");
 			for (int i = 0; i < 5; i++) Host.Send("Status Dialog", "FoodButton", 0);
@@ -89,6 +90,9 @@ namespace Tests
 			Assert.Equal(0, UserSave.NewUser2List[0].status_asset2);
 			Assert.Equal(3, Host.Find("Fish 1").GetComponent<AquariumFish>().rank);
 			Assert.NotNull(Host.Find("UI Root/Status Dialog/Rank B"));
+			Host.Send("Status Dialog", "FoodButton", 1);
+			Assert.Equal(1, Host.Find("Fish 1").GetComponent<AquariumFish>().rank);
+			Assert.DoesNotContain("[exception]", Output.ToString());
 		}
 
 		[Fact]
@@ -125,6 +129,8 @@ namespace Tests
 			Assert.Equal((asset1 + shown1).ToString(), Text("UI Root/Asset1"));
 			Assert.Equal((asset2 + shown2).ToString(), Text("UI Root/Asset2"));
 			Assert.Equal(-1, UserSave.UserAquariumSellList[0].status);
+			Assert.Null(Host.Find("Sell Result"));
+			Assert.DoesNotContain("[exception]", Output.ToString());
 		}
 
 		[Fact]

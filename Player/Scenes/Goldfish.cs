@@ -481,7 +481,9 @@ namespace Player.Scenes
 			AquariumManager am = Kit.Obj<AquariumManager>("Aquarium Manager", ui);
 			Kit.Obj<ScreenFadeManager>("Screen Fade", ui);
 			Kit.Obj<LoadingManager>("Loading", ui);
-			ExAchieveManager ex = Kit.Obj<ExAchieveManager>("Ex Achieve", ui).Off();
+			ExAchieveManager ex = Kit.Obj<ExAchieveManager>("Ex Achieve Dialog", ui).Off();
+			AchieveDialog(ex, ui, "Ex Achieve", new[] { "coin_image", "item_1", "item_2", "item_3", "item_4", "sheep", "item_5", "item_6",
+				"assets_2", "assets_1", "ex_deco_1", "ex_deco_2", "ex_deco_3", "ex_deco_4", "ex_deco_5" });
 
 			// the tank: the fish template (clones "Fish N") and the decoration template
 			GameObject tank = Kit.Obj("Tank", ui);
