@@ -138,6 +138,19 @@ namespace Tests
 			Assert.False(GoldFishManager.GrowthNoticeFlg);
 		}
 
+		// A player who started an hour ago: a pause and resume take off only the paused time, not the hour again.
+		[Fact]
+		public void AResumeTakesOffOnlyThePausedTime()
+		{
+			Pond();
+			Host.Send(Manager, "FishFoodSetButton", "1");
+			UserSave.LastLoginTime = System.DateTime.Now.AddHours(-1).ToString("yyyyMMddHHmmss");
+			Host.Pause(true);
+			Host.Pause(false);
+			Host.Frames(2);
+			Assert.InRange(UserSave.StatusFishFoodGauge, 3590f, 3600f);
+		}
+
 		[Fact]
 		public void BoneTimerLabelKeepsItsHours()
 		{

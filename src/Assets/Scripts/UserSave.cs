@@ -270,6 +270,7 @@ public class UserSave : MonoBehaviour {
 			StatusFishFoodType = 1;
 		}
 		oRMAccess.UpdateUser (StatusCoin, ggg, (int)StatusFishFoodGaugeMax, StatusFishFoodType, StatusFishMaxBuy, StatusConsumeItemHasteGrowthHave, StatusConsumeItemSuperGrowthHave, StatusConsumeItemFeverGrowthHave, StatusConsumeItemDogsBoneHave, (int)StatusConsumeItemDogsBoneTime, (int)StatusConsumeItemFeverGrowthTime, StatusFishKind, (int)StatusPlayTime);
+		LastLoginTime = oRMAccess.GetUser () [0].user_update_time;
 
 		NewUser2List [0].rare_fever_growth_time = (int)StatusConsumeItemRareFeverGrowthTime;
 		oRMAccess.UpdateNewUser2 (NewUser2List [0]);
