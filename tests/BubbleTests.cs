@@ -27,6 +27,14 @@ namespace Tests
 
 		void Shoot(float x, float y) { Host.Tap(x, y); Host.Wait(2); }
 
+		// Stage 1 cleared by four shots (seed 1), then the clear's result.
+		void ClearStage1()
+		{
+			Play(1);
+			foreach (float x in new[] { 184f, 252f, 343f, 434f }) Shoot(x, 812);
+			Host.Wait(10);
+		}
+
 		void Http() { for (int i = 0; i < 20; i++) { System.Threading.Thread.Sleep(50); Host.Frame(); } }
 
 		[Fact]
@@ -74,12 +82,7 @@ namespace Tests
 		[Fact]
 		public void ClearingAStageKeepsStarsAndBestScoreAndPostsTheResult()
 		{
-			Play(1);
-			Shoot(184, 812);
-			Shoot(252, 812);
-			Shoot(343, 812);
-			Shoot(434, 812);
-			Host.Wait(10);
+			ClearStage1();
 			Http();
 			Assert.True(GameObject.Find("Star 3").activeSelf);
 			Assert.Equal(3, StageSelectManager.StarLoad(1));
@@ -148,12 +151,7 @@ namespace Tests
 		[Fact]
 		public void AnAchievementRewardIsClaimed()
 		{
-			Play(1);
-			Shoot(184, 812);
-			Shoot(252, 812);
-			Shoot(343, 812);
-			Shoot(434, 812);
-			Host.Wait(10);
+			ClearStage1();
 			Host.Send("Bubble Manager", "StageButton", null);
 			Host.Wait(2);
 			Host.Click("Achieve Button");
