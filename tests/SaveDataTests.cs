@@ -7,14 +7,18 @@ namespace Tests
 	public class SaveDataTests : GameTest
 	{
 		// Issue 3's done-when: the dog name set on the options screen is in the database the first run created; the
-		// sound and notification switches are kept too.
+		// sound and notification switches are kept too. The options show the name the tutorial set and the key as they open.
 		[Fact]
 		public void OptionsSetOnTheOptionsScreenAreShownAgainAfterARestart()
 		{
 			Start("goldfish");
 			Host.Frames(3);
 			Assert.True(File.Exists(Path.Combine(DataPath, "Android/data/com.obveza.goldfish/files/goldfish.db")));
+			Host.Send("Dog Name Input", "Insert", "Taro");
+			Host.Send("Dog Name Page", "DogNameSetButton", null);
 			Host.Click("OptionButton");
+			Assert.Equal("Taro", Host.Find("DogNameUILabel").GetComponent<UILabel>().text);
+			Assert.Equal(Utility.GenerateId, Host.Find("GenerateIdUILabel").GetComponent<UILabel>().text);
 			Host.Send("DogNameInput", "set_value", "Pochi");
 			Host.Click("DogNameSetButton");
 			Host.Click("SoundButton");

@@ -78,8 +78,9 @@ namespace Player.Scenes
 		// The options dialog (ConfigManager): dog name, user key, sound and the five notification toggles.
 		private static void Options()
 		{
-			ConfigManager config = Kit.Obj<ConfigManager>("Config", Kit.UI());
-			GameObject dialog = Kit.Obj("ConfigDialog", config.gameObject).Off();
+			Kit.Obj<ConfigManager>("Config", Kit.UI()); // always active: applies the saved sound switch at load
+			ConfigManager config = Kit.Obj<ConfigManager>("ConfigDialog", Kit.UI()).Off<ConfigManager>();
+			GameObject dialog = config.gameObject;
 			dialog.AddComponent<DialogOpenClose>();
 			MessageButton("OptionButton", Kit.UI(), dialog, "Open");
 			MessageButton("OptionCloseButton", dialog, dialog, "Tap");
