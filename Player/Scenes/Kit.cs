@@ -99,6 +99,7 @@ namespace Player.Scenes
 		{
 			Camera cam = Obj<Camera>(name, parent);
 			cam.gameObject.tag = "MainCamera";
+			cam.orthographic = true;
 			cam.orthographicSize = size;
 			cam.transform.localPosition = new Vector3(0f, 0f, -10f);
 			return cam;
