@@ -9,7 +9,9 @@ public class ObjectSetActive : MonoBehaviour {
 	private bool active;
 
 	void OnEnable () {
-		target = this.gameObject;
+		if (target == null) {
+			target = this.gameObject;
+		}
 	}
 
 	public void OnClick () {

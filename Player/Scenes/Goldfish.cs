@@ -137,7 +137,8 @@ namespace Player.Scenes
 			OpenUrl review = Kit.Obj<OpenUrl>("ReviewButton", ui, -200f, -400f).Set("url", "market://details?id=com.obveza.goldfish");
 			Touch(review.gameObject, review.gameObject, "Open");
 			Touch(Kit.Obj("HelpButton", ui, 200f, -400f), Kit.UI().transform.Find("Fish Help").gameObject, "Open");
-			Kit.Sprite("Picture", ui, "picture", 0f, -200f).gameObject.AddComponent<ObjectSetActive>().Set("active", false);
+			ObjectSetActive picture = Kit.Sprite("Picture", ui, "picture", 0f, -200f).gameObject.AddComponent<ObjectSetActive>().Set("active", false);
+			Host.LeaveEmpty(picture, "target");
 			PlatFomeHidden store = Kit.Obj<PlatFomeHidden>("StoreBadge", ui, 0f, -450f);
 			store.androi_obj = Kit.Sprite("GooglePlay", store.gameObject, "google_play").gameObject;
 			store.iOS_obj = Kit.Sprite("AppStore", store.gameObject, "app_store").gameObject;
