@@ -611,14 +611,14 @@ public partial class BubbleManager : MonoBehaviour {
 				else{
 					//バブルの色が同じリリーフエフェクトがあるならそれを使う、回転対応してる
 					if(StageType == 0){
-						bubbleList[eBubble.y][eBubble.x].transform.SetParent(bubbleList[eBubble.y][eBubble.x].transform.parent);
+						bubbleList[eBubble.y][eBubble.x].releifEffectTemp.transform.SetParent(bubbleList[eBubble.y][eBubble.x].transform.parent);
 					}
 					else{
-						bubbleList[eBubble.y][eBubble.x].transform.SetParent(rotateParentBubble.transform);
+						bubbleList[eBubble.y][eBubble.x].releifEffectTemp.transform.SetParent(rotateParentBubble.transform);
 					}
 					//食いしん坊リリーフエフェクト対策
 					if(eBubble.bubbleType == 9){
-						bubbleList[eBubble.y][eBubble.x].transform.SetParent(bubbleList[eBubble.y][eBubble.x].transform.parent);
+						bubbleList[eBubble.y][eBubble.x].releifEffectTemp.transform.SetParent(bubbleList[eBubble.y][eBubble.x].transform.parent);
 					}
 					bubbleList[eBubble.y][eBubble.x].releifEffectTemp.transform.localScale = adhesionMark.transform.localScale;
 					bubbleList[eBubble.y][eBubble.x].releifEffectTemp.transform.position = bubbleList[eBubble.y][eBubble.x].transform.position;
