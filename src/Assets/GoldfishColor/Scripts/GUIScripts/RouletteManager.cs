@@ -874,6 +874,10 @@ public class RouletteManager : MonoBehaviour
             GoldFishManager.VideoFlg = true;
             admobVideoManager.Show();
         }
+        else
+        {
+            guardWall.gameObject.SetActive(false);
+        }
     }
 
     private void MovieRewardCallback(System.Collections.ArrayList vars)
