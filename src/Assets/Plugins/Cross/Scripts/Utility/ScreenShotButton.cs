@@ -126,7 +126,9 @@ public class ScreenShotButton : MonoBehaviour {
         if (frontPanel != null) {
             frontPanel.transform.localPosition += Vector3.up * PanelOffsetY;
         }
-        ScanMedia(folderPath + "/" + fileName);
+        if (Application.platform == RuntimePlatform.Android) {
+            ScanMedia(folderPath + "/" + fileName);
+        }
 
         if (targetTexture != null) {
             var filePath = AbsolutePath;
@@ -189,7 +191,7 @@ public class ScreenShotButton : MonoBehaviour {
     }
 
     private string AbsoluteFolderPath { get { return Cross.Android.UserData.ExternalStorageDirectory +folderPath; } }
-    private string AbsolutePath { get { return AbsoluteFolderPath +"/"+fileName; } }
+    private string AbsolutePath { get { return Application.platform == RuntimePlatform.Android ? AbsoluteFolderPath +"/"+fileName : Application.persistentDataPath + "/" + fileName; } }
 
     void TextureRelease() {
         if (targetTexture.mainTexture != null) {
