@@ -30,6 +30,7 @@ public class ORMAccess : MonoBehaviour {
         else
         {
             Destroy(gameObject);
+            return;
         }
         UserSave.oRMAccess = this;
     }
@@ -174,7 +175,7 @@ public class ORMAccess : MonoBehaviour {
             return;
         }
         string sql = " SELECT * FROM tbl_user where _id = ?";
-        List<Tbl_User> resultData = dbManager.Query<Tbl_User>(sql);
+        List<Tbl_User> resultData = dbManager.Query<Tbl_User>(sql, data._id);
         if (resultData.Count > 0)
         {
             return;
@@ -287,7 +288,7 @@ public class ORMAccess : MonoBehaviour {
             return;
         }
         string sql = " SELECT * FROM tbl_user_wool where _id = ?";
-        List<Tbl_User_Wool> resultData = dbManager.Query<Tbl_User_Wool>(sql);
+        List<Tbl_User_Wool> resultData = dbManager.Query<Tbl_User_Wool>(sql, data._id);
         if (resultData.Count > 0)
         {
             return;
@@ -405,7 +406,7 @@ public class ORMAccess : MonoBehaviour {
             return;
         }
         string sql = " SELECT * FROM tbl_user_sheep where _id = ?";
-        List<Tbl_User_Sheep> resultData = dbManager.Query<Tbl_User_Sheep>(sql);
+        List<Tbl_User_Sheep> resultData = dbManager.Query<Tbl_User_Sheep>(sql, data._id);
         if (resultData.Count > 0)
         {
             return;
@@ -520,7 +521,7 @@ public class ORMAccess : MonoBehaviour {
             return;
         }
         string sql = " SELECT * FROM tbl_user_dog where _id = ?";
-        List<Tbl_User_Dog> resultData = dbManager.Query<Tbl_User_Dog>(sql);
+        List<Tbl_User_Dog> resultData = dbManager.Query<Tbl_User_Dog>(sql, data._id);
         if (resultData.Count > 0)
         {
             return;
@@ -817,7 +818,7 @@ public class ORMAccess : MonoBehaviour {
             return;
         }
         string sql = " SELECT * FROM tbl_user_achieve where _id = ?";
-        List<Tbl_User_Achieve> resultData = dbManager.Query<Tbl_User_Achieve>(sql);
+        List<Tbl_User_Achieve> resultData = dbManager.Query<Tbl_User_Achieve>(sql, data._id);
         if (resultData.Count > 0)
         {
             return;
@@ -957,7 +958,7 @@ public class ORMAccess : MonoBehaviour {
 			return;
 		}
 		string sql = " SELECT * FROM tbl_aquarium_fish where _id = ?";
-		List<Tbl_Aquarium_Fish> resultData = dbManager.Query<Tbl_Aquarium_Fish>(sql);
+		List<Tbl_Aquarium_Fish> resultData = dbManager.Query<Tbl_Aquarium_Fish>(sql, data._id);
 		if (resultData.Count > 0)
 		{
 			return;
@@ -1078,7 +1079,7 @@ public class ORMAccess : MonoBehaviour {
             return;
         }
         string sql = " SELECT * FROM tbl_aquarium_sell where _id = ?";
-		List<Tbl_Aquarium_Sell> resultData = dbManager.Query<Tbl_Aquarium_Sell>(sql);
+		List<Tbl_Aquarium_Sell> resultData = dbManager.Query<Tbl_Aquarium_Sell>(sql, data._id);
         if (resultData.Count > 0)
         {
             return;
@@ -1202,7 +1203,7 @@ public class ORMAccess : MonoBehaviour {
             return;
         }
         string sql = " SELECT * FROM tbl_new_dog_picture where _id = ?";
-        List<Tbl_New_Dog_Picture> resultData = dbManager.Query<Tbl_New_Dog_Picture>(sql);
+        List<Tbl_New_Dog_Picture> resultData = dbManager.Query<Tbl_New_Dog_Picture>(sql, data._id);
         if (resultData.Count > 0)
         {
             return;
@@ -1333,7 +1334,7 @@ public class ORMAccess : MonoBehaviour {
             return;
         }
         string sql = " SELECT * FROM tbl_new_fish_picture where _id = ?";
-        List<Tbl_New_Fish_Picture> resultData = dbManager.Query<Tbl_New_Fish_Picture>(sql);
+        List<Tbl_New_Fish_Picture> resultData = dbManager.Query<Tbl_New_Fish_Picture>(sql, data._id);
         if (resultData.Count > 0)
         {
             return;
@@ -1481,7 +1482,7 @@ public class ORMAccess : MonoBehaviour {
             return;
         }
         string sql = " SELECT * FROM tbl_new_user_2 where _id = ?";
-        List<Tbl_New_User_2> resultData = dbManager.Query<Tbl_New_User_2>(sql);
+        List<Tbl_New_User_2> resultData = dbManager.Query<Tbl_New_User_2>(sql, data._id);
         if (resultData.Count > 0)
         {
             return;
@@ -1610,7 +1611,7 @@ public class ORMAccess : MonoBehaviour {
             return;
         }
         string sql = " SELECT * FROM tbl_ex_achieve where _id = ?";
-        List<Tbl_Ex_Achieve> resultData = dbManager.Query<Tbl_Ex_Achieve>(sql);
+        List<Tbl_Ex_Achieve> resultData = dbManager.Query<Tbl_Ex_Achieve>(sql, data._id);
         if (resultData.Count > 0)
         {
             return;
@@ -1738,7 +1739,7 @@ public class ORMAccess : MonoBehaviour {
             return;
         }
         string sql = " SELECT * FROM tbl_ex_wool where _id = ?";
-        List<Tbl_Ex_Wool> resultData = dbManager.Query<Tbl_Ex_Wool>(sql);
+        List<Tbl_Ex_Wool> resultData = dbManager.Query<Tbl_Ex_Wool>(sql, data._id);
         if (resultData.Count > 0)
         {
             return;
@@ -1862,7 +1863,7 @@ public class ORMAccess : MonoBehaviour {
             return;
         }
         string sql = " SELECT * FROM tbl_ex_new_fish_picture where _id = ?";
-        List<Tbl_Ex_New_Fish_Picture> resultData = dbManager.Query<Tbl_Ex_New_Fish_Picture>(sql);
+        List<Tbl_Ex_New_Fish_Picture> resultData = dbManager.Query<Tbl_Ex_New_Fish_Picture>(sql, data._id);
         if (resultData.Count > 0)
         {
             return;
