@@ -269,19 +269,19 @@ public class FishAchieveManager : MonoBehaviour {
                 if (UserSave.UserAchieveList[i].type_id == QUEST_WOLF_REPULSE) {
                     if (UserSave.UserAchieveList[i].is_clear != 0) { //最初だったら特に何もしない.
                         List<Dach> achieveDachList = FishAchieveManager.QUEST_List[FishAchieveManager.QUEST_WOLF_REPULSE];
-                        if (UserSave.UserAchieveList[i].is_clear >= achieveDachList.Count) {
-                            UserSave.UserAchieveList[i].is_clear = (achieveDachList.Count - 1);
+                        if (UserSave.UserAchieveList[i].is_clear > achieveDachList.Count) {
+                            UserSave.UserAchieveList[i].is_clear = achieveDachList.Count;
                         }
-                        AchieveRepulse = achieveDachList[UserSave.UserAchieveList[i].is_clear].times;
+                        AchieveRepulse = achieveDachList[UserSave.UserAchieveList[i].is_clear - 1].times;
                     }
                 }
                 if (UserSave.UserAchieveList[i].type_id == QUEST_DOG_ESA) {
                     if (UserSave.UserAchieveList[i].is_clear != 0) { //最初だったら特に何もしない.
                         List<Dach> achieveDachList = FishAchieveManager.QUEST_List[FishAchieveManager.QUEST_DOG_ESA];
-                        if (UserSave.UserAchieveList[i].is_clear >= achieveDachList.Count) {
-                            UserSave.UserAchieveList[i].is_clear = (achieveDachList.Count - 1);
+                        if (UserSave.UserAchieveList[i].is_clear > achieveDachList.Count) {
+                            UserSave.UserAchieveList[i].is_clear = achieveDachList.Count;
                         }
-                        AchieveDogFood = achieveDachList[UserSave.UserAchieveList[i].is_clear].times;
+                        AchieveDogFood = achieveDachList[UserSave.UserAchieveList[i].is_clear - 1].times;
                     }
                 }
             }
