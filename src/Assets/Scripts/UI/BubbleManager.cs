@@ -88,7 +88,7 @@ public partial class BubbleManager : MonoBehaviour
                 bubble.animator.enabled = false;
                 if (bubble.noneFlg)
                 {
-                    return;
+                    continue;
                 }
             }
             turnGimmickEffectOriginalList[i].SetActive(true);
