@@ -105,6 +105,9 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager> {
 		}
 
 		list [num].Stop ();
+		if (SingletonMonoBehaviour<AudioManager>.Instance.playingBgmAudioSource == list [num]) {
+			SingletonMonoBehaviour<AudioManager>.Instance.playingBgmAudioSource = null;
+		}
 		return list [num];
 	}
 
