@@ -11,7 +11,7 @@ namespace Tests
 		// A player past the first-run tutorial whose pond has sent N special fish (kind 200, "赤") to the tank, written as
 		// GoldFishManager.SpecialFishSetJudge writes them (the full pond path is in the first test), who then goes
 		// to the Aquarium with the pond's AquariumButton and gets gold/silver fish as AquariumManager.GetGift gives them.
-		private AquariumManager Aquarium(int fish = 1, int asset1 = 0, int asset2 = 0, bool tutorial = false)
+		private AquariumManager Aquarium(int fish = 1, int asset1 = 0, int asset2 = 0, bool tutorial = false, int grow = 3600)
 		{
 			Start("goldfish");
 			Host.Frames(2);
@@ -21,7 +21,7 @@ namespace Tests
 			{
 				UserSave.UserNewFishPictureList[0].aquarium_count += 1;
 				UserSave.SaveNewFishPicture(UserSave.UserNewFishPictureList[0]);
-				UserSave.oRMAccess.UpdateAquariumFish(200, 0, 0, DateTime.Now, 3600, 3600, 0, i + 1, "1", 4, 1000, 1000, 0, 0, 0, 0, 5, i + 1);
+				UserSave.oRMAccess.UpdateAquariumFish(200, 0, 0, DateTime.Now, grow, 3600, 0, i + 1, "1", 4, 1000, 1000, 0, 0, 0, 0, 5, i + 1);
 			}
 			UserSave.UserAquariumFishList = UserSave.oRMAccess.GetAquariumFish();
 			Host.Send(Pond, "AquariumButton", null);
@@ -77,6 +77,19 @@ namespace Tests
 			Host.Send("Aquarium Manager", "GameButton", null);
 			Host.Wait(1.2f);
 			Assert.Equal("Game", Application.loadedLevelName);
+		}
+
+		// Back at the pond, a tank fish's growth time runs down in play, and the finish icon shows when it is grown.
+		[Fact]
+		public void ATankFishGrowsWhileThePondIsPlayed()
+		{
+			Aquarium(grow: 10);
+			Host.Send("Aquarium Manager", "GameButton", null);
+			Host.Wait(1.2f);
+			GameObject icon = (GameObject)Player.Scenes.Kit.Get(UnityEngine.Object.FindObjectOfType<GoldFishManager>(), "aquariumFinishIcon");
+			Assert.False(icon.activeSelf);
+			Host.Wait(12f);
+			Assert.True(icon.activeSelf);
 		}
 
 		[Fact]

@@ -3863,7 +3863,7 @@ public class GoldFishManager : MonoBehaviour
                 continue;
             }
             
-            if (aquariumTimeSeconds > 1f)
+            if (aquariumTimeSeconds + Time.deltaTime > 1f)
             {
                 localAquariumFishList[i].time_to_grow2 -= 1;
 			}
@@ -3889,7 +3889,7 @@ public class GoldFishManager : MonoBehaviour
                 continue;
             }
             
-            if (sellTimeSeconds > 1f)
+            if (sellTimeSeconds + Time.deltaTime > 1f)
             {
                 localAquariumSellList[i].time_to_sell2 -= 1;
 			}
