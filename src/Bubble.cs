@@ -218,6 +218,10 @@ public class Bubble : MonoBehaviour , IPointerDownHandler
 
         public void OnPointerDown(PointerEventData eventData)
         {
+            if (!itemColorChangeClickFlg)
+            {
+                return;
+            }
             bubbleManager.ItemColorChangeSetButton(PositionX, PositionY);
         }
         private void OnClick()
