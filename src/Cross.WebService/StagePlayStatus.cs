@@ -190,8 +190,8 @@ namespace Cross.WebService
 			Service.InsertCommonHistory(
 			1,
 			Utility.GenerateId, 
-			null,
-			null,
+			string02,
+			string03,
 			this.stageId,
 			this.stageVer,
 			int03,
