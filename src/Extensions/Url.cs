@@ -41,7 +41,7 @@ namespace JALNEDOR
 					#if UNITY_ANDROID
 					platform = _android;
 					#else
-					platform = _android;
+					platform = _ios;
 					#endif
 					
 					if(platform._testMode)
