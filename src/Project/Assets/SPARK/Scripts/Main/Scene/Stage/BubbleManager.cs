@@ -770,12 +770,12 @@ public partial class BubbleManager : MonoBehaviour
                 bubbleList [y + 1] [x].PositionY = posY6;
                 bubbleList [y] [x - 1].PositionY = posY1;
 
-                bubbleList [y - 1] [x] = bub2;
-                bubbleList [y - 1] [x + 1] = bub3;
-                bubbleList [y] [x + 1] = bub4;
-                bubbleList [y + 1] [x + 1] = bub5;
-                bubbleList [y + 1] [x] = bub6;
-                bubbleList [y] [x - 1] = bub1;
+                bubbleList [y - 1] [x] = bub6;
+                bubbleList [y - 1] [x + 1] = bub1;
+                bubbleList [y] [x + 1] = bub2;
+                bubbleList [y + 1] [x + 1] = bub3;
+                bubbleList [y + 1] [x] = bub4;
+                bubbleList [y] [x - 1] = bub5;
             } else {
                 pos1 = bubbleList [y - 1] [x - 1].transform.position;
                 bub1 = bubbleList [y - 1] [x - 1];
@@ -828,12 +828,12 @@ public partial class BubbleManager : MonoBehaviour
                 bubbleList [y + 1] [x - 1].PositionY = posY6;
                 bubbleList [y] [x - 1].PositionY = posY1;
 
-                bubbleList [y - 1] [x - 1] = bub2;
-                bubbleList [y - 1] [x] = bub3;
-                bubbleList [y] [x + 1] = bub4;
-                bubbleList [y + 1] [x] = bub5;
-                bubbleList [y + 1] [x - 1] = bub6;
-                bubbleList [y] [x - 1] = bub1;
+                bubbleList [y - 1] [x - 1] = bub6;
+                bubbleList [y - 1] [x] = bub1;
+                bubbleList [y] [x + 1] = bub2;
+                bubbleList [y + 1] [x] = bub3;
+                bubbleList [y + 1] [x - 1] = bub4;
+                bubbleList [y] [x - 1] = bub5;
             }
         }
     }
