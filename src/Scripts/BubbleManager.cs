@@ -326,8 +326,9 @@ public partial class BubbleManager : MonoBehaviour
 		{
 			return;
 		}
-		x = this.clearGrowthBubbleList[this.bubbleList[y][x].clearGrowthIndex].PositionX;
-		y = this.clearGrowthBubbleList[this.bubbleList[y][x].clearGrowthIndex].PositionY;
+		int clearGrowthIndex = this.bubbleList[y][x].clearGrowthIndex;
+		x = this.clearGrowthBubbleList[clearGrowthIndex].PositionX;
+		y = this.clearGrowthBubbleList[clearGrowthIndex].PositionY;
 		if (this.bubbleList[y][x].colorSubType != this.bubbleList[this.generateY][this.generateX].Type)
 		{
 			return;
