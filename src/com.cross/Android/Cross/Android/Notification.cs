@@ -288,6 +288,11 @@ namespace Cross.Android {
 						case DelayType.Month:
 							delay	*= 1000L * 60L * 60L * 24L * 30L;
 							break;
+
+						case DelayType.Year:
+							DateTime	now	= DateTime.UtcNow;
+							delay	= (long) ( now.AddYears( (int) delay ) - now ).TotalMilliseconds;
+							break;
 						}
 
 						long	now_time	= CurrentTimeMillis + delay;
