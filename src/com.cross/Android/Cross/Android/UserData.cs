@@ -52,7 +52,10 @@ namespace Cross.Android {
 			if( Skip )	{ return fallback; }
 
 			try {
-				return CallStatic<T>( methodName, args );
+				if( AJC == null ) {
+					AJC	= new AndroidJavaClass( ClassName );
+				}
+				return AJC.CallStatic<T>( methodName, args );
 			} catch {
 				return fallback;
 			}
