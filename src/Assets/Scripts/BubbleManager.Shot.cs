@@ -360,7 +360,7 @@ public partial class BubbleManager : MonoBehaviour
                 shootChangeDummy2_1.spriteName = shootBubbleSubUISprite.spriteName;
                 shootChangeDummy2_1.gameObject.SetActive(true);
                 ShootChangeObjectOff();
-                shootChangeTimer = 0.3f;
+                shootChangeTimer = ShootChangeTime;
                 shootChangeLastOneFlg = true;
             }
             shootColorSub = shootColorSub2;
@@ -373,7 +373,7 @@ public partial class BubbleManager : MonoBehaviour
                 shootChangeDummy2_1.spriteName = shootBubbleSubUISprite.spriteName;
                 shootChangeDummy2_1.gameObject.SetActive(true);
                 ShootChangeObjectOff();
-                shootChangeTimer = 0.3f;
+                shootChangeTimer = ShootChangeTime;
                 shootChangeLastOneFlg = true;
             }
             setType = typeIntList[UnityEngine.Random.Range(0, typeIntList.Count)];
@@ -677,7 +677,7 @@ public partial class BubbleManager : MonoBehaviour
                 Bubble createBubble = Instantiate<Bubble>(bubble);
                 createBubble.transform.SetParent(bubble.transform.parent);
                 createBubble.transform.localScale = bubble.transform.localScale;
-                createBubble.transform.localPosition = new Vector3(bubble.transform.localPosition.x + x * 41f + fX, bubble.transform.localPosition.y - y * 36f, bubble.transform.localPosition.z);
+                createBubble.transform.localPosition = new Vector3(bubble.transform.localPosition.x + x * RangeX + fX, bubble.transform.localPosition.y - y * RangeY, bubble.transform.localPosition.z);
                 int imageSelect = UnityEngine.Random.Range(0, bubbleSpriteList.Count);
                 createBubble.Initilize(bubbleSpriteList[imageSelect], imageSelect, x, y);
                 createBubble.gameObject.SetActive(true);
@@ -778,7 +778,7 @@ public partial class BubbleManager : MonoBehaviour
                     Bubble createBubble = Instantiate<Bubble>(bubble);
                     createBubble.transform.SetParent(bubble.transform.parent);
                     createBubble.transform.localScale = bubble.transform.localScale;
-                    createBubble.transform.localPosition = new Vector3(bubble.transform.localPosition.x + x * 41f + fX, bubble.transform.localPosition.y - (yT + 1) * 36f, bubble.transform.localPosition.z);
+                    createBubble.transform.localPosition = new Vector3(bubble.transform.localPosition.x + x * RangeX + fX, bubble.transform.localPosition.y - (yT + 1) * RangeY, bubble.transform.localPosition.z);
                     int imageSelect = shootBubbleTemp.Type;
                     //ブラックホール弾はぶつけた先が通常色に化ける
                     if (shootBubbleTemp.Type == 10 || shootBubbleTemp.Type == 11 || shootBubbleTemp.Type == 100)

@@ -49,8 +49,8 @@ public class Fish : MonoBehaviour
         transform.localPosition = new Vector3(posX, posY, 0);;
 
         float pumpSpeed = MasterSave.PumpSpeedListList[0][UserSave.MyPumpType()];
-        growthMaxTime = 850f * MasterSave.PumpSpeedListList[0][UserSave.MyPumpType()] + Random.Range(-5f, 5f);
-        growthRestTime = 850f * MasterSave.PumpSpeedListList[0][UserSave.MyPumpType()] + Random.Range(-5f, 5f);
+        growthMaxTime = UserSave.FixFishGrowthTimeMax * MasterSave.PumpSpeedListList[0][UserSave.MyPumpType()] + Random.Range(-5f, 5f);
+        growthRestTime = UserSave.FixFishGrowthTimeMax * MasterSave.PumpSpeedListList[0][UserSave.MyPumpType()] + Random.Range(-5f, 5f);
 
         if (kindNumber < 200)//エラー防止
         {

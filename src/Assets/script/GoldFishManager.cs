@@ -609,8 +609,8 @@ public class GoldFishManager : MonoBehaviour
             }
         }
 
-        catNextTimer = 300f;
-        catNextTimer = 300f * (1f + UserSave.MyHouseType() * 0.1f);
+        catNextTimer = UserSave.FixCatTimeMax;
+        catNextTimer = UserSave.FixCatTimeMax * (1f + UserSave.MyHouseType() * 0.1f);
         cat.gameObject.SetActive(false);
 
         RankingManager.DayJudge();
@@ -1373,7 +1373,7 @@ public class GoldFishManager : MonoBehaviour
             UserSave.DogLove = 0f;
         }
 
-        dogLoveGaugeUISprite.fillAmount = UserSave.DogLove / 28800f;
+        dogLoveGaugeUISprite.fillAmount = UserSave.DogLove / UserSave.FixDogLoveMax;
 
         //犬ガム
 
@@ -1388,7 +1388,7 @@ public class GoldFishManager : MonoBehaviour
             dogBone.gameObject.SetActive(false);
         }
 
-        dogBoneGaugeUISprite.fillAmount = UserSave.StatusConsumeItemDogsBoneTime / 259200f;
+        dogBoneGaugeUISprite.fillAmount = UserSave.StatusConsumeItemDogsBoneTime / UserSave.FixDogBoneTimeMax;
 
         if (UserSave.StatusConsumeItemDogsBoneTime > 0)
         {
@@ -1467,9 +1467,9 @@ public class GoldFishManager : MonoBehaviour
     public void DogStroke()
     {
         UserSave.DogLove += 1000f;
-        if (UserSave.DogLove > 28800f)
+        if (UserSave.DogLove > UserSave.FixDogLoveMax)
         {
-            UserSave.DogLove = 28800f;
+            UserSave.DogLove = UserSave.FixDogLoveMax;
         }
 
         UserSave.DogStroke += 1;
@@ -2213,7 +2213,7 @@ public class GoldFishManager : MonoBehaviour
             {
                 buyBoardFlg = true;
 
-                UserSave.StatusConsumeItemFeverGrowthTime = 20;
+                UserSave.StatusConsumeItemFeverGrowthTime = UserSave.FixFeverMax;
                 UserSave.StatusConsumeItemRareFeverGrowthTime = -1;
 
                 if (!DebugMode)
@@ -2244,9 +2244,9 @@ public class GoldFishManager : MonoBehaviour
                 buyBoardFlg = true;
 
                 //3日間
-                UserSave.StatusConsumeItemDogsBoneTime = 259200;
+                UserSave.StatusConsumeItemDogsBoneTime = UserSave.FixDogBoneTimeMax;
                 //100%にする
-                UserSave.DogLove = 28800;
+                UserSave.DogLove = UserSave.FixDogLoveMax;
 
                 if (!DebugMode)
                 {
@@ -2270,7 +2270,7 @@ public class GoldFishManager : MonoBehaviour
             {
                 buyBoardFlg = true;
 
-                UserSave.StatusConsumeItemRareFeverGrowthTime = 27;
+                UserSave.StatusConsumeItemRareFeverGrowthTime = UserSave.FixRareFeverMax;
                 UserSave.StatusConsumeItemFeverGrowthTime = -1;
 
                 if (!DebugMode)
@@ -2407,7 +2407,7 @@ public class GoldFishManager : MonoBehaviour
 
         if (UserSave.StatusConsumeItemFeverGrowthTime > 0)
         {
-            feverGaugeUISprite.fillAmount = UserSave.StatusConsumeItemFeverGrowthTime / 20f;
+            feverGaugeUISprite.fillAmount = UserSave.StatusConsumeItemFeverGrowthTime / UserSave.FixFeverMax;
             feverGaugeParent.SetActive(true);
             effectItemFever.SetActive(true);
             noneFoodEffect.gameObject.SetActive(false);
@@ -2420,7 +2420,7 @@ public class GoldFishManager : MonoBehaviour
 
         if (UserSave.StatusConsumeItemRareFeverGrowthTime > 0)
         {
-            rareFeverGaugeUISprite.fillAmount = UserSave.StatusConsumeItemRareFeverGrowthTime / 27f;
+            rareFeverGaugeUISprite.fillAmount = UserSave.StatusConsumeItemRareFeverGrowthTime / UserSave.FixRareFeverMax;
             rareFeverGaugeParent.SetActive(true);
             effectItemRareFever.SetActive(true);
             noneFoodEffect.gameObject.SetActive(false);

@@ -272,6 +272,6 @@ public class Cat : MonoBehaviour {
     }
 
     void MotionEnd(){
-        goldFishManager.catNextTimer = 300f * (1f + (UserSave.MyHouseType() * 0.1f));
+        goldFishManager.catNextTimer = UserSave.FixCatTimeMax * (1f + (UserSave.MyHouseType() * 0.1f));
     }
 }
