@@ -27,8 +27,8 @@ namespace Tests
 			Host.Send(Pond, "AquariumButton", null);
 			Host.Wait(1.2f);
 			AquariumManager am = UnityEngine.Object.FindObjectOfType<AquariumManager>();
-			am.GetGift(1, (int)AquariumManager.ElementType.Asset1, asset1);
-			am.GetGift(1, (int)AquariumManager.ElementType.Asset2, asset2);
+			am.GetGift((int)AquariumManager.PresetType.Item, (int)AquariumManager.ElementType.Asset1, asset1);
+			am.GetGift((int)AquariumManager.PresetType.Item, (int)AquariumManager.ElementType.Asset2, asset2);
 			return am;
 		}
 
@@ -195,7 +195,7 @@ namespace Tests
 			for (int i = 0; i < 8; i++) { Host.Send("Tutorial", "NextButton", null); Host.Frame(); }
 			Assert.NotNull(Host.Find("Tutorial Step 10"));
 			Assert.Null(Host.Find("Tutorial Step 2"));
-			Assert.Equal(300, UserSave.NewUser2List[0].status_asset2);
+			Assert.Equal(TutorialAquarium.GiftAsset2Num, UserSave.NewUser2List[0].status_asset2);
 		}
 
 		[Fact]

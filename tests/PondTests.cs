@@ -143,7 +143,7 @@ namespace Tests
 		public void ThreeMoreFishGetNewNumbersAndKeepTheirOwnSaves()
 		{
 			GoldFishManager manager = Pond();
-			manager.GetGift(1, 6, 1);
+			manager.GetGift((int)GoldFishManager.PresetType.Item, (int)GoldFishManager.ElementType.FishPlus, 1);
 			Host.Frame();
 			Assert.Equal(new[] { 16, 17, 18 }, Host.AllObjects.Select(g => g.GetComponent<Fish>()).Where(f => f != null && f.fishNumber > 15).Select(f => f.fishNumber).OrderBy(n => n));
 			Host.Send(Manager, "EggGenerateButton", null);
@@ -184,7 +184,7 @@ namespace Tests
 		public void BoneTimerLabelKeepsItsHours()
 		{
 			GoldFishManager manager = Pond();
-			manager.GetGift(1, 5, 1);
+			manager.GetGift((int)GoldFishManager.PresetType.Item, (int)GoldFishManager.ElementType.ItemDogsBone, 1);
 			Host.Send(Manager, "ConsumeItemUse", "4");
 			Host.Frame();
 			Assert.StartsWith("71:59:", ((UILabel)manager.Get("dogBonedHeaderUILabel")).text);

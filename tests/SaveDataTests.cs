@@ -6,7 +6,7 @@ namespace Tests
 {
 	public class SaveDataTests : GameTest
 	{
-		// Issue 3's done-when: the dog name set on the options screen is in the database the first run created; the
+		// The dog name set on the options screen is in the database the first run created; the
 		// sound and notification switches are kept too. The options show the name the tutorial set and the key as they open.
 		[Fact]
 		public void OptionsSetOnTheOptionsScreenAreShownAgainAfterARestart()
