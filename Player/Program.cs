@@ -51,7 +51,7 @@ namespace Player
 					break;
 				case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); Host.Frame(); break;
 				case "tap": Host.Tap(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture)); break;
-				case "show": Screen(rest); break;
+				case "show": Show(rest); break;
 				case "pause": Host.Pause(true); break;
 				case "resume": Host.Pause(false); break;
 				case "quit": Host.Quit(); break;
@@ -85,7 +85,7 @@ namespace Player
 			return parts.ToArray();
 		}
 
-		private static void Screen(string name)
+		private static void Show(string name)
 		{
 			if (name.Length == 0) { foreach (GameObject root in Host.Roots) Print(root, 0); return; }
 			GameObject[] found = Host.AllObjects.Where(g => g.name == name && g.activeInHierarchy).ToArray();

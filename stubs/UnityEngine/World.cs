@@ -314,8 +314,7 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			GameObject found = GameObject.Find(name);
-			return found;
+			return GameObject.Find(name);
 		}
 		// NAME#N: the N-th active object of that name, in `show`'s order
 		private static GameObject Receiver(string name, string method)
