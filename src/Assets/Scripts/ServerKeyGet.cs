@@ -132,7 +132,7 @@ public class ServerKeyGet : MonoBehaviour {
 	public static int ServerAppForce;
 	public static int ServerAdfurikunPercent;
 
-	private static System.Action<Cross.WebService.Main> mx;
+	private static System.Action<Cross.WebService.Main> applyServerSettings;
 
 	public static int ServerFirst {
 		get {
@@ -572,8 +572,8 @@ public class ServerKeyGet : MonoBehaviour {
 
   public static void GetKey () {
 	  
-		if (mx == null) {
-		mx = (m) => { if (m == null || m.data.Length == 0 || m.data[0] == null || m.data[0].int01 == null) {
+		if (applyServerSettings == null) {
+		applyServerSettings = (m) => { if (m == null || m.data.Length == 0 || m.data[0] == null || m.data[0].int01 == null) {
 				return ; }
 
 				ServerUnityAds1 = m.data[0].int01.Value;
@@ -646,7 +646,7 @@ public class ServerKeyGet : MonoBehaviour {
 			};
 		}
 		  
-		Service.LoadMain(mx);
+		Service.LoadMain(applyServerSettings);
 		  
 	}
   

@@ -265,11 +265,10 @@ public class UserSave : MonoBehaviour {
 		if (StatusCoin == -1) {
 			return;
 		}
-		int ggg=(int)StatusFishFoodGauge;
 		if (StatusFishFoodType < 0 || StatusFishFoodType > 5) {
 			StatusFishFoodType = 1;
 		}
-		oRMAccess.UpdateUser (StatusCoin, ggg, (int)StatusFishFoodGaugeMax, StatusFishFoodType, StatusFishMaxBuy, StatusConsumeItemHasteGrowthHave, StatusConsumeItemSuperGrowthHave, StatusConsumeItemFeverGrowthHave, StatusConsumeItemDogsBoneHave, (int)StatusConsumeItemDogsBoneTime, (int)StatusConsumeItemFeverGrowthTime, StatusFishKind, (int)StatusPlayTime);
+		oRMAccess.UpdateUser (StatusCoin, (int)StatusFishFoodGauge, (int)StatusFishFoodGaugeMax, StatusFishFoodType, StatusFishMaxBuy, StatusConsumeItemHasteGrowthHave, StatusConsumeItemSuperGrowthHave, StatusConsumeItemFeverGrowthHave, StatusConsumeItemDogsBoneHave, (int)StatusConsumeItemDogsBoneTime, (int)StatusConsumeItemFeverGrowthTime, StatusFishKind, (int)StatusPlayTime);
 		LastLoginTime = oRMAccess.GetUser () [0].user_update_time;
 
 		NewUser2List [0].rare_fever_growth_time = (int)StatusConsumeItemRareFeverGrowthTime;
